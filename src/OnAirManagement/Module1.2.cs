@@ -1,0 +1,1022 @@
+using System;
+using System.Runtime.InteropServices;
+
+internal partial class Module1
+{
+    internal static unsafe CDC* WndBeginPaint(CWnd* a, tagPAINTSTRUCT* lpPaint) => ewa(BeginPaint(a->Hwnd, lpPaint));
+
+    internal static unsafe _TREEITEM* TreeCtrlGetRootItem(CTreeCtrl* a) => (_TREEITEM*)SendMessageA(a->Hwnd, 4362u, 0u, 0);
+
+    internal static unsafe CWnd* WndGetParent(CWnd* a) => ewc(GetParent(a->Hwnd));
+
+    internal static unsafe CPoint* PointAsPointer(CPoint* a) => a;
+
+    internal static unsafe void TreeViewForwardToCtrlView(CTreeView* a) => ewi((CCtrlView*)a);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsEndDragMissing(CComCtlWrapper.ImageList_EndDrag_Type* a) => *(int*)a == 0;
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsDragLeaveMissing(CComCtlWrapper.ImageList_DragLeave_Type* a) => *(int*)a == 0;
+
+    internal static unsafe int WndSendMessage(CWnd* a, uint message, uint wParam, int lParam) => SendMessageA(a->Hwnd, message, wParam, lParam);
+
+    internal static unsafe int WndSendMessageAlt(CWnd* a, uint message, uint wParam, int lParam) => SendMessageA(a->Hwnd, message, wParam, lParam);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsDragMoveMissing(CComCtlWrapper.ImageList_DragMove_Type* a) => *(int*)a == 0;
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsDragEnterMissing(CComCtlWrapper.ImageList_DragEnter_Type* a) => *(int*)a == 0;
+
+    internal static unsafe HINSTANCE__* GetIsolatedModule(CDllIsolationWrapperBase* a)
+    {
+        if (*(int*)((nint)a + 4) == 0)
+        {
+            HINSTANCE__* library, handle;
+
+            CDllIsolationWrapperBase* moduleName;
+
+            moduleName = (CDllIsolationWrapperBase*)((nint)a + 12);
+            handle = GetModuleHandleA(ewl((ATL.ca*)moduleName));
+
+            *(int*)((nint)a + 4) = (int)handle;
+
+            if (handle == null)
+            {
+                library = LoadLibraryA(ewl((ATL.ca*)moduleName));
+
+                *(int*)((nint)a + 4) = (int)library;
+
+                sbyte loaded;
+                if (library == null)
+                {
+                    loaded = 0;
+                }
+                else
+                {
+                    loaded = 1;
+                }
+
+                *(sbyte*)((nint)a + 8) = loaded;
+            }
+        }
+
+        return *(HINSTANCE__**)((nint)a + 4);
+    }
+
+    internal static unsafe HWND__* WndGetSafeHwnd(CWnd* a)
+    {
+        HWND__* hwnd;
+        if (a == null)
+        {
+            hwnd = null;
+        }
+        else
+        {
+            hwnd = a->Hwnd;
+        }
+        return hwnd;
+    }
+
+    // CDRMHtml functions
+    internal static unsafe CObject* CreateDrmHtmlObject()
+    {
+        CDRMHtml* memory = (CDRMHtml*)@new(304u);
+        bool constructed = false;
+        CDRMHtml* result;
+
+        try
+        {
+            if (memory != null)
+            {
+                result = czb(memory);
+            }
+            else
+            {
+                result = null;
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+            }
+        }
+
+        return (CObject*)result;
+    }
+
+    internal static unsafe CRuntimeClass* DrmHtmlGetBaseClass() => eun();
+
+    internal static unsafe void DrmHtmlDoDataExchange(/* this */ CDRMHtml* a, CDataExchange* pDX) { }
+
+    internal static unsafe AFX_MSGMAP* DrmHtmlGetMessageMap(/* this */ CDRMHtml* a) => czg();
+
+    internal static unsafe void DrmHtmlNavigate(/* this */ CDRMHtml* a, sbyte* strURL)
+    {
+        ewu((CHtmlView*)a, strURL);
+
+        SendMessageA(ewc(GetParent(a->Hwnd))->Hwnd, 1038u, 0u, 0);
+    }
+
+    internal static unsafe int DrmHtmlOnCreate(/* this */ CDRMHtml* a, tagCREATESTRUCTA* lpCreateStruct)
+    {
+        if (ewt((CFormView*)a, lpCreateStruct) == -1) { return -1; }
+
+        ewd((COleDropTarget*)((nint)a + 244), (CWnd*)a);
+
+        return 0;
+    }
+
+    internal static unsafe int FormViewAccHitTest(/* this */ CFormView* a, int xLeft, int yTop, tagVARIANT* pvarChild) => ewo((CWnd*)a, xLeft, yTop, pvarChild);
+
+    internal static unsafe int FormViewAccLocation(/* this */ CFormView* a, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, tagVARIANT varChild) => ewp((CWnd*)a, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
+
+    internal static unsafe int FormViewGetAccName(/* this */ CFormView* a, tagVARIANT varChild, char** pszName) => ewq((CWnd*)a, varChild, pszName);
+
+    internal static unsafe int FormViewGetAccChild(/* this */ CFormView* a, tagVARIANT varChild, IDispatch** ppdispChild) => ewr((CWnd*)a, varChild, ppdispChild);
+
+    internal static unsafe int FormViewGetAccChildCount(/* this */ CFormView* a, int* pcountChildren)
+    {
+        *pcountChildren = ews((CWnd*)a);
+
+        return 0;
+    }
+
+    // CHtmlInfo-related functions
+    internal static unsafe CObject* CreateHtmlInfoObject()
+    {
+        CHtmlInfo* memory = (CHtmlInfo*)@new(344u);
+        bool constructed = false;
+        CHtmlInfo* result;
+
+        try
+        {
+            if (memory != null)
+            {
+                result = czs(memory);
+            }
+            else
+            {
+                result = null;
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+            }
+        }
+
+        return (CObject*)result;
+    }
+
+    internal static unsafe CRuntimeClass* HtmlInfoGetBaseClass() => exe();
+
+    internal static unsafe AFX_MSGMAP* HtmlInfoGetMessageMap(/* this */ CHtmlInfo* a) => czw();
+
+    internal static unsafe void HtmlInfoMoveOffScreen(/* this */ CHtmlInfo* a)
+    {
+        exb((CWnd*)a, (tagWINDOWPLACEMENT*)((nint)a + 236));
+        exa((CWnd*)a, -100, 0, 0, 0, 1);
+
+        *(int*)((nint)a + 280) = 1;
+    }
+
+    internal static unsafe void HtmlInfoOnSize(/* this */ CHtmlInfo* a, uint nType, int cx, int cy)
+    {
+        ewx((CFrameWnd*)a, nType, cx, cy);
+        exa(*(CWnd**)((nint)a + 232), 0, 0, cx, cy, 1);
+    }
+
+    internal static unsafe void WndBringToTop(/* this */ CWnd* a) => BringWindowToTop(a->Hwnd);
+
+    internal static unsafe int RectHeight(/* this */ CRect* a) => *(int*)((nint)a + 12) - *(int*)((nint)a + 4);
+
+    // CInstrumentalFrame-related functions
+    internal static unsafe CObject* CreateInstrumentalFrameObject()
+    {
+        CInstrumentalFrame* memory = (CInstrumentalFrame*)@new(700u);
+        bool constructed = false;
+        CInstrumentalFrame* result;
+
+        try
+        {
+            if (memory != null)
+            {
+                result = dai(memory);
+            }
+            else
+            {
+                result = null;
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+            }
+        }
+
+        return (CObject*)result;
+    }
+
+    internal static unsafe CRuntimeClass* InstrumentalFrameGetBaseClass() => euy();
+
+    internal static unsafe AFX_MSGMAP* InstrumentalFrameGetMessageMap(/* this */ CInstrumentalFrame* a) => dam();
+
+    internal static unsafe void InstrumentalFrameDeleteItem(/* this */ CInstrumentalFrame* a) => dbk((CInstrumentalLeftView*)eum(&a->_m_wndSplitter, 0, 0));
+
+    internal static unsafe void InstrumentalFrameForwardToLeftView(/* this */ CInstrumentalFrame* a) => dbi((CInstrumentalLeftView*)eum(&a->_m_wndSplitter, 0, 0));
+
+    // CInstrumentalLeftView-related functions
+    internal static unsafe CObject* CreateInstrumentalLeftViewObject()
+    {
+        CInstrumentalLeftView* memory = (CInstrumentalLeftView*)@new(184u);
+        bool constructed = false;
+        CInstrumentalLeftView* result;
+
+        try
+        {
+            if (memory != null)
+            {
+                result = dav(memory);
+            }
+            else
+            {
+                result = null;
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+            }
+        }
+
+        return (CObject*)result;
+    }
+
+    internal static unsafe CRuntimeClass* InstrumentalLeftViewGetBaseClass() => cve();
+
+    internal static unsafe AFX_MSGMAP* InstrumentalLeftViewGetMessageMap(/* this */ CInstrumentalLeftView* a) => daz();
+
+    internal static unsafe void InstrumentalLeftViewOnDraw(/* this */ CInstrumentalLeftView* a, CDC* pDC) { }
+
+    internal static unsafe uint InstrumentalLeftViewOnDragEnter(/* this */ CInstrumentalLeftView* a, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
+    {
+        if (ewn(pDataObject, (ushort)g_nFormat, null) == 0) { return 0u; }
+
+        void* hGlobal = ewm(pDataObject, (ushort)g_nFormat, null);
+        void* hMem = GlobalLock(hGlobal);
+
+        *(void**)((nint)a + 152) = hMem;
+
+        if (*(ushort*)((nint)hMem + 4) != 52)
+        {
+            GlobalUnlock(hGlobal);
+            *(void**)((nint)a + 152) = null;
+
+            return 0u;
+        }
+
+        return 1u;
+    }
+
+    internal static unsafe void InstrumentalLeftViewOnInitialUpdate(/* this */ CInstrumentalLeftView* a)
+    {
+        eva((CView*)a);
+        dbl(a);
+    }
+
+    internal static unsafe void InstrumentalLeftViewOnKeyDown(/* this */ CInstrumentalLeftView* a, uint nChar, uint nRepCnt, uint nFlags)
+    {
+        if (nChar == 46u)
+        {
+            dbk(a);
+        }
+        else if (nChar == 116u)
+        {
+            dbl(a);
+        }
+
+        euz((CWnd*)a);
+    }
+
+    internal static unsafe void WndScreenToClient(/* this */ CWnd* a, tagPOINT* lpPoint)
+    {
+        ScreenToClient(a->Hwnd, lpPoint);
+    }
+
+    internal static unsafe void WndGetWindowRect(/* this */ CWnd* a, tagRECT* lpRect)
+    {
+        GetWindowRect(a->Hwnd, lpRect);
+    }
+
+    internal static unsafe int TreeCtrlEnsureVisible(/* this */ CTreeCtrl* a, _TREEITEM* hItem)
+    {
+        return SendMessageA(a->Hwnd, 4372u, 0u, hItem);
+    }
+
+    internal static unsafe int MenuAppend(/* this */ CMenu* a, uint nFlags, uint nIDNewItem, sbyte* lpszNewItem)
+    {
+        return AppendMenuA(a->m_hMenu, nFlags, nIDNewItem, lpszNewItem);
+    }
+
+    internal static unsafe int MenuCreatePopup(/* this */ CMenu* a)
+    {
+        return exg(a, CreatePopupMenu());
+    }
+
+    // CJingles-specific functions
+
+    internal static unsafe void JinglesDoDataExchange(/* this */ CJingles* a, CDataExchange* pDX)
+    {
+        DDX_Control(pDX, 1005, (CWnd*)&a->_cblbl);
+        DDX_Control(pDX, 1004, (CWnd*)&a->_cbslid);
+        DDX_Control(pDX, 1001, (CWnd*)&a->_cbcat);
+        DDX_Control(pDX, 1002, (CWnd*)&a->_cbrep);
+        DDX_Control(pDX, 1003, (CWnd*)&a->_cbexpdate);
+        DDX_Text(pDX, 1000, &a->_dateadd);
+        DDX_Slider(pDX, 1004, &a->_priority);
+        DDX_Text(pDX, 1005, &a->_cbnum);
+        DDX_CBString(pDX, 1001, &a->_cat);
+    }
+
+    internal static unsafe AFX_MSGMAP* JinglesGetMessageMap(/* this */ CJingles* a) => dca();
+
+    internal static unsafe void JinglesOnIgnoredCommand(/* this */ CJingles* a) { }
+
+    internal static unsafe void JinglesOnValidate(/* this */ CJingles* a)
+    {
+        euf((CWnd*)a, 1);
+
+        if (a->_bExitBtnClicked != 0)
+        {
+            etj(&a->_dateadd);
+
+            if (esx((ATL.ca*)&a->_dateadd) != 0 && a->_catid != 0 && esx((ATL.ca*)&a->_name) != 0)
+            {
+                eud((CDialog*)a);
+            }
+        }
+    }
+
+    internal static unsafe int SliderGetPos(/* this */ CSliderCtrl* a) => SendMessageA(a->Hwnd, 1024u, 0u, 0);
+
+    internal static unsafe int ComboGetCurSel(/* this */ CComboBox* a) => SendMessageA(a->Hwnd, 327u, 0u, 0);
+
+    internal static unsafe void RectDeflate(/* this */ CRect* a, int l, int t, int r, int b)
+    {
+        *(int*)a += l;
+        *(int*)((nint)a + 4) += t;
+        *(int*)((nint)a + 8) -= r;
+        *(int*)((nint)a + 12) -= b;
+    }
+
+    internal static unsafe int WndOnCreateDefault(/* this */ CWnd* a, tagCREATESTRUCTA* lpCreateStruct)
+    {
+        return euz(a);
+    }
+
+    internal static unsafe uint ComboGetItemData(/* this */ CComboBox* a, int nIndex)
+    {
+        return (uint)SendMessageA(a->Hwnd, 336u, (uint)nIndex, 0);
+    }
+
+    internal static unsafe int ComboSetCurSel(/* this */ CComboBox* a, int nSelect)
+    {
+        return SendMessageA(a->Hwnd, 334u, (uint)nSelect, 0);
+    }
+
+    internal static unsafe int ComboFindStringExact(/* this */ CComboBox* a, int nIndexStart, sbyte* lpszFind)
+    {
+        return SendMessageA(a->Hwnd, 344u, (uint)nIndexStart, lpszFind);
+    }
+
+    internal static unsafe void SliderSetPos(/* this */ CSliderCtrl* a, int nPos)
+    {
+        SendMessageA(a->Hwnd, 1029u, 1u, nPos);
+    }
+
+    internal static unsafe uint MenuEnableItem(/* this */ CMenu* a, uint nIDEnableItem, uint nEnable)
+    {
+        return (uint)EnableMenuItem(a->m_hMenu, nIDEnableItem, nEnable);
+    }
+
+    internal static unsafe int ComboSetItemData(/* this */ CComboBox* a, int nIndex, uint dwItemData)
+    {
+        return SendMessageA(a->Hwnd, 337u, (uint)nIndex, (int)dwItemData);
+    }
+
+    internal static unsafe int ComboAddString(/* this */ CComboBox* a, sbyte* lpszString)
+    {
+        return SendMessageA(a->Hwnd, 323u, 0u, lpszString);
+    }
+
+    internal static unsafe void ComboResetContent(/* this */ CComboBox* a)
+    {
+        SendMessageA(a->Hwnd, 331u, 0u, 0);
+    }
+
+    // CJinglesFrame-related functions
+
+    internal static unsafe CObject* CreateJinglesFrameObject()
+    {
+        CJinglesFrame* memory = (CJinglesFrame*)@new(700u);
+        bool constructed = false;
+        CJinglesFrame* result;
+
+        try
+        {
+            if (memory != null)
+            {
+                result = ddi(memory);
+            }
+            else
+            {
+                result = null;
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+            }
+        }
+
+        return (CObject*)result;
+    }
+
+    internal static unsafe CRuntimeClass* JinglesFrameGetBaseClass() => euy();
+
+    internal static unsafe AFX_MSGMAP* JinglesFrameGetMessageMap(/* this */ CJinglesFrame* a) => ddm();
+
+    internal static unsafe void MdiChildActivate(/* this */ CMDIChildWnd* a)
+    {
+        SendMessageA(ewc(GetParent(a->Hwnd))->Hwnd, 549u, (uint)a->Hwnd, 0);
+    }
+
+    // CJinglesLeftView-related functions
+
+    internal static unsafe CObject* CreateJinglesLeftViewObject()
+    {
+        CJinglesLeftView* memory = (CJinglesLeftView*)@new(164u);
+        bool constructed = false;
+        CJinglesLeftView* result;
+
+        try
+        {
+            if (memory != null)
+            {
+                result = ddz(memory);
+            }
+            else
+            {
+                result = null;
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+            }
+        }
+
+        return (CObject*)result;
+    }
+
+    internal static unsafe CRuntimeClass* JinglesLeftViewGetBaseClass() => cve();
+
+    internal static unsafe AFX_MSGMAP* JinglesLeftViewGetMessageMap(/* this */ CJinglesLeftView* a) => ded();
+
+    internal static unsafe void JinglesLeftViewOnDraw(/* this */ CJinglesLeftView* a, CDC* pDC) { }
+
+    internal static unsafe int TreeCtrlSortChildren(/* this */ CTreeCtrl* a, _TREEITEM* hItem)
+    {
+        return SendMessageA(a->Hwnd, 4371u, 0u, hItem);
+    }
+
+    // CJinglesOnAirFrame-related functions
+
+    internal static unsafe CObject* CreateJinglesOnAirFrameObject()
+    {
+        CJinglesOnAirFrame* memory = (CJinglesOnAirFrame*)@new(700u);
+        bool constructed = false;
+        CJinglesOnAirFrame* result;
+
+        try
+        {
+            if (memory != null)
+            {
+                result = dez(memory);
+            }
+            else
+            {
+                result = null;
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+            }
+        }
+
+        return (CObject*)result;
+    }
+
+    internal static unsafe CRuntimeClass* JinglesOnAirFrameGetBaseClass() => euy();
+
+    internal static unsafe AFX_MSGMAP* JinglesOnAirFrameGetMessageMap(/* this */ CJinglesOnAirFrame* a) => dfd();
+
+    internal static unsafe void JinglesOnAirFrameForwardToLeftView(/* this */ CJinglesOnAirFrame* a) => dfw((CJinglesOnAirLeftView*)eum(&a->_m_wndSplitter, 0, 0));
+
+    // CJinglesOnAirLeftView-related functions
+    internal static unsafe CObject* CreateJinglesOnAirLeftViewObject()
+    {
+        CJinglesOnAirLeftView* memory = (CJinglesOnAirLeftView*)@new(180u);
+        bool constructed = false;
+        CJinglesOnAirLeftView* result;
+
+        try
+        {
+            if (memory != null)
+            {
+                result = dfm(memory);
+            }
+            else
+            {
+                result = null;
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+            }
+        }
+
+        return (CObject*)result;
+    }
+
+    internal static unsafe CRuntimeClass* JinglesOnAirLeftViewGetBaseClass() => cve();
+
+    internal static unsafe AFX_MSGMAP* JinglesOnAirLeftViewGetMessageMap(/* this */ CJinglesOnAirLeftView* a) => dfq();
+
+    internal static unsafe void JinglesOnAirLeftViewOnDraw(/* this */ CJinglesOnAirLeftView* a, CDC* pDC) { }
+
+    internal static unsafe uint JinglesOnAirLeftViewOnDragEnter(/* this */ CJinglesOnAirLeftView* a, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
+    {
+        if (ewn(pDataObject, (ushort)g_nFormat, null) == 0) { return 0u; }
+
+        void* hGlobal = ewm(pDataObject, (ushort)g_nFormat, null);
+        void* hMem = GlobalLock(hGlobal);
+
+        *(void**)((nint)a + 152) = hMem;
+
+        if (*(ushort*)((nint)hMem + 4) != 52)
+        {
+            GlobalUnlock(hGlobal);
+            *(void**)((nint)a + 152) = null;
+
+            return 0u;
+        }
+
+        return 1u;
+    }
+
+    // CMainFrame-related functions
+
+    internal static unsafe CRuntimeClass* MainFrameGetBaseClass() => eyh();
+
+    internal static unsafe AFX_MSGMAP* MainFrameGetMessageMap(/* this */ CMainFrame* a) => dge();
+
+    internal static unsafe void MdiFrameForwardToFrame(/* this */ CMDIFrameWnd* a)
+    {
+        eus((CFrameWnd*)a);
+    }
+
+    internal static unsafe int MainFramePreCreateWindow(/* this */ CMainFrame* a, tagCREATESTRUCTA* cs)
+    {
+        int created;
+        if (eya((CMDIFrameWnd*)a, cs) != 0)
+        {
+            created = 1;
+        }
+        else
+        {
+            created = 0;
+        }
+        return created;
+    }
+
+    internal static unsafe void MainFrameTileVertical(/* this */ CMainFrame* a)
+    {
+        SendMessageA(((CMDIFrameWnd*)a)->m_hWndMDIClient, 550u, 0u, 0);
+    }
+
+    internal static unsafe void MainFrameTileHorizontal(/* this */ CMainFrame* a)
+    {
+        SendMessageA(((CMDIFrameWnd*)a)->m_hWndMDIClient, 550u, 1u, 0);
+    }
+
+    internal static unsafe void MainFrameUpdate(/* this */ CMainFrame* a)
+    {
+        dgw(a);
+        exy((CFrameWnd*)a);
+    }
+
+    internal static unsafe void MdiFrameTile(/* this */ CMDIFrameWnd* a, int nType)
+    {
+        SendMessageA(a->m_hWndMDIClient, 550u, (uint)nType, 0);
+    }
+
+    // CMusic-specific functions
+
+    internal static unsafe void MusicDoDataExchange(/* this */ CMusic* a, CDataExchange* pDX)
+    {
+        DDX_Control(pDX, 1009, (CWnd*)&a->_cbenddelayhr);
+        DDX_Control(pDX, 1007, (CWnd*)&a->_cbtrgt);
+        DDX_Control(pDX, 1001, (CWnd*)&a->_cbtyp);
+        DDX_Control(pDX, 1006, (CWnd*)&a->_cbslid);
+        DDX_Control(pDX, 1005, (CWnd*)&a->_cblundelayhr);
+        DDX_Control(pDX, 1004, (CWnd*)&a->_cbvoldelaymin);
+        DDX_Control(pDX, 1003, (CWnd*)&a->_cblundelaymin);
+        DDX_Control(pDX, 1002, (CWnd*)&a->_cbvoldelayhr);
+        DDX_Control(pDX, 2, (CWnd*)&a->_cbgenre);
+        DDX_Control(pDX, 1, (CWnd*)&a->_cballb);
+        DDX_Control(pDX, 1031, (CWnd*)&a->_cbenddelaymin);
+        DDX_Text(pDX, 1003, &a->_artistdispo);
+        DDX_Text(pDX, 1011, &a->_dispodate);
+        DDX_Text(pDX, 1012, &a->_voicedelay);
+        DDX_Text(pDX, 1013, &a->_voicedelaymin);
+        DDX_Text(pDX, 1010, &a->_voiceoverlength);
+        DDX_Text(pDX, 1015, &a->_enddelaymin);
+        DDX_Text(pDX, 1014, &a->_enddelayhr);
+        DDX_CBString(pDX, 1002, &a->_alb);
+        DDX_CBString(pDX, 1004, &a->_voldelayhr);
+        DDX_CBString(pDX, 1005, &a->_voldelaymin);
+        DDX_CBString(pDX, 1007, &a->_lundelaymin);
+        DDX_CBString(pDX, 1009, &a->_enddelaysel);
+        DDX_DateTimeCtrl(pDX, 1008, &a->_lundelayhr);
+        DDX_Slider(pDX, 1006, &a->_priority);
+    }
+
+    internal static unsafe AFX_MSGMAP* MusicGetMessageMap(/* this */ CMusic* a) => dhk();
+
+    internal static unsafe void MusicOnVScroll(/* this */ CMusic* a, uint nSBCode, uint nPos, CScrollBar* pScrollBar)
+    {
+        if (nSBCode >= 4u && nSBCode <= 5u) // SB_THUMBPOSITION and SB_THUMBTRACK
+        {
+            eyl((CWnd*)a, 1, (int)nPos, 1);
+            eyk((CWnd*)a, 0, a->_oldpos - (int)nPos, null, null);
+            a->_oldpos = (int)nPos;
+        }
+    }
+
+    internal static unsafe void MusicOnIgnoredCommand1(/* this */ CMusic* a) { }
+
+    internal static unsafe void MusicOnIgnoredCommand2(/* this */ CMusic* a) { }
+
+    internal static unsafe void MusicOnIgnoredCommand3(/* this */ CMusic* a) { }
+
+    internal static unsafe void MusicOnSelectionChange(/* this */ CMusic* a)
+    {
+        int noitem;
+
+        noitem = SendMessageA(a->_cbvoldelayhr.Hwnd, 327u, 0u, 0);
+
+        a->_adrg = SendMessageA(a->_cbvoldelayhr.Hwnd, 336u, (uint)noitem, 0);
+    }
+
+    internal static unsafe void MusicDeleteSelectedRow(/* this */ CMusic* a)
+    {
+        int selected = SendMessageA(a->_cbenddelaymin.Hwnd, 4108u, uint.MaxValue, 2);
+
+        if (selected != -1)
+        {
+            SendMessageA(a->_cbenddelaymin.Hwnd, 4104u, (uint)selected, 0);
+        }
+    }
+
+    internal static unsafe int ComboFindString(/* this */ CComboBox* a, int nStartAfter, sbyte* lpszString)
+    {
+        return SendMessageA(a->Hwnd, 332u, (uint)nStartAfter, lpszString);
+    }
+
+    internal static unsafe void EditLimitText(/* this */ CEdit* a, uint nMax)
+    {
+        SendMessageA(a->Hwnd, 197u, nMax, 0);
+    }
+
+    internal static unsafe HWND__* WndGetSafeHwndAlt(/* this */ CWnd* a)
+    {
+        HWND__* hwnd;
+        if (a == null)
+        {
+            hwnd = null;
+        }
+        else
+        {
+            hwnd = a->Hwnd;
+        }
+        return hwnd;
+    }
+
+    // CMusicDeadline-specific functions
+    internal static unsafe CRuntimeClass* MusicDeadlineGetBaseClass() => eys();
+
+    internal static unsafe void MusicDeadlineDoDataExchange(/* this */ CMusicDeadline* a, CDataExchange* pDX)
+    {
+        DDX_Control(pDX, 1021, (CWnd*)&a->_monday);
+        DDX_Control(pDX, 1028, (CWnd*)&a->_friday);
+        DDX_Control(pDX, 1036, (CWnd*)&a->_hourdeadlineclipboard);
+        DDX_DateTimeCtrl(pDX, 1036, &a->_deadlinehour);
+        DDX_DateTimeCtrl(pDX, 1036, &a->_deadlinehour);
+        DDX_Control(pDX, 1045, (CWnd*)&a->_cbmon);
+        DDX_Control(pDX, 1046, (CWnd*)&a->_cbtue);
+        DDX_Control(pDX, 1047, (CWnd*)&a->_cbwed);
+        DDX_Control(pDX, 1048, (CWnd*)&a->_cbthu);
+        DDX_Control(pDX, 1049, (CWnd*)&a->_cbfri);
+        DDX_Control(pDX, 1050, (CWnd*)&a->_cbsat);
+        DDX_Control(pDX, 1051, (CWnd*)&a->_cbsun);
+        DDX_Check(pDX, 1045, &a->_day1);
+        DDX_Check(pDX, 1046, &a->_day2);
+        DDX_Check(pDX, 1047, &a->_day3);
+        DDX_Check(pDX, 1048, &a->_day4);
+        DDX_Check(pDX, 1049, &a->_day5);
+        DDX_Check(pDX, 1050, &a->_day6);
+        DDX_Check(pDX, 1051, &a->_day7);
+    }
+
+    internal static unsafe AFX_MSGMAP* MusicDeadlineGetMessageMap(/* this */ CMusicDeadline* a) => diy();
+
+    internal static unsafe int ComboGetLBText(/* this */ CComboBox* a, int nIndex, sbyte* lpszText)
+    {
+        return SendMessageA(a->Hwnd, 328u, (uint)nIndex, lpszText);
+    }
+
+    internal static unsafe int ComboGetLBTextLen(/* this */ CComboBox* a, int nIndex)
+    {
+        return SendMessageA(a->Hwnd, 329u, (uint)nIndex, 0);
+    }
+
+    internal static unsafe int DateTimeSetFormat(/* this */ CDateTimeCtrl* a, sbyte* pstrFormat)
+    {
+        return SendMessageA(a->Hwnd, 4101u, 0u, pstrFormat);
+    }
+
+    internal static unsafe Gdiplus.FontFamily* FontFamilyInit(/* this */ Gdiplus.FontFamily* a, char* name, Gdiplus.FontCollection* fontCollection)
+    {
+        *(int*)a = 0;
+        Gdiplus.GpFontCollection* collection;
+
+        if (fontCollection != null)
+        {
+            collection = *(Gdiplus.GpFontCollection**)((nint)fontCollection + 4);
+        }
+        else
+        {
+            collection = null;
+        }
+
+        *(int*)((nint)a + 4) = (int)GdipCreateFontFamilyFromName(name, collection, (Gdiplus.GpFontFamily**)a);
+        return a;
+    }
+
+    internal static unsafe void FontSetNative(/* this */ Gdiplus.Font* a, Gdiplus.GpFont* Font)
+    {
+        *(Gdiplus.GpFont**)a = Font;
+    }
+
+    internal static unsafe tPermissions* PermissionsInit(/* this */ tPermissions* a)
+    {
+        esv(&a->_fname);
+        return a;
+    }
+
+    internal static unsafe void PermissionsRelease(/* this */ tPermissions* a)
+    {
+        etc(&a->_fname);
+    }
+
+    internal static unsafe AFX_MSGMAP* AppGetMessageMap(/* this */ COnAirManagementApp* a) => dkg();
+
+    internal static unsafe void AppForwardToBase(/* this */ COnAirManagementApp* a)
+    {
+        ezb((CWinApp*)a);
+    }
+
+    internal static unsafe void AboutDlgForwardToDialog(/* this */ CAboutDlg* a)
+    {
+        etg((CDialog*)a);
+    }
+
+    internal static unsafe void AboutDlgDoDataExchange(/* this */ CAboutDlg* a, CDataExchange* pDX) { }
+
+    internal static unsafe AFX_MSGMAP* AboutDlgGetMessageMap(/* this */ CAboutDlg* a) => dks();
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsAddMaskedMissing(/* this */ CComCtlWrapper.ImageList_AddMasked_Type* a) => *(int*)a == 0;
+
+    internal static unsafe int BitmapLoad(/* this */ CBitmap* a, uint nIDResource)
+    {
+        ushort wId = (ushort)nIDResource;
+        return evt((CGdiObject*)a, (void*)LoadBitmapA(AfxFindResourceHandle(wId, 2), wId));
+    }
+
+    internal static unsafe CMenu* MenuGetSubMenu(/* this */ CMenu* a, int nPos)
+    {
+        return eyv(GetSubMenu(a->m_hMenu, nPos));
+    }
+
+    internal static unsafe void WndUpdateWindow(/* this */ CWnd* a)
+    {
+        UpdateWindow(a->Hwnd);
+    }
+
+    internal static unsafe int AppAlwaysTrue(/* this */ CWinApp* a)
+    {
+        return 1;
+    }
+
+    internal static unsafe CObject* CreateDocObject()
+    {
+        COnAirManagementDoc* memory = (COnAirManagementDoc*)@new(84u);
+        bool constructed = false;
+        COnAirManagementDoc* result;
+
+        try
+        {
+            if (memory != null)
+            {
+                result = dlq(memory);
+            }
+            else
+            {
+                result = null;
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+            }
+        }
+
+        return (CObject*)result;
+    }
+
+    internal static unsafe CRuntimeClass* DocGetBaseClass() => ezg();
+
+    internal static unsafe AFX_MSGMAP* DocGetMessageMap(/* this */ COnAirManagementDoc* a) => dlp();
+
+    internal static unsafe int DocOnNewDocument(/* this */ COnAirManagementDoc* a)
+    {
+        int created;
+        if (ezd((CDocument*)a) != 0)
+        {
+            created = 1;
+        }
+        else
+        {
+            created = 0;
+        }
+        return created;
+    }
+
+    internal static unsafe void DocSerialize(/* this */ COnAirManagementDoc* a, CArchive* ar) { }
+
+    internal static unsafe void DocSetModifiedFlag(/* this */ CDocument* a, int bModified)
+    {
+        *(int*)((nint)a + 72) = bModified;
+    }
+
+    internal static unsafe int DocIsModified(/* this */ CDocument* a)
+    {
+        return *(int*)((nint)a + 72);
+    }
+
+    internal static unsafe int ArchiveIsStoring(/* this */ CArchive* a)
+    {
+        return ~*(int*)((nint)a + 24) & 1;
+    }
+
+    internal static unsafe COnAirManagementDoc* ViewGetDocument(/* this */ COnAirManagementView* a)
+    {
+        return *(COnAirManagementDoc**)((nint)a + 84);
+    }
+
+    internal static unsafe CObject* CreateViewObject()
+    {
+        COnAirManagementView* memory = (COnAirManagementView*)@new(96u);
+        bool constructed = false;
+        COnAirManagementView* result;
+
+        try
+        {
+            if (memory != null)
+            {
+                result = dmf(memory);
+            }
+            else
+            {
+                result = null;
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+            }
+        }
+
+        return (CObject*)result;
+    }
+
+    internal static unsafe CRuntimeClass* ViewGetBaseClass() => ezj();
+
+    internal static unsafe AFX_MSGMAP* ViewGetMessageMap(/* this */ COnAirManagementView* a) => dme();
+
+    internal static unsafe int ViewPreCreateWindow(/* this */ COnAirManagementView* a, tagCREATESTRUCTA* cs)
+    {
+        return ezi((CListView*)a, cs);
+    }
+
+    internal static unsafe void ViewOnInitialUpdate(/* this */ COnAirManagementView* a)
+    {
+        eva((CView*)a);
+    }
+
+    internal static unsafe int ViewOnPreparePrinting(/* this */ COnAirManagementView* a, CPrintInfo* pInfo)
+    {
+        return ezh((CView*)a, pInfo);
+    }
+
+    internal static unsafe void ViewOnBeginPrinting(/* this */ COnAirManagementView* a, CDC* pDC, CPrintInfo* pInfo) { }
+
+    internal static unsafe void ViewOnEndPrinting(/* this */ COnAirManagementView* a, CDC* pDC, CPrintInfo* pInfo) { }
+
+    internal static unsafe void ViewOnStyleChanged(/* this */ COnAirManagementView* a, int nStyleType, tagSTYLESTRUCT* lpStyleStruct) { }
+
+    internal static unsafe CListCtrl* ListViewGetListCtrl(/* this */ CListView* a)
+    {
+        return (CListCtrl*)a;
+    }
+
+    internal static unsafe void ListViewForwardToCtrlView(/* this */ CListView* a)
+    {
+        ewi((CCtrlView*)a);
+    }
+
+    internal static unsafe int DatabaseIsOpen(/* this */ CDatabase* a)
+    {
+        int open;
+        if (*(int*)((nint)a + 4) == 0)
+        {
+            open = 0;
+        }
+        else
+        {
+            open = 1;
+        }
+        return open;
+    }
+
+    internal static unsafe void DatabaseSetQueryTimeout(/* this */ CDatabase* a, uint dwSeconds)
+    {
+        *(uint*)((nint)a + 92) = dwSeconds;
+    }
+}

@@ -1,0 +1,1051 @@
+using System;
+using System.Runtime.InteropServices;
+
+internal partial class Module1
+{
+    internal static unsafe void cng(void* in_pVoid)
+    {
+        GdipFree(in_pVoid);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    internal static unsafe Gdiplus.SizeF* cnh(Gdiplus.SizeF* self, Gdiplus.SizeF* @size)
+    {
+        *(float*)self = *(float*)@size;
+        *(float*)((nint)self + 4) = *(float*)((nint)@size + 4);
+        return self;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    internal static unsafe Gdiplus.Size* cni(Gdiplus.Size* self, Gdiplus.Size* @size)
+    {
+        *(int*)self = *(int*)@size;
+        *(int*)((nint)self + 4) = *(int*)((nint)@size + 4);
+        return self;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    internal static unsafe Gdiplus.PointF* cnj(Gdiplus.PointF* self, Gdiplus.PointF* point)
+    {
+        *(float*)self = *(float*)point;
+        *(float*)((nint)self + 4) = *(float*)((nint)point + 4);
+        return self;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    internal static unsafe Gdiplus.Point* cnk(Gdiplus.Point* self, Gdiplus.Point* point)
+    {
+        *(int*)self = *(int*)point;
+        *(int*)((nint)self + 4) = *(int*)((nint)point + 4);
+        return self;
+    }
+
+    internal static unsafe Gdiplus.Color* cnl(Gdiplus.Color* self, byte a, byte r, byte g, byte b)
+    {
+        *(int*)self = ((a << 8 | r) << 8 | g) << 8 | b;
+        return self;
+    }
+
+    internal static unsafe uint cnm(Gdiplus.Color* self)
+    {
+        return (uint)(*(int*)self);
+    }
+
+    internal static uint cnn(byte a, byte r, byte g, byte b)
+    {
+        return (((uint)a << 8 | r) << 8 | g) << 8 | b;
+    }
+
+    internal static unsafe Gdiplus.Pen* cnq(Gdiplus.Pen* self, Gdiplus.Color* color, float width)
+    {
+        *(int*)self = 0;
+        uint color2 = (uint)(*(int*)color);
+        *(int*)((nint)self + 4) = (int)GdipCreatePen1(color2, width, (Gdiplus.Unit)0, (Gdiplus.GpPen**)self);
+        return self;
+    }
+
+    internal static unsafe void cnr(Gdiplus.Pen* self)
+    {
+        GdipDeletePen(*(int*)self);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    internal static unsafe Gdiplus.StringFormat* cns(Gdiplus.StringFormat* self, Gdiplus.StringFormat* source)
+    {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = (int)GdipCloneStringFormat(*(int*)source, (Gdiplus.GpStringFormat**)self);
+        return self;
+    }
+
+    internal static unsafe void cnu(Gdiplus.GraphicsPath* self, Gdiplus.GpPath* nativePath)
+    {
+        *(int*)self = (int)nativePath;
+    }
+
+    internal static unsafe Gdiplus.Status cnv(Gdiplus.GraphicsPath* self, Gdiplus.Status status)
+    {
+        if (status != 0)
+        {
+            *(int*)((nint)self + 4) = (int)status;
+            return status;
+        }
+        return (Gdiplus.Status)0;
+    }
+
+    internal static unsafe void cnx(Gdiplus.Graphics* self)
+    {
+        GdipDeleteGraphics(*(int*)self);
+    }
+
+    internal static unsafe Gdiplus.Status cny(Gdiplus.Graphics* self, Gdiplus.Pen* pen, float x1, float y1, float x2, float y2)
+    {
+        Gdiplus.Status result;
+        Gdiplus.Status status = GdipDrawLine(*(int*)self, *(int*)pen, x1, y1, x2, y2);
+        if (status != 0)
+        {
+            *(int*)((nint)self + 4) = (int)status;
+            result = status;
+        }
+        else
+        {
+            result = (Gdiplus.Status)0;
+        }
+        return result;
+    }
+
+    internal static unsafe Gdiplus.Status cnz(Gdiplus.Graphics* self, Gdiplus.Color* color)
+    {
+        Gdiplus.Status result;
+        uint color2 = (uint)(*(int*)color);
+        Gdiplus.Status status = GdipGraphicsClear(*(int*)self, color2);
+        if (status != 0)
+        {
+            *(int*)((nint)self + 4) = (int)status;
+            result = status;
+        }
+        else
+        {
+            result = (Gdiplus.Status)0;
+        }
+        return result;
+    }
+
+    internal static unsafe void coa(Gdiplus.Graphics* self, Gdiplus.GpGraphics* graphics)
+    {
+        *(int*)self = (int)graphics;
+    }
+
+    internal static unsafe Gdiplus.Status cob(Gdiplus.Graphics* self, Gdiplus.Status status)
+    {
+        if (status != 0)
+        {
+            *(int*)((nint)self + 4) = (int)status;
+            return status;
+        }
+        return (Gdiplus.Status)0;
+    }
+
+    internal static unsafe void coe(Gdiplus.Image* self, Gdiplus.GpImage* nativeImage)
+    {
+        *(int*)((nint)self + 4) = (int)nativeImage;
+    }
+
+    internal static unsafe AUDIOCONVERTIONSTREAM* cok(AUDIOCONVERTIONSTREAM* self)
+    {
+        esv((ATL.ac*)((nint)self + 120));
+        return self;
+    }
+
+    internal static unsafe void col(AUDIOCONVERTIONSTREAM* self)
+    {
+        etc((ATL.ac*)((nint)self + 120));
+    }
+
+    internal static unsafe void* con(CWaveFile* self, uint flags)
+    {
+        epk(self);
+        if ((flags & 1u) != 0u)
+        {
+            delete(self);
+        }
+        return self;
+    }
+
+    internal static unsafe int cop(CAudioStream* self)
+    {
+        return 0;
+    }
+
+    internal static unsafe void cos(CAudioStream* self)
+    {
+    }
+
+    internal static unsafe void cox(CAudioStream* self)
+    {
+        if (*(int*)((nint)self + 12) != 0)
+        {
+            SetEvent(*(int*)((nint)self + 140));
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool cpm(ATL.ac* str1, sbyte* psz2)
+    {
+        return esp(str1, psz2) == 0;
+    }
+
+    internal static unsafe void cpo(CObject* self, CDumpContext* dc)
+    {
+    }
+
+    internal static unsafe void cpp(CObject* self)
+    {
+    }
+
+    internal static unsafe void cpq(CObject* self, CArchive* ar)
+    {
+    }
+
+    internal static unsafe int cpr(CWinThread* self, int nPriority)
+    {
+        return SetThreadPriority(*(int*)((nint)self + 44), nPriority);
+    }
+
+    internal static unsafe int DeleteFile(sbyte* lpFileName)
+    {
+        return DeleteFileA(lpFileName);
+    }
+
+    internal static unsafe ATL.COleDateTime.DateTimeStatus cps(ATL.COleDateTime* self)
+    {
+        return (ATL.COleDateTime.DateTimeStatus)(*(int*)((nint)self + 8));
+    }
+
+    internal static unsafe ATL.CTime* cpu(ATL.CTime* self, long time)
+    {
+        *(long*)self = time;
+        return self;
+    }
+
+    internal static unsafe int cpy(ATL.COleDateTime* self, _SYSTEMTIME* systimeSrc)
+    {
+        return cpx(systimeSrc, (double*)self);
+    }
+
+    internal static unsafe void cqc(void* p)
+    {
+        delete(p);
+    }
+
+    internal static unsafe void* cqd(uint nSize)
+    {
+        return @new(nSize);
+    }
+
+    internal unsafe static uint GetTempFileName(sbyte* lpPathName, sbyte* lpPrefixString, uint uUnique, sbyte* lpTempFileName)
+    {
+        return GetTempFileNameA((sbyte*)lpPathName, (sbyte*)lpPrefixString, uUnique, (sbyte*)lpTempFileName);
+    }
+
+    internal static void cqe(int hr)
+    {
+        if (hr == -2147024882)
+        {
+            AfxThrowMemoryException();
+        }
+        AfxThrowOleException(hr);
+    }
+
+    internal static unsafe ATL.IAtlStringMgr* cqf()
+    {
+        return AfxGetStringManager();
+    }
+
+    internal static unsafe void cqg(CObject* self)
+    {
+    }
+
+    internal static unsafe CObject* cqh(CObject* self)
+    {
+        return self;
+    }
+
+    internal static unsafe void cql(CBlockDetail* self, CDataExchange* pDX)
+    {
+        DDX_DateTimeCtrl(pDX, 1054, (ATL.COleDateTime*)((nint)self + 116));
+        DDX_Check(pDX, 1013, (int*)((nint)self + 128));
+        DDX_Check(pDX, 1009, (int*)((nint)self + 132));
+        DDX_Text(pDX, 1000, (ATL.ac*)((nint)self + 136));
+        DDX_Check(pDX, 1014, (int*)((nint)self + 140));
+        DDX_DateTimeCtrl(pDX, 1053, (ATL.COleDateTime*)((nint)self + 144));
+        DDX_Check(pDX, 1008, (int*)((nint)self + 156));
+        DDX_Check(pDX, 1012, (int*)((nint)self + 160));
+        DDX_Check(pDX, 1010, (int*)((nint)self + 164));
+        DDX_Check(pDX, 1011, (int*)((nint)self + 168));
+    }
+
+    internal static unsafe AFX_MSGMAP* cqm(CBlockDetail* self)
+    {
+        return cqn();
+    }
+
+    internal static unsafe int cqo(CDialog* self, uint nIDTemplate, CWnd* pParentWnd)
+    {
+        return cqo(self, (ushort)nIDTemplate, pParentWnd);
+    }
+
+    internal static unsafe void cqp(CWnd* self)
+    {
+        EnableWindow(*(int*)((nint)self + 32), 1);
+    }
+
+    internal static unsafe void cqq(CWnd* self)
+    {
+        EnableWindow(*(int*)((nint)self + 32), 0);
+    }
+
+    internal static unsafe void cqr(CWnd* self, CDataExchange* pDX)
+    {
+    }
+
+    internal static unsafe ATL.COleDateTime* cqa(ATL.COleDateTime* self)
+    {
+        *(double*)self = 0.0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
+    }
+
+    internal static unsafe void cqv(CBlocks* self, CDataExchange* pDX)
+    {
+        DDX_Control(pDX, 1019, (CWnd*)((nint)self + 116));
+        DDX_Control(pDX, 1020, (CWnd*)((nint)self + 200));
+        DDX_Check(pDX, 1013, (int*)((nint)self + 284));
+        DDX_Check(pDX, 1009, (int*)((nint)self + 288));
+        DDX_Text(pDX, 1000, (ATL.ac*)((nint)self + 292));
+        DDX_CBIndex(pDX, 1016, (int*)((nint)self + 296));
+        DDX_Check(pDX, 1010, (int*)((nint)self + 300));
+        DDX_DateTimeCtrl(pDX, 1015, (ATL.COleDateTime*)((nint)self + 304));
+        DDX_Check(pDX, 1012, (int*)((nint)self + 316));
+        DDX_Check(pDX, 1008, (int*)((nint)self + 320));
+        DDX_Check(pDX, 1014, (int*)((nint)self + 324));
+        DDX_Check(pDX, 1011, (int*)((nint)self + 328));
+        DDX_Check(pDX, 1030, (int*)((nint)self + 344));
+    }
+
+    internal static unsafe AFX_MSGMAP* cqw(CBlocks* self)
+    {
+        return cqx();
+    }
+
+    internal static unsafe void cqy(CBlocks* self)
+    {
+        euf((CWnd*)self, 1);
+        CBlocks* ptr = (CBlocks*)((nint)self + 292);
+        etj((ATL.ac*)ptr);
+        if (esx((ATL.ca*)ptr) != 0
+            && (*(int*)((nint)self + 320) != 0 || *(int*)((nint)self + 300) != 0 || *(int*)((nint)self + 288) != 0 || *(int*)((nint)self + 328) != 0 || *(int*)((nint)self + 316) != 0 || *(int*)((nint)self + 284) != 0 || *(int*)((nint)self + 324) != 0)
+            && *(int*)((nint)self + 296) != -1)
+        {
+            int num = *(int*)((nint)self + 348) = SendMessageA(*(int*)((nint)self + 232), 4100u, 0u, 0);
+            int i = 0;
+            if (0 < num)
+            {
+                int* ptr2 = (int*)((nint)self + 356);
+                while (true)
+                {
+                    *(int*)ptr2 = (int)eue((CListCtrl*)((nint)self + 200), i);
+                    i++;
+                    ptr2 = (int*)((nint)ptr2 + 4);
+                    if (i >= *(int*)((nint)self + 348))
+                    {
+                        break;
+                    }
+                }
+            }
+            eud((CDialog*)self);
+        }
+    }
+
+    internal static unsafe void cqz(CBlocks* self)
+    {
+        *(int*)((nint)self + 336) = 0;
+        *(int*)((nint)self + 340) = 1;
+    }
+
+    internal static unsafe void cra(CBlocks* self)
+    {
+        int num = SendMessageA(*(int*)((nint)self + 232), 4108u, uint.MaxValue, 2);
+        if (num != -1)
+        {
+            typeBlockItem* ptr = eue((CListCtrl*)((nint)self + 200), num);
+            if (ptr != null && *(ushort*)((nint)ptr + 4) != 56 && AfxMessageBox(59395u, 4u, uint.MaxValue) == 6)
+            {
+                SendMessageA(*(int*)((nint)self + 232), 4104u, (uint)num, 0);
+            }
+        }
+    }
+
+    internal static unsafe void crc(CBlocks* self)
+    {
+        *(int*)((nint)self + 336) = 1;
+        *(int*)((nint)self + 340) = 0;
+    }
+
+    internal static unsafe void crd(CBlocks* self)
+    {
+        int num = *(int*)((nint)self + 344) == 0 ? 1 : 0;
+        *(int*)((nint)self + 344) = num;
+    }
+
+    internal static unsafe typeBlockItem* crh(typeBlockItem* self)
+    {
+        *(double*)((nint)self + 36) = 0.0;
+        *(int*)((nint)self + 36 + 8) = 0;
+        *(double*)((nint)self + 48) = 0.0;
+        *(int*)((nint)self + 48 + 8) = 0;
+        return self;
+    }
+
+    internal static unsafe void crp(CBlocks* self, tagNMHDR* pNMHDR, int* pResult)
+    {
+        if (*(ushort*)((nint)pNMHDR + 12) == 46)
+        {
+            cra(self);
+        }
+        if (GetKeyState(16) >>> 8 != 0)
+        {
+            if (*(ushort*)((nint)pNMHDR + 12) == 38)
+            {
+                cre(self);
+            }
+            if (*(ushort*)((nint)pNMHDR + 12) == 40)
+            {
+                crf(self);
+            }
+        }
+        *pResult = 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool crt(ATL.ac* str1, ATL.ac* str2)
+    {
+        return esp(str1, eta((ATL.ca*)str2)) != 0;
+    }
+
+    internal static unsafe CRect* cru(CRect* self, int l, int t, int r, int b)
+    {
+        *(int*)self = l;
+        *(int*)((nint)self + 4) = t;
+        *(int*)((nint)self + 8) = r;
+        *(int*)((nint)self + 12) = b;
+        return self;
+    }
+
+    internal static unsafe int crv(CRecordset* self)
+    {
+        return *(int*)((nint)self + 156);
+    }
+
+    internal static unsafe int crx(CTreeCtrl* self, _TREEITEM* hItem, uint nState, uint nStateMask)
+    {
+        return ett(self, hItem, 8u, 0, 0, 0, nState, nStateMask, 0);
+    }
+
+    internal static unsafe int cry(CRecordset* self)
+    {
+        return *(int*)((nint)self + 200);
+    }
+
+    internal static unsafe int crz(CTreeCtrl* self, _TREEITEM* hItem, uint dwData)
+    {
+        return ett(self, hItem, 4u, 0, 0, 0, 0u, 0u, (int)dwData);
+    }
+
+    internal static unsafe _TREEITEM* csa(CTreeCtrl* self, sbyte* lpszItem, int nImage, int nSelectedImage, _TREEITEM* hParent, _TREEITEM* hInsertAfter)
+    {
+        return csa(self, 35u, lpszItem, nImage, nSelectedImage, 0u, 0u, 0, hParent, hInsertAfter);
+    }
+
+    internal static unsafe int csb(CRect* self)
+    {
+        return *(int*)((nint)self + 8) - *(int*)self;
+    }
+
+    internal static unsafe void csc(CWnd* self, tagRECT* lpRect)
+    {
+        GetClientRect(*(int*)((nint)self + 32), lpRect);
+    }
+
+    internal static unsafe CImageList* csd(CListCtrl* self, CImageList* pImageList, int nImageList)
+    {
+        _IMAGELIST* b;
+        if (pImageList == null)
+        {
+            b = null;
+        }
+        else
+        {
+            b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
+        }
+        return etv(SendMessageA(*(int*)((nint)self + 32), 4099u, (uint)nImageList, b));
+    }
+
+    internal static unsafe _IMAGELIST* cse(CImageList* self)
+    {
+        int result;
+        if (self == null)
+        {
+            result = 0;
+        }
+        else
+        {
+            result = *(int*)((nint)self + 4);
+        }
+        return (_IMAGELIST*)result;
+    }
+
+    internal static unsafe CImageList* csf(CTreeCtrl* self, CImageList* pImageList, int nImageList)
+    {
+        _IMAGELIST* b;
+        if (pImageList == null)
+        {
+            b = null;
+        }
+        else
+        {
+            b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
+        }
+        return etv(SendMessageA(*(int*)((nint)self + 32), 4361u, (uint)nImageList, b));
+    }
+
+    internal static unsafe CRect* cru(CRect* self)
+    {
+        return self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool csi(ATL.COleDateTime* self, _SYSTEMTIME* sysTime)
+    {
+        return *(int*)((nint)self + 8) == 0 && VariantTimeToSystemTime(*(double*)self, sysTime) != 0;
+    }
+
+    internal static unsafe _TREEITEM* csl(CTreeCtrl* self, _TREEITEM* hItem)
+    {
+        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 3u, hItem);
+    }
+
+    internal static unsafe int csm(CListCtrl* self, int nItem, sbyte* lpszItem, int nImage)
+    {
+        return csm(self, 3u, nItem, lpszItem, 0u, 0u, nImage, 0);
+    }
+
+    internal static unsafe int csn(CListCtrl* self, int nItem, uint dwData)
+    {
+        return cso(self, nItem, 0, 4u, 0, 0, 0u, 0u, (int)dwData);
+    }
+
+    internal static unsafe int cso(CListCtrl* self, tagLVITEMA* pItem)
+    {
+        return SendMessageA(*(int*)((nint)self + 32), 4102u, 0u, pItem);
+    }
+
+    internal static unsafe int csm(CListCtrl* self, int nItem, sbyte* lpszItem)
+    {
+        return csm(self, 1u, nItem, lpszItem, 0u, 0u, 0, 0);
+    }
+
+    internal static unsafe int csp(CListCtrl* self, tagLVITEMA* pItem)
+    {
+        return SendMessageA(*(int*)((nint)self + 32), 4101u, 0u, pItem);
+    }
+
+    internal static unsafe uint csq(CListCtrl* self, int nItem, uint nMask)
+    {
+        return (uint)SendMessageA(*(int*)((nint)self + 32), 4140u, (uint)nItem, (int)nMask);
+    }
+
+    internal static unsafe _TREEITEM* csr(CTreeCtrl* self)
+    {
+        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 9u, 0);
+    }
+
+    internal static unsafe int css(CListCtrl* self, int nItem)
+    {
+        return SendMessageA(*(int*)((nint)self + 32), 4104u, (uint)nItem, 0);
+    }
+
+    internal static unsafe int cst(CListCtrl* self, int nItem, int nFlags)
+    {
+        return SendMessageA(*(int*)((nint)self + 32), 4108u, (uint)nItem, (ushort)nFlags);
+    }
+
+    internal static unsafe int SendMessage(HWND__* hWnd, uint Msg, uint wParam, int lParam)
+    {
+        return SendMessageA((HWND__*)hWnd, (uint)Msg, (uint)wParam, (int)lParam);
+    }
+
+    internal static unsafe int csu(CListCtrl* self)
+    {
+        return SendMessageA(*(int*)((nint)self + 32), 4100u, 0u, 0);
+    }
+
+    internal static unsafe CObject* csz()
+    {
+        CBlocksFrame* ptr = (CBlocksFrame*)@new(700u);
+        bool flag = false;
+        try
+        {
+            if (ptr != null)
+            {
+                CObject* result = (CObject*)ctd(ptr);
+                flag = true;
+                return result;
+            }
+            CObject* result2 = null;
+            flag = true;
+            return result2;
+        }
+        finally
+        {
+            if (!flag)
+            {
+                ___CxxCallUnwindDelDtor(&cqc, ptr);
+            }
+        }
+    }
+
+    internal static unsafe CRuntimeClass* cta()
+    {
+        return euy();
+    }
+
+    internal static unsafe void ctf(CMDIChildWnd* self)
+    {
+        eus((CFrameWnd*)self);
+    }
+
+    internal static unsafe void ctg(CReBar* self)
+    {
+        eur((CControlBar*)self);
+    }
+
+    internal static unsafe AFX_MSGMAP* cti(CBlocksFrame* self)
+    {
+        return ctj();
+    }
+
+    internal static unsafe void ctn(CBlocksFrame* self)
+    {
+        cuk((CBlocksLeft*)eum((CSplitterWnd*)((nint)self + 240), 0, 0));
+    }
+
+    internal static unsafe void ctp(CBlocksFrame* self)
+    {
+        cun((CBlocksLeft*)eum((CSplitterWnd*)((nint)self + 240), 0, 0));
+    }
+
+    internal static unsafe CSize* ctq(CSize* self, int initCX, int initCY)
+    {
+        *(int*)self = initCX;
+        *(int*)((nint)self + 4) = initCY;
+        return self;
+    }
+
+    internal static unsafe void ctr(CToolBarCtrl* self)
+    {
+        SendMessageA(*(int*)((nint)self + 32), 1057u, 0u, 0);
+    }
+
+    internal static unsafe int cts(CToolBarCtrl* self, int nNumButtons, _TBBUTTON* lpButtons)
+    {
+        return SendMessageA(*(int*)((nint)self + 32), 1044u, (uint)nNumButtons, lpButtons);
+    }
+
+    internal static unsafe int ctt(CToolBarCtrl* self, sbyte* lpszStrings)
+    {
+        return SendMessageA(*(int*)((nint)self + 32), 1052u, 0u, (sbyte*)lpszStrings);
+    }
+
+    internal static unsafe CImageList* ctu(CToolBarCtrl* self, CImageList* pImageList)
+    {
+        _IMAGELIST* b;
+        if (pImageList == null)
+        {
+            b = null;
+        }
+        else
+        {
+            b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
+        }
+        return etv(SendMessageA(*(int*)((nint)self + 32), 1076u, 0u, b));
+    }
+
+    internal static unsafe CImageList* ctv(CToolBarCtrl* self, CImageList* pImageList)
+    {
+        _IMAGELIST* b;
+        if (pImageList == null)
+        {
+            b = null;
+        }
+        else
+        {
+            b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
+        }
+        return etv(SendMessageA(*(int*)((nint)self + 32), 1072u, 0u, b));
+    }
+
+    internal static unsafe void cty(CDigitalLeftView* self)
+    {
+    }
+
+    internal static unsafe void ctz(CDigitalLeftView* self, _TREEITEM* hItem)
+    {
+    }
+
+    internal static unsafe CObject* cua()
+    {
+        CBlocksLeft* ptr = (CBlocksLeft*)@new(180u);
+        bool flag = false;
+        try
+        {
+            if (ptr != null)
+            {
+                CObject* result = (CObject*)cue(ptr);
+                flag = true;
+                return result;
+            }
+            CObject* result2 = null;
+            flag = true;
+            return result2;
+        }
+        finally
+        {
+            if (!flag)
+            {
+                ___CxxCallUnwindDelDtor(&cqc, ptr);
+            }
+        }
+    }
+
+    internal static unsafe CRuntimeClass* cub()
+    {
+        return cve();
+    }
+
+    internal static unsafe AFX_MSGMAP* cuh(CBlocksLeft* self)
+    {
+        return cui();
+    }
+
+    internal static unsafe void cuj(CBlocksLeft* self, CDC* pDC)
+    {
+    }
+
+    internal static unsafe void cus(CWnd* self, uint nChar, uint nRepCnt, uint nFlags)
+    {
+        euz(self);
+    }
+
+    internal unsafe static int cut(CTreeCtrl* self)
+    {
+        return SendMessageA(*(int*)((nint)self + 32), 4353u, 0u, -65536);
+    }
+
+    internal static unsafe int cuu(CTreeCtrl* self, _TREEITEM* hItem)
+    {
+        return SendMessageA(*(int*)((nint)self + 32), 4353u, 0u, hItem);
+    }
+
+    internal static unsafe int cuv(CTreeCtrl* self, _TREEITEM* hItem, sbyte* lpszItem)
+    {
+        return ett(self, hItem, 1u, lpszItem, 0, 0, 0u, 0u, 0);
+    }
+
+    internal static unsafe CTreeCtrl* cux(CTreeView* self)
+    {
+        return (CTreeCtrl*)self;
+    }
+
+    internal static unsafe CDocument* cvb(CView* self)
+    {
+        return (CDocument*)*(int*)((nint)self + 84);
+    }
+
+    internal static unsafe CObject* cvc()
+    {
+        CDigitalLeftView* ptr = (CDigitalLeftView*)@new(164u);
+        bool flag = false;
+        try
+        {
+            if (ptr != null)
+            {
+                CObject* result = (CObject*)cvg(ptr);
+                flag = true;
+                return result;
+            }
+            CObject* result2 = null;
+            flag = true;
+            return result2;
+        }
+        finally
+        {
+            if (!flag)
+            {
+                ___CxxCallUnwindDelDtor(&cqc, ptr);
+            }
+        }
+    }
+
+    internal static unsafe CRuntimeClass* cvd()
+    {
+        return ewk();
+    }
+
+    internal static unsafe AFX_MSGMAP* cvj(CDigitalLeftView* self)
+    {
+        return cvk();
+    }
+
+    internal static unsafe void cvl(CDigitalLeftView* self, CDC* pDC)
+    {
+    }
+
+    internal static unsafe int cvm(CDigitalLeftView* self, tagCREATESTRUCTA* lpCreateStruct)
+    {
+        if (ewe((CView*)self, lpCreateStruct) == -1)
+        {
+            return -1;
+        }
+        _IMAGELIST* b;
+        if (Module1.g_ilTree == null)
+        {
+            b = null;
+        }
+        else
+        {
+            b = (_IMAGELIST*)*(int*)((nint)Module1.g_ilTree + 4);
+        }
+        etv(SendMessageA(*(int*)((nint)self + 32), 4361u, 0u, b));
+        if (Module1.g_ilTree == null)
+        {
+            b = null;
+        }
+        else
+        {
+            b = (_IMAGELIST*)*(int*)((nint)Module1.g_ilTree + 4);
+        }
+        etv(SendMessageA(*(int*)((nint)self + 32), 4361u, 2u, b));
+        int num = GetWindowLongA(*(int*)((nint)self + 32), -16);
+        SetWindowLongA(*(int*)((nint)self + 32), -16, num | 39);
+        ewd((COleDropTarget*)((nint)self + 96), (CWnd*)self);
+        return 0;
+    }
+
+    internal static unsafe void cvo(CDigitalLeftView* self)
+    {
+    }
+
+    internal static unsafe void cvr(CDigitalLeftView* self)
+    {
+    }
+
+    internal static unsafe void cvt(CDigitalLeftView* self)
+    {
+    }
+
+    internal static unsafe void cvu(CDigitalLeftView* self, uint nFlags, CPoint point)
+    {
+    }
+
+    internal static unsafe _TREEITEM* cvw(CDigitalLeftView* self, CTreeCtrl* treeCtrl, _TREEITEM* hItem)
+    {
+        if (evz(treeCtrl, hItem) != 0)
+        {
+            return (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 4u, hItem);
+        }
+        if (SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 1u, hItem) != 0)
+        {
+            return (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 1u, hItem);
+        }
+        hItem = (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 3u, hItem);
+        if (hItem == null)
+        {
+            return null;
+        }
+        HWND__* hWnd = (HWND__*)*(int*)((nint)treeCtrl + 32);
+        if (SendMessageA(hWnd, 4362u, 1u, hItem) == 0)
+        {
+            do
+            {
+                hItem = (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 3u, hItem);
+                hWnd = (HWND__*)*(int*)((nint)treeCtrl + 32);
+            }
+            while (SendMessageA(hWnd, 4362u, 1u, hItem) == 0);
+        }
+        return (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 1u, hItem);
+    }
+
+    internal static unsafe uint cwb(CDigitalLeftView* self, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
+    {
+        return 0u;
+    }
+
+    internal static unsafe int cwe(CDigitalLeftView* self, COleDataObject* pDataObject, uint dropEffect, CPoint point)
+    {
+        return ewj((CView*)self, pDataObject, dropEffect, point);
+    }
+
+    internal static unsafe void cwg(CDigitalLeftView* self, _TREEITEM* hItem)
+    {
+        if (evz((CTreeCtrl*)self, hItem) != 0)
+        {
+            do
+            {
+                _TREEITEM* wParam = (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 4u, hItem);
+                SendMessageA(*(int*)((nint)self + 32), 4353u, 0u, wParam);
+            }
+            while (evz((CTreeCtrl*)self, hItem) != 0);
+        }
+    }
+
+    internal static unsafe void cwh(CDigitalLeftView* self, uint nChar, uint nRepCnt, uint nFlags)
+    {
+        euz((CWnd*)self);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool cpm(ATL.ac* str1, ATL.ac* str2)
+    {
+        return esp(str1, eta((ATL.ca*)str2)) == 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool cwi(ATL.ac* str1, ATL.ac* str2)
+    {
+        return esp(str1, eta((ATL.ca*)str2)) >= 0;
+    }
+
+    internal static unsafe int cwj(CTreeCtrl* self, _TREEITEM* hItem)
+    {
+        return SendMessageA(*(int*)((nint)self + 32), 4363u, 9u, hItem);
+    }
+
+    internal static unsafe int cwl(CDC* self, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, uint dwRop)
+    {
+        HDC__* hdc;
+        if (pSrcDC == null)
+        {
+            hdc = null;
+        }
+        else
+        {
+            hdc = (HDC__*)*(int*)((nint)pSrcDC + 4);
+        }
+        return BitBlt(*(int*)((nint)self + 4), x, y, nWidth, nHeight, hdc, xSrc, ySrc, dwRop);
+    }
+
+    internal static unsafe void cwm(CDC* self, tagRECT* lpRect)
+    {
+        InvertRect(*(int*)((nint)self + 4), lpRect);
+    }
+
+    internal static unsafe void cwr(CDC* self, tagRECT* lpRect, CBrush* pBrush)
+    {
+        void* hbr;
+        if (pBrush == null)
+        {
+            hbr = null;
+        }
+        else
+        {
+            hbr = (void*)*(int*)((nint)pBrush + 4);
+        }
+        FillRect(*(int*)((nint)self + 4), lpRect, (HBRUSH__*)hbr);
+    }
+
+    internal static unsafe void* cws(CGdiObject* self)
+    {
+        int result;
+        if (self == null)
+        {
+            result = 0;
+        }
+        else
+        {
+            result = *(int*)((nint)self + 4);
+        }
+        return (void*)result;
+    }
+
+    internal static unsafe CBitmap* cwt(CDC* self, CBitmap* pBitmap)
+    {
+        void* h;
+        if (pBitmap == null)
+        {
+            h = null;
+        }
+        else
+        {
+            h = (void*)*(int*)((nint)pBitmap + 4);
+        }
+        return (CBitmap*)evr(*(int*)((nint)self + 4), h);
+    }
+
+    internal static unsafe HDC__* cwu(CDC* self)
+    {
+        int result;
+        if (self == null)
+        {
+            result = 0;
+        }
+        else
+        {
+            result = *(int*)((nint)self + 4);
+        }
+        return (HDC__*)result;
+    }
+
+    internal static unsafe int cwv(CDC* self, CDC* pDC)
+    {
+        HDC__* hdc;
+        if (pDC == null)
+        {
+            hdc = null;
+        }
+        else
+        {
+            hdc = (HDC__*)*(int*)((nint)pDC + 4);
+        }
+        return evs(self, CreateCompatibleDC((HDC__*)hdc));
+    }
+
+    internal static unsafe int cww(CBitmap* self, CDC* pDC, int nWidth, int nHeight)
+    {
+        return evt((CGdiObject*)self, (void*)CreateCompatibleBitmap(*(int*)((nint)pDC + 4), nWidth, nHeight));
+    }
+
+    internal static unsafe CSize* ctq(CSize* self)
+    {
+        return self;
+    }
+
+    internal static unsafe _TREEITEM* cxe(CTreeCtrl* self, _TREEITEM* hItem)
+    {
+        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 4u, hItem);
+    }
+
+    internal static unsafe _TREEITEM* cxf(CTreeCtrl* self, _TREEITEM* hItem, uint nCode)
+    {
+        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, nCode, hItem);
+    }
+
+    internal static unsafe void cxg(CWnd* self, tagPAINTSTRUCT* lpPaint)
+    {
+        EndPaint(*(int*)((nint)self + 32), lpPaint);
+    }
+
+    internal static unsafe int cxh(CTreeCtrl* self, _TREEITEM* hItem, uint nCode)
+    {
+        return SendMessageA(*(int*)((nint)self + 32), 4354u, nCode, hItem);
+    }
+}
