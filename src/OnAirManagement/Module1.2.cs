@@ -3,11 +3,11 @@ using System.Runtime.InteropServices;
 
 internal partial class Module1
 {
-    internal static unsafe CDC* WndBeginPaint(CWnd* a, tagPAINTSTRUCT* lpPaint) => ewa(BeginPaint(a->Hwnd, lpPaint));
+    internal static unsafe CDC* WndBeginPaint(CWnd* a, tagPAINTSTRUCT* lpPaint) => ewa(BeginPaint(a->m_hWnd, lpPaint));
 
-    internal static unsafe _TREEITEM* TreeCtrlGetRootItem(CTreeCtrl* a) => (_TREEITEM*)SendMessageA(a->Hwnd, 4362u, 0u, 0);
+    internal static unsafe _TREEITEM* TreeCtrlGetRootItem(CTreeCtrl* a) => (_TREEITEM*)SendMessageA(a->m_hWnd, 4362u, 0u, 0);
 
-    internal static unsafe CWnd* WndGetParent(CWnd* a) => ewc(GetParent(a->Hwnd));
+    internal static unsafe CWnd* WndGetParent(CWnd* a) => ewc(GetParent(a->m_hWnd));
 
     internal static unsafe CPoint* PointAsPointer(CPoint* a) => a;
 
@@ -19,9 +19,9 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsDragLeaveMissing(CComCtlWrapper.ImageList_DragLeave_Type* a) => *(int*)a == 0;
 
-    internal static unsafe int WndSendMessage(CWnd* a, uint message, uint wParam, int lParam) => SendMessageA(a->Hwnd, message, wParam, lParam);
+    internal static unsafe int WndSendMessage(CWnd* a, uint message, uint wParam, int lParam) => SendMessageA(a->m_hWnd, message, wParam, lParam);
 
-    internal static unsafe int WndSendMessageAlt(CWnd* a, uint message, uint wParam, int lParam) => SendMessageA(a->Hwnd, message, wParam, lParam);
+    internal static unsafe int WndSendMessageAlt(CWnd* a, uint message, uint wParam, int lParam) => SendMessageA(a->m_hWnd, message, wParam, lParam);
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsDragMoveMissing(CComCtlWrapper.ImageList_DragMove_Type* a) => *(int*)a == 0;
@@ -74,7 +74,7 @@ internal partial class Module1
         }
         else
         {
-            hwnd = a->Hwnd;
+            hwnd = a->m_hWnd;
         }
         return hwnd;
     }
@@ -120,7 +120,7 @@ internal partial class Module1
     {
         ewu((CHtmlView*)a, strURL);
 
-        SendMessageA(ewc(GetParent(a->Hwnd))->Hwnd, 1038u, 0u, 0);
+        SendMessageA(ewc(GetParent(a->m_hWnd))->m_hWnd, 1038u, 0u, 0);
     }
 
     internal static unsafe int DrmHtmlOnCreate(/* this */ CDRMHtml* a, tagCREATESTRUCTA* lpCreateStruct)
@@ -196,7 +196,7 @@ internal partial class Module1
         exa(*(CWnd**)((nint)a + 232), 0, 0, cx, cy, 1);
     }
 
-    internal static unsafe void WndBringToTop(/* this */ CWnd* a) => BringWindowToTop(a->Hwnd);
+    internal static unsafe void WndBringToTop(/* this */ CWnd* a) => BringWindowToTop(a->m_hWnd);
 
     internal static unsafe int RectHeight(/* this */ CRect* a) => *(int*)((nint)a + 12) - *(int*)((nint)a + 4);
 
@@ -318,17 +318,17 @@ internal partial class Module1
 
     internal static unsafe void WndScreenToClient(/* this */ CWnd* a, tagPOINT* lpPoint)
     {
-        ScreenToClient(a->Hwnd, lpPoint);
+        ScreenToClient(a->m_hWnd, lpPoint);
     }
 
     internal static unsafe void WndGetWindowRect(/* this */ CWnd* a, tagRECT* lpRect)
     {
-        GetWindowRect(a->Hwnd, lpRect);
+        GetWindowRect(a->m_hWnd, lpRect);
     }
 
     internal static unsafe int TreeCtrlEnsureVisible(/* this */ CTreeCtrl* a, _TREEITEM* hItem)
     {
-        return SendMessageA(a->Hwnd, 4372u, 0u, hItem);
+        return SendMessageA(a->m_hWnd, 4372u, 0u, hItem);
     }
 
     internal static unsafe int MenuAppend(/* this */ CMenu* a, uint nFlags, uint nIDNewItem, sbyte* lpszNewItem)
@@ -375,9 +375,9 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int SliderGetPos(/* this */ CSliderCtrl* a) => SendMessageA(a->Hwnd, 1024u, 0u, 0);
+    internal static unsafe int SliderGetPos(/* this */ CSliderCtrl* a) => SendMessageA(a->m_hWnd, 1024u, 0u, 0);
 
-    internal static unsafe int ComboGetCurSel(/* this */ CComboBox* a) => SendMessageA(a->Hwnd, 327u, 0u, 0);
+    internal static unsafe int ComboGetCurSel(/* this */ CComboBox* a) => SendMessageA(a->m_hWnd, 327u, 0u, 0);
 
     internal static unsafe void RectDeflate(/* this */ CRect* a, int l, int t, int r, int b)
     {
@@ -394,22 +394,22 @@ internal partial class Module1
 
     internal static unsafe uint ComboGetItemData(/* this */ CComboBox* a, int nIndex)
     {
-        return (uint)SendMessageA(a->Hwnd, 336u, (uint)nIndex, 0);
+        return (uint)SendMessageA(a->m_hWnd, 336u, (uint)nIndex, 0);
     }
 
     internal static unsafe int ComboSetCurSel(/* this */ CComboBox* a, int nSelect)
     {
-        return SendMessageA(a->Hwnd, 334u, (uint)nSelect, 0);
+        return SendMessageA(a->m_hWnd, 334u, (uint)nSelect, 0);
     }
 
     internal static unsafe int ComboFindStringExact(/* this */ CComboBox* a, int nIndexStart, sbyte* lpszFind)
     {
-        return SendMessageA(a->Hwnd, 344u, (uint)nIndexStart, lpszFind);
+        return SendMessageA(a->m_hWnd, 344u, (uint)nIndexStart, lpszFind);
     }
 
     internal static unsafe void SliderSetPos(/* this */ CSliderCtrl* a, int nPos)
     {
-        SendMessageA(a->Hwnd, 1029u, 1u, nPos);
+        SendMessageA(a->m_hWnd, 1029u, 1u, nPos);
     }
 
     internal static unsafe uint MenuEnableItem(/* this */ CMenu* a, uint nIDEnableItem, uint nEnable)
@@ -419,17 +419,17 @@ internal partial class Module1
 
     internal static unsafe int ComboSetItemData(/* this */ CComboBox* a, int nIndex, uint dwItemData)
     {
-        return SendMessageA(a->Hwnd, 337u, (uint)nIndex, (int)dwItemData);
+        return SendMessageA(a->m_hWnd, 337u, (uint)nIndex, (int)dwItemData);
     }
 
     internal static unsafe int ComboAddString(/* this */ CComboBox* a, sbyte* lpszString)
     {
-        return SendMessageA(a->Hwnd, 323u, 0u, lpszString);
+        return SendMessageA(a->m_hWnd, 323u, 0u, lpszString);
     }
 
     internal static unsafe void ComboResetContent(/* this */ CComboBox* a)
     {
-        SendMessageA(a->Hwnd, 331u, 0u, 0);
+        SendMessageA(a->m_hWnd, 331u, 0u, 0);
     }
 
     // CJinglesFrame-related functions
@@ -470,7 +470,7 @@ internal partial class Module1
 
     internal static unsafe void MdiChildActivate(/* this */ CMDIChildWnd* a)
     {
-        SendMessageA(ewc(GetParent(a->Hwnd))->Hwnd, 549u, (uint)a->Hwnd, 0);
+        SendMessageA(ewc(GetParent(a->m_hWnd))->m_hWnd, 549u, (uint)a->m_hWnd, 0);
     }
 
     // CJinglesLeftView-related functions
@@ -513,7 +513,7 @@ internal partial class Module1
 
     internal static unsafe int TreeCtrlSortChildren(/* this */ CTreeCtrl* a, _TREEITEM* hItem)
     {
-        return SendMessageA(a->Hwnd, 4371u, 0u, hItem);
+        return SendMessageA(a->m_hWnd, 4371u, 0u, hItem);
     }
 
     // CJinglesOnAirFrame-related functions
@@ -710,29 +710,29 @@ internal partial class Module1
     {
         int noitem;
 
-        noitem = SendMessageA(a->_cbvoldelayhr.Hwnd, 327u, 0u, 0);
+        noitem = SendMessageA(a->_cbvoldelayhr.m_hWnd, 327u, 0u, 0);
 
-        a->_adrg = SendMessageA(a->_cbvoldelayhr.Hwnd, 336u, (uint)noitem, 0);
+        a->_adrg = SendMessageA(a->_cbvoldelayhr.m_hWnd, 336u, (uint)noitem, 0);
     }
 
     internal static unsafe void MusicDeleteSelectedRow(/* this */ CMusic* a)
     {
-        int selected = SendMessageA(a->_cbenddelaymin.Hwnd, 4108u, uint.MaxValue, 2);
+        int selected = SendMessageA(a->_cbenddelaymin.m_hWnd, 4108u, uint.MaxValue, 2);
 
         if (selected != -1)
         {
-            SendMessageA(a->_cbenddelaymin.Hwnd, 4104u, (uint)selected, 0);
+            SendMessageA(a->_cbenddelaymin.m_hWnd, 4104u, (uint)selected, 0);
         }
     }
 
     internal static unsafe int ComboFindString(/* this */ CComboBox* a, int nStartAfter, sbyte* lpszString)
     {
-        return SendMessageA(a->Hwnd, 332u, (uint)nStartAfter, lpszString);
+        return SendMessageA(a->m_hWnd, 332u, (uint)nStartAfter, lpszString);
     }
 
     internal static unsafe void EditLimitText(/* this */ CEdit* a, uint nMax)
     {
-        SendMessageA(a->Hwnd, 197u, nMax, 0);
+        SendMessageA(a->m_hWnd, 197u, nMax, 0);
     }
 
     internal static unsafe HWND__* WndGetSafeHwndAlt(/* this */ CWnd* a)
@@ -744,7 +744,7 @@ internal partial class Module1
         }
         else
         {
-            hwnd = a->Hwnd;
+            hwnd = a->m_hWnd;
         }
         return hwnd;
     }
@@ -779,17 +779,17 @@ internal partial class Module1
 
     internal static unsafe int ComboGetLBText(/* this */ CComboBox* a, int nIndex, sbyte* lpszText)
     {
-        return SendMessageA(a->Hwnd, 328u, (uint)nIndex, lpszText);
+        return SendMessageA(a->m_hWnd, 328u, (uint)nIndex, lpszText);
     }
 
     internal static unsafe int ComboGetLBTextLen(/* this */ CComboBox* a, int nIndex)
     {
-        return SendMessageA(a->Hwnd, 329u, (uint)nIndex, 0);
+        return SendMessageA(a->m_hWnd, 329u, (uint)nIndex, 0);
     }
 
     internal static unsafe int DateTimeSetFormat(/* this */ CDateTimeCtrl* a, sbyte* pstrFormat)
     {
-        return SendMessageA(a->Hwnd, 4101u, 0u, pstrFormat);
+        return SendMessageA(a->m_hWnd, 4101u, 0u, pstrFormat);
     }
 
     internal static unsafe Gdiplus.FontFamily* FontFamilyInit(/* this */ Gdiplus.FontFamily* a, char* name, Gdiplus.FontCollection* fontCollection)
@@ -858,7 +858,7 @@ internal partial class Module1
 
     internal static unsafe void WndUpdateWindow(/* this */ CWnd* a)
     {
-        UpdateWindow(a->Hwnd);
+        UpdateWindow(a->m_hWnd);
     }
 
     internal static unsafe int AppAlwaysTrue(/* this */ CWinApp* a)

@@ -1,0 +1,65 @@
+// Stand-in for ATL/MFC CString (CStringT/CSimpleStringT): 4 bytes holding the arena address of its characters.
+using System;
+using System.Runtime.InteropServices;
+using System.Text;
+
+namespace ATL
+{
+    [StructLayout(LayoutKind.Sequential)] internal struct ac { public int m_pszData; }
+    [StructLayout(LayoutKind.Sequential)] internal struct ca { public int m_pszData; }
+    [StructLayout(LayoutKind.Sequential)] internal struct IAtlStringMgr { public int p; }
+}
+
+internal unsafe partial class Module1
+{
+    static ATL.IAtlStringMgr s_stringManager;
+
+    internal static sbyte* ArenaString(string s)
+    {
+        byte[] bytes = Encoding.Latin1.GetBytes(s ?? "");
+        sbyte* p = (sbyte*)@new((uint)bytes.Length + 1);
+        Marshal.Copy(bytes, 0, (nint)p, bytes.Length);
+        return p;
+    }
+
+    internal static string AnsiString(sbyte* p) => p == null ? "" : Encoding.Latin1.GetString((byte*)p, new ReadOnlySpan<byte>(p, int.MaxValue).IndexOf((byte)0));
+
+    internal static void CStringSet(ATL.ac* s, string v)
+    {
+        delete((void*)s->m_pszData);
+        s->m_pszData = (int)ArenaString(v);
+    }
+
+    internal static string CStringGet(ATL.ac* s) => AnsiString((sbyte*)s->m_pszData);
+
+    internal static ATL.ac* esv(ATL.ac* a)
+    {
+        a->m_pszData = (int)ArenaString("");
+        return a;
+    }
+
+    internal static void etc(ATL.ac* a)
+    {
+        delete((void*)a->m_pszData);
+        a->m_pszData = 0;
+    }
+
+    internal static sbyte* eta(ATL.ca* a) => (sbyte*)(a->m_pszData == 0 ? (int)ArenaString("") : a->m_pszData);
+
+    internal static sbyte* ewl(ATL.ca* a) => eta(a);
+
+    internal static int esx(ATL.ca* a) => CStringGet((ATL.ac*)a).Length;
+
+    internal static int esp(ATL.ac* a, sbyte* psz) => Math.Sign(string.CompareOrdinal(CStringGet(a), AnsiString(psz)));
+
+    internal static ATL.ac* etj(ATL.ac* a)
+    {
+        CStringSet(a, CStringGet(a).Trim(' ', '\t', '\r', '\n'));
+        return a;
+    }
+
+    internal static ATL.IAtlStringMgr* AfxGetStringManager()
+    {
+        fixed (ATL.IAtlStringMgr* p = &s_stringManager) return p;
+    }
+}
