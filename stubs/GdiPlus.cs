@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using Gdiplus;
 
 namespace Gdiplus
 {
@@ -59,89 +60,90 @@ internal unsafe partial class Module1
 {
     internal static readonly Dictionary<int, (Type kind, object state)> gdip = new();
     static int gdipLast;
+    const Status GpBad = Status.InvalidParameter;
 
     static bool Gp<T>(nint h) => gdip.TryGetValue((int)h, out var o) && o.kind == typeof(T);
 
-    static Gdiplus.Status GpAll(bool valid) => valid ? 0 : Gdiplus.Status.InvalidParameter;
+    static Status GpAll(bool valid) => valid ? 0 : GpBad;
 
-    static Gdiplus.Status GpNew<T>(object state, void* handle)
+    static Status GpNew<T>(object state, void* handle)
     {
-        if (handle == null) return Gdiplus.Status.InvalidParameter;
+        if (handle == null) return GpBad;
         gdip[++gdipLast] = (typeof(T), state);
         *(nint*)handle = gdipLast;
         return 0;
     }
 
-    static Gdiplus.Status GpDelete<T>(nint h) => GpAll(Gp<T>(h) && gdip.Remove((int)h));
+    static Status GpDelete<T>(nint h) => GpAll(Gp<T>(h) && gdip.Remove((int)h));
 
     internal static void GdipFree(void* ptr) => delete(ptr);
 
-    internal static Gdiplus.Status GdipCreatePen1(uint color, float width, Gdiplus.Unit unit, Gdiplus.GpPen** pen) => GpNew<Gdiplus.GpPen>((color, width, unit), pen);
+    internal static Status GdipCreatePen1(uint color, float width, Unit unit, GpPen** pen) => GpNew<GpPen>((color, width, unit), pen);
 
-    internal static Gdiplus.Status GdipDeletePen(int pen) => GpDelete<Gdiplus.GpPen>(pen);
+    internal static Status GdipDeletePen(int pen) => GpDelete<GpPen>(pen);
 
-    internal static Gdiplus.Status GdipDeleteGraphics(int graphics) => GpDelete<Gdiplus.GpGraphics>(graphics);
+    internal static Status GdipDeleteGraphics(int graphics) => GpDelete<GpGraphics>(graphics);
 
-    internal static Gdiplus.Status GdipDrawLine(int graphics, int pen, float x1, float y1, float x2, float y2) => GpAll(Gp<Gdiplus.GpGraphics>(graphics) && Gp<Gdiplus.GpPen>(pen));
+    internal static Status GdipDrawLine(int graphics, int pen, float x1, float y1, float x2, float y2) => GpAll(Gp<GpGraphics>(graphics) && Gp<GpPen>(pen));
 
-    internal static Gdiplus.Status GdipGraphicsClear(int graphics, uint color)
+    internal static Status GdipGraphicsClear(int graphics, uint color)
     {
-        if (!Gp<Gdiplus.GpGraphics>(graphics)) return Gdiplus.Status.InvalidParameter;
-        gdip[graphics] = (typeof(Gdiplus.GpGraphics), color);
+        if (!Gp<GpGraphics>(graphics)) return GpBad;
+        gdip[graphics] = (typeof(GpGraphics), color);
         return 0;
     }
 
-    internal static Gdiplus.Status GdipFillRectangle(Gdiplus.GpGraphics* graphics, Gdiplus.GpBrush* brush, float x, float y, float width, float height) => GpAll(Gp<Gdiplus.GpGraphics>((nint)graphics) && Gp<Gdiplus.GpBrush>((nint)brush));
+    internal static Status GdipFillRectangle(GpGraphics* graphics, GpBrush* brush, float x, float y, float width, float height) => GpAll(Gp<GpGraphics>((nint)graphics) && Gp<GpBrush>((nint)brush));
 
-    internal static Gdiplus.Status GdipFillPath(Gdiplus.GpGraphics* graphics, Gdiplus.GpBrush* brush, Gdiplus.GpPath* path) => GpAll(Gp<Gdiplus.GpGraphics>((nint)graphics) && Gp<Gdiplus.GpBrush>((nint)brush) && Gp<Gdiplus.GpPath>((nint)path));
+    internal static Status GdipFillPath(GpGraphics* graphics, GpBrush* brush, GpPath* path) => GpAll(Gp<GpGraphics>((nint)graphics) && Gp<GpBrush>((nint)brush) && Gp<GpPath>((nint)path));
 
-    internal static Gdiplus.Status GdipDrawImageI(Gdiplus.GpGraphics* graphics, Gdiplus.GpImage* image, int x, int y) => GpAll(Gp<Gdiplus.GpGraphics>((nint)graphics) && Gp<Gdiplus.GpImage>((nint)image));
+    internal static Status GdipDrawImageI(GpGraphics* graphics, GpImage* image, int x, int y) => GpAll(Gp<GpGraphics>((nint)graphics) && Gp<GpImage>((nint)image));
 
-    internal static Gdiplus.Status GdipDrawImagePointRect(Gdiplus.GpGraphics* graphics, Gdiplus.GpImage* image, float x, float y, float srcx, float srcy, float srcwidth, float srcheight, Gdiplus.Unit srcUnit) => GpAll(Gp<Gdiplus.GpGraphics>((nint)graphics) && Gp<Gdiplus.GpImage>((nint)image));
+    internal static Status GdipDrawImagePointRect(GpGraphics* graphics, GpImage* image, float x, float y, float srcx, float srcy, float srcwidth, float srcheight, Unit srcUnit) => GpAll(Gp<GpGraphics>((nint)graphics) && Gp<GpImage>((nint)image));
 
-    internal static Gdiplus.Status GdipDrawImagePointRectI(Gdiplus.GpGraphics* graphics, Gdiplus.GpImage* image, int x, int y, int srcx, int srcy, int srcwidth, int srcheight, Gdiplus.Unit srcUnit) => GpAll(Gp<Gdiplus.GpGraphics>((nint)graphics) && Gp<Gdiplus.GpImage>((nint)image));
+    internal static Status GdipDrawImagePointRectI(GpGraphics* graphics, GpImage* image, int x, int y, int srcx, int srcy, int srcwidth, int srcheight, Unit srcUnit) => GpAll(Gp<GpGraphics>((nint)graphics) && Gp<GpImage>((nint)image));
 
-    internal static Gdiplus.Status GdipCreateImageAttributes(Gdiplus.GpImageAttributes** imageattr) => GpNew<Gdiplus.GpImageAttributes>(new Dictionary<Gdiplus.ColorAdjustType, Gdiplus.ColorMap[]>(), imageattr);
+    internal static Status GdipCreateImageAttributes(GpImageAttributes** imageattr) => GpNew<GpImageAttributes>(new Dictionary<ColorAdjustType, ColorMap[]>(), imageattr);
 
-    internal static Gdiplus.Status GdipDisposeImageAttributes(Gdiplus.GpImageAttributes* imageattr) => GpDelete<Gdiplus.GpImageAttributes>((nint)imageattr);
+    internal static Status GdipDisposeImageAttributes(GpImageAttributes* imageattr) => GpDelete<GpImageAttributes>((nint)imageattr);
 
-    internal static Gdiplus.Status GdipSetImageAttributesRemapTable(Gdiplus.GpImageAttributes* imageattr, Gdiplus.ColorAdjustType type, int enableFlag, uint mapSize, Gdiplus.ColorMap* map)
+    internal static Status GdipSetImageAttributesRemapTable(GpImageAttributes* imageattr, ColorAdjustType type, int enableFlag, uint mapSize, ColorMap* map)
     {
-        if (!Gp<Gdiplus.GpImageAttributes>((nint)imageattr) || (uint)type > 4 || enableFlag != 0 && (map == null || mapSize == 0)) return Gdiplus.Status.InvalidParameter;
-        var remap = (Dictionary<Gdiplus.ColorAdjustType, Gdiplus.ColorMap[]>)gdip[(int)imageattr].state;
+        if (!Gp<GpImageAttributes>((nint)imageattr) || (uint)type > 4 || enableFlag != 0 && (map == null || mapSize == 0)) return GpBad;
+        var remap = (Dictionary<ColorAdjustType, ColorMap[]>)gdip[(int)imageattr].state;
         if (enableFlag == 0) remap.Remove(type);
-        else remap[type] = new ReadOnlySpan<Gdiplus.ColorMap>(map, (int)mapSize).ToArray();
+        else remap[type] = new ReadOnlySpan<ColorMap>(map, (int)mapSize).ToArray();
         return 0;
     }
 
-    internal static Gdiplus.Status GdipCreatePath(Gdiplus.FillMode brushMode, Gdiplus.GpPath** path) => GpNew<Gdiplus.GpPath>((brushMode, new List<Gdiplus.PointF>()), path);
+    internal static Status GdipCreatePath(FillMode brushMode, GpPath** path) => GpNew<GpPath>((brushMode, new List<PointF>()), path);
 
-    internal static Gdiplus.Status GdipDeletePath(Gdiplus.GpPath* path) => GpDelete<Gdiplus.GpPath>((nint)path);
+    internal static Status GdipDeletePath(GpPath* path) => GpDelete<GpPath>((nint)path);
 
-    internal static Gdiplus.Status GdipAddPathLine2(Gdiplus.GpPath* path, Gdiplus.PointF* points, int count)
+    internal static Status GdipAddPathLine2(GpPath* path, PointF* points, int count)
     {
-        if (!Gp<Gdiplus.GpPath>((nint)path) || points == null || count <= 0) return Gdiplus.Status.InvalidParameter;
-        (((Gdiplus.FillMode, List<Gdiplus.PointF> points))gdip[(int)path].state).points.AddRange(new ReadOnlySpan<Gdiplus.PointF>(points, count));
+        if (!Gp<GpPath>((nint)path) || points == null || count <= 0) return GpBad;
+        (((FillMode, List<PointF> points))gdip[(int)path].state).points.AddRange(new ReadOnlySpan<PointF>(points, count));
         return 0;
     }
 
-    internal static Gdiplus.Status GdipCreateStringFormat(int formatAttributes, ushort language, Gdiplus.GpStringFormat** format) => GpNew<Gdiplus.GpStringFormat>((formatAttributes, language, (Gdiplus.StringAlignment)0), format);
+    internal static Status GdipCreateStringFormat(int formatAttributes, ushort language, GpStringFormat** format) => GpNew<GpStringFormat>((formatAttributes, language, (StringAlignment)0), format);
 
-    internal static Gdiplus.Status GdipCloneStringFormat(int format, Gdiplus.GpStringFormat** newFormat) => Gp<Gdiplus.GpStringFormat>(format) ? GpNew<Gdiplus.GpStringFormat>(gdip[format].state, newFormat) : Gdiplus.Status.InvalidParameter;
+    internal static Status GdipCloneStringFormat(int format, GpStringFormat** newFormat) => Gp<GpStringFormat>(format) ? GpNew<GpStringFormat>(gdip[format].state, newFormat) : GpBad;
 
-    internal static Gdiplus.Status GdipDeleteStringFormat(Gdiplus.GpStringFormat* format) => GpDelete<Gdiplus.GpStringFormat>((nint)format);
+    internal static Status GdipDeleteStringFormat(GpStringFormat* format) => GpDelete<GpStringFormat>((nint)format);
 
-    internal static Gdiplus.Status GdipSetStringFormatAlign(Gdiplus.GpStringFormat* format, Gdiplus.StringAlignment align)
+    internal static Status GdipSetStringFormatAlign(GpStringFormat* format, StringAlignment align)
     {
-        if (!Gp<Gdiplus.GpStringFormat>((nint)format) || (uint)align > 2) return Gdiplus.Status.InvalidParameter;
-        var f = ((int flags, ushort language, Gdiplus.StringAlignment))gdip[(int)format].state;
-        gdip[(int)format] = (typeof(Gdiplus.GpStringFormat), (f.flags, f.language, align));
+        if (!Gp<GpStringFormat>((nint)format) || (uint)align > 2) return GpBad;
+        var f = ((int flags, ushort language, StringAlignment))gdip[(int)format].state;
+        gdip[(int)format] = (typeof(GpStringFormat), (f.flags, f.language, align));
         return 0;
     }
 
-    internal static Gdiplus.Status GdipCreateFontFamilyFromName(char* name, Gdiplus.GpFontCollection* fontCollection, Gdiplus.GpFontFamily** fontFamily)
+    internal static Status GdipCreateFontFamilyFromName(char* name, GpFontCollection* fontCollection, GpFontFamily** fontFamily)
     {
-        if (name == null || fontCollection != null && !Gp<Gdiplus.GpFontCollection>((nint)fontCollection)) return Gdiplus.Status.InvalidParameter;
-        return *name == 0 ? Gdiplus.Status.FontFamilyNotFound : GpNew<Gdiplus.GpFontFamily>((new string(name), (nint)fontCollection), fontFamily);
+        if (name == null || fontCollection != null && !Gp<GpFontCollection>((nint)fontCollection)) return GpBad;
+        return *name == 0 ? Status.FontFamilyNotFound : GpNew<GpFontFamily>((new string(name), (nint)fontCollection), fontFamily);
     }
 }

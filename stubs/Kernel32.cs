@@ -45,8 +45,8 @@ internal unsafe partial class Module1
     internal sealed record LoadedModule(string name, nint library);
     internal sealed class GlobalBlock { internal nint memory; internal int locks; }
 
-    internal static readonly Dictionary<int, object> handles = new();
-    static int handleLast;
+    internal static readonly Dictionary<int, object> kernelObjects = new();
+    static int kernelLast;
 
     internal static int DeleteFileA(sbyte* lpFileName)
     {
@@ -81,7 +81,7 @@ internal unsafe partial class Module1
     internal static HINSTANCE__* GetModuleHandleA(sbyte* lpModuleName)
     {
         var name = new string(lpModuleName);
-        foreach (var (h, o) in handles)
+        foreach (var (h, o) in kernelObjects)
             if (o is LoadedModule m && string.Equals(m.name, name, StringComparison.OrdinalIgnoreCase)) return (HINSTANCE__*)h;
         return null;
     }
@@ -90,35 +90,35 @@ internal unsafe partial class Module1
     {
         var h = GetModuleHandleA(lpLibFileName);
         if (h != null || !NativeLibrary.TryLoad(new string(lpLibFileName), out var library)) return h;
-        handles[++handleLast] = new LoadedModule(new string(lpLibFileName), library);
-        return (HINSTANCE__*)handleLast;
+        kernelObjects[++kernelLast] = new LoadedModule(new string(lpLibFileName), library);
+        return (HINSTANCE__*)kernelLast;
     }
 
     internal static void* GlobalAlloc(uint uFlags, uint dwBytes)
     {
         var memory = (nint)@new(dwBytes);
         if (memory == 0) return null;
-        nint h = (uFlags & 2) != 0 ? ++handleLast : memory;
-        handles[(int)h] = new GlobalBlock { memory = memory };
+        nint h = (uFlags & 2) != 0 ? ++kernelLast : memory;
+        kernelObjects[(int)h] = new GlobalBlock { memory = memory };
         return (void*)h;
     }
 
     internal static void* GlobalLock(void* hMem)
     {
-        if (handles.GetValueOrDefault((int)hMem) is not GlobalBlock g) return null;
+        if (kernelObjects.GetValueOrDefault((int)hMem) is not GlobalBlock g) return null;
         g.locks++;
         return (void*)g.memory;
     }
 
-    internal static int GlobalUnlock(void* hMem) => handles.GetValueOrDefault((int)hMem) is GlobalBlock { locks: > 0 } g ? --g.locks : 0;
+    internal static int GlobalUnlock(void* hMem) => kernelObjects.GetValueOrDefault((int)hMem) is GlobalBlock { locks: > 0 } g ? --g.locks : 0;
 
     internal static int CreateEvent(int bManualReset, int bInitialState)
     {
-        handles[++handleLast] = new EventWaitHandle(bInitialState != 0, bManualReset != 0 ? EventResetMode.ManualReset : EventResetMode.AutoReset);
-        return handleLast;
+        kernelObjects[++kernelLast] = new EventWaitHandle(bInitialState != 0, bManualReset != 0 ? EventResetMode.ManualReset : EventResetMode.AutoReset);
+        return kernelLast;
     }
 
-    internal static int SetEvent(int hEvent) => handles.GetValueOrDefault(hEvent) is EventWaitHandle e && e.Set() ? 1 : 0;
+    internal static int SetEvent(int hEvent) => kernelObjects.GetValueOrDefault(hEvent) is EventWaitHandle e && e.Set() ? 1 : 0;
 
     internal static int SetThreadPriority(int hThread, int nPriority)
     {

@@ -41,7 +41,7 @@ internal unsafe partial class Module1
 
     internal static int CreateWindowExA(CWnd* obj, string cls, string text, int style, int parent, int id, int x, int y, int cx, int cy)
     {
-        var w = new Wnd { h = s_nextWindow++, cls = cls, text = text ?? "", style = style, parent = parent, id = id, x = x, y = y, cx = cx, cy = cy, visible = (style & 0x10000000) != 0, obj = (nint)obj };
+        var w = new Wnd { h = s_nextWindow++, cls = cls, text = text ?? "", style = style, parent = parent, id = id, x = x, y = y, cx = cx, cy = cy, visible = (style & 0x10000000) != 0, obj = (nint)obj, sel = cls == "SysTreeView32" ? 0 : -1 };
         s_windows[w.h] = w;
         string name = obj != null && *(int*)obj != 0 ? AnsiString((sbyte*)((CRuntimeClass*)*(int*)obj)->m_lpszClassName) : cls;
         Console.WriteLine($"window {w.h} {name} id={id} parent={parent} \"{w.text}\"");
@@ -209,6 +209,9 @@ internal unsafe partial class Module1
                 w.items.InsertRange(Math.Min(pos, w.items.Count), sorted.SelectMany(g => g));
                 return 1;
             case 4372: return TreeItem(w, lp) != null ? 1 : 0;
+            case 0x201:
+                int row = (short)(lp >> 16) / 16;
+                return row < w.items.Count ? TreeViewProc(w, 4363, 9, w.items[row].h) : 0;
             case 256: Notify(w, -412, (ushort)wp); return 0;
             case 0x203: Notify(w, -3); return 0;
         }
@@ -271,6 +274,9 @@ internal unsafe partial class Module1
                     if ((int)wp == -1 || i == (int)wp) w.items[i].state = (int)((w.items[i].state & ~lv->stateMask) | (lv->state & lv->stateMask));
                 return 1;
             case 4140: return (int)wp >= 0 && (int)wp < w.items.Count ? w.items[(int)wp].state & (int)lp : 0;
+            case 0x201:
+                for (int i = 0; i < w.items.Count; i++) w.items[i].state = i == (short)(lp >> 16) / 16 ? w.items[i].state | 2 : w.items[i].state & ~2;
+                return 0;
             case 256: Notify(w, -155, (ushort)wp); return 0;
         }
         return DefWindowProcA(w, msg, wp, lp);
@@ -325,6 +331,9 @@ internal unsafe partial class Module1
         switch (msg)
         {
             case 0xF0: return w.pos;
+            case 0xF2: return w.pos | w.drop;
+            case 256 when wp == 32: w.drop = 4; return 0;
+            case 257 when wp == 32 && w.drop != 0: w.drop = 0; return ButtonProc(w, 0xF5, 0, 0);
             case 0xF1: w.pos = (int)wp; return 0;
             case 0xF5:
                 if ((w.style & 0xF) == 3) w.pos ^= 1;

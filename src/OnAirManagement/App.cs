@@ -122,7 +122,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static int CheckKey(uint nChar) => nChar >= 112 && nChar <= 123 ? 1 : 0;
+    internal static int CheckKey(uint nChar) => nChar == 32 || nChar >= 112 && nChar <= 123 ? 1 : 0;
 
     static string TreeItemText(CTreeCtrl* a, _TREEITEM* hItem)
     {
@@ -178,6 +178,7 @@ internal unsafe partial class Module1
     internal static void cuk(CBlocksLeft* a)
     {
         var dlg = NewDialog(BlocksClass());
+        *(int*)((nint)dlg + 296) = -1;
         if (DialogDoModal(dlg, IDD_BLOCKS) != 1)
         {
             delete(dlg);

@@ -27,10 +27,10 @@ internal unsafe partial class Module1
 {
     internal static void epk(CWaveFile* a)
     {
-        if (handles.GetValueOrDefault(a->m_hmmio) is Stream file)
+        if (kernelObjects.GetValueOrDefault(a->m_hmmio) is Stream file)
         {
             file.Dispose();
-            handles.Remove(a->m_hmmio);
+            kernelObjects.Remove(a->m_hmmio);
         }
         a->m_hmmio = 0;
         delete(a->m_pwfx);
