@@ -21,10 +21,10 @@ internal unsafe partial class Module1
         }
         if (s_arenaNext == 0)
         {
-            for (nint hint = 0x10000000; s_arenaNext == 0 && hint < 0xC0000000; hint += 0x10000000)
+            for (nint hint = 0x10000000; s_arenaNext == 0 && hint < 0x70000000; hint += 0x10000000)
             {
                 nint p = mmap(hint, 0x10000000, 3, 0x22, -1, 0);
-                if (p != -1 && p + 0x10000000 <= 0x100000000) { s_arenaNext = p; s_arenaEnd = p + 0x10000000; }
+                if (p != -1 && p + 0x10000000 <= 0x80000000) { s_arenaNext = p; s_arenaEnd = p + 0x10000000; }
             }
             if (s_arenaNext == 0) throw new OutOfMemoryException("no memory below 4 GiB");
         }

@@ -62,7 +62,7 @@ internal partial class Module1
             }
         }
 
-        return *(HINSTANCE__**)((nint)a + 4);
+        return (HINSTANCE__*)*(int*)((nint)a + 4);
     }
 
     internal static unsafe HWND__* WndGetSafeHwnd(CWnd* a)

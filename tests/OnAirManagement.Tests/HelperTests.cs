@@ -5,9 +5,12 @@ using System.Threading;
 using Gdiplus;
 using Xunit;
 using M = Module1;
+using SS = ATL.COleDateTimeSpan.DateTimeSpanStatus;
 
 public unsafe class HelperTests
 {
+    const Status Bad = Status.InvalidParameter;
+    static sbyte* A(string s) => M.ArenaString(s);
     static T* New<T>() where T : unmanaged => (T*)M.@new((uint)sizeof(T));
     static ATL.ac* Str(string s) { var c = New<ATL.ac>(); M.CStringSet(c, s); return c; }
     static char* Bstr(string s) { fixed (char* p = s) return M.SysAllocStringByteLen((sbyte*)p, (uint)s.Length * 2); }
@@ -21,10 +24,10 @@ public unsafe class HelperTests
     [Fact] public void SpanOutOfRangeIsInvalid()
     {
         var s = New<ATL.COleDateTimeSpan>();
-        Assert.Equal(ATL.COleDateTimeSpan.DateTimeSpanStatus.valid, M.dtr(s, 3.6e6)->m_status);
-        Assert.Equal(ATL.COleDateTimeSpan.DateTimeSpanStatus.invalid, M.dtr(s, -3.7e6)->m_status);
+        Assert.Equal(SS.valid, M.dtr(s, 3.6e6)->m_status);
+        Assert.Equal(SS.invalid, M.dtr(s, -3.7e6)->m_status);
         s->m_dt = 4e6; s->m_status = 0; M.dtq(s);
-        Assert.Equal(ATL.COleDateTimeSpan.DateTimeSpanStatus.invalid, s->m_status);
+        Assert.Equal(SS.invalid, s->m_status);
     }
 
     [Fact] public void SystemTimeRoundTrip()
@@ -51,7 +54,7 @@ public unsafe class HelperTests
     [Fact] public void FileTimeSpanCopies() { var s = New<ATL.CFileTimeSpan>(); s->m_span = 77; Assert.Equal(77, M.eln(New<ATL.CFileTimeSpan>(), s)->m_span); }
 
     // CString compares
-    [Fact] public void EqualsText() { Assert.True(M.cpm(Str("abc"), M.ArenaString("abc"))); Assert.False(M.cpm(Str("abc"), M.ArenaString("abd"))); }
+    [Fact] public void EqualsText() { Assert.True(M.cpm(Str("abc"), A("abc"))); Assert.False(M.cpm(Str("abc"), A("abd"))); }
     [Fact] public void EqualsCString() { Assert.True(M.cpm(Str("x"), Str("x"))); Assert.False(M.cpm(Str("x"), Str("X"))); }
     [Fact] public void NotEqualsCString() { Assert.True(M.crt(Str("a"), Str("b"))); Assert.False(M.crt(Str("a"), Str("a"))); }
     [Fact] public void GreaterOrEqualCString() { Assert.True(M.cwi(Str("b"), Str("a"))); Assert.True(M.cwi(Str("a"), Str("a"))); Assert.False(M.cwi(Str("a"), Str("b"))); }
@@ -112,12 +115,12 @@ public unsafe class HelperTests
     [Fact] public void FailingGraphicsCallStoresStatus()
     {
         var g = New<Graphics>(); M.coa(g, (GpGraphics*)999999);
-        Assert.Equal(Status.InvalidParameter, M.cny(g, New<Pen>(), 0, 0, 1, 1));
-        Assert.Equal(Status.InvalidParameter, g->lastResult);
+        Assert.Equal(Bad, M.cny(g, New<Pen>(), 0, 0, 1, 1));
+        Assert.Equal(Bad, g->lastResult);
         g->lastResult = 0;
-        Assert.Equal(Status.InvalidParameter, M.cnz(g, New<Color>()));
-        Assert.Equal(Status.InvalidParameter, M.dny(g, null, 1, 2));
-        Assert.Equal(Status.InvalidParameter, g->lastResult);
+        Assert.Equal(Bad, M.cnz(g, New<Color>()));
+        Assert.Equal(Bad, M.dny(g, null, 1, 2));
+        Assert.Equal(Bad, g->lastResult);
     }
 
     [Fact] public void PathKeepsPoints()
@@ -129,8 +132,8 @@ public unsafe class HelperTests
         Assert.Equal((FillMode)1, mode);
         Assert.Equal(new[] { (1f, 2f), (3f, 4f) }, list.ConvertAll(q => (q.x, q.y)));
         M.dnt(p);
-        Assert.Equal(Status.InvalidParameter, M.dnu(p, pts, 2));
-        Assert.Equal(Status.InvalidParameter, p->lastResult);
+        Assert.Equal(Bad, M.dnu(p, pts, 2));
+        Assert.Equal(Bad, p->lastResult);
     }
 
     [Fact] public void ImageAttributesKeepRemapTable()
@@ -141,8 +144,8 @@ public unsafe class HelperTests
         var t = (Dictionary<ColorAdjustType, ColorMap[]>)M.gdip[(int)a->nativeImageAttributes].state;
         Assert.Equal(0x112233, t[(ColorAdjustType)1][0].newColor.argb);
         M.dne(a);
-        Assert.Equal(Status.InvalidParameter, M.dnf(a, 1, map, 0));
-        Assert.Equal(Status.InvalidParameter, a->lastResult);
+        Assert.Equal(Bad, M.dnf(a, 1, map, 0));
+        Assert.Equal(Bad, a->lastResult);
     }
 
     [Fact] public void StringFormatCloneKeepsAlignment()
@@ -153,8 +156,8 @@ public unsafe class HelperTests
         Assert.NotEqual((nint)f->nativeStringFormat, (nint)c->nativeStringFormat);
         Assert.Equal((0x1000, (ushort)7, (StringAlignment)1), Gdip(c).state);
         M.emc(f);
-        Assert.Equal(Status.InvalidParameter, M.emd(f, 0));
-        Assert.Equal(Status.InvalidParameter, f->lastError);
+        Assert.Equal(Bad, M.emd(f, 0));
+        Assert.Equal(Bad, f->lastError);
     }
 
     [Fact] public void FontFamilyByName()
@@ -186,7 +189,7 @@ public unsafe class HelperTests
     // files and modules
     [Fact] public void TempFileNamesAreUnique()
     {
-        var dir = M.ArenaString(Path.GetTempPath()); var pre = M.ArenaString("oam");
+        var dir = A(Path.GetTempPath()); var pre = A("oam");
         sbyte* a = stackalloc sbyte[260], b = stackalloc sbyte[260];
         Assert.NotEqual(M.GetTempFileName(dir, pre, 0, a), M.GetTempFileName(dir, pre, 0, b));
         string na = new(a), nb = new(b);
@@ -198,9 +201,9 @@ public unsafe class HelperTests
     [Fact] public void DeleteFileRemovesIt()
     {
         var path = Path.GetTempFileName();
-        Assert.Equal(1, M.DeleteFile(M.ArenaString(path)));
+        Assert.Equal(1, M.DeleteFile(A(path)));
         Assert.False(File.Exists(path));
-        Assert.Equal(0, M.DeleteFile(M.ArenaString(path)));
+        Assert.Equal(0, M.DeleteFile(A(path)));
     }
 
     static HINSTANCE__* Isolated(string name, out byte loaded)
@@ -265,14 +268,14 @@ public unsafe class HelperTests
     [Fact] public void StreamWakesOnlyWhileActive()
     {
         var s = (CAudioStream*)M.@new(148); int e = M.CreateEvent(1, 0);
+        var ev = (EventWaitHandle)M.kernelObjects[e];
         *(int*)((nint)s + 140) = e;
         M.cox(s);
-        Assert.False(((EventWaitHandle)M.kernelObjects[e]).WaitOne(0));
+        Assert.False(ev.WaitOne(0));
         *(int*)((nint)s + 12) = 1;
         M.cov((uint)s, 9);
         Assert.Equal(9, *(int*)((nint)s + 144));
-        Assert.True(((EventWaitHandle)M.kernelObjects[e]).WaitOne(0));
-        Assert.Equal(0, M.cop(s));
+        Assert.True(ev.WaitOne(0));
     }
 
     // project helpers

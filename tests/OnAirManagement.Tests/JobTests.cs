@@ -314,4 +314,21 @@ public unsafe class JobTests
         Assert.True(((EventWaitHandle)Module1.kernelObjects[*(int*)(stream + 140)]).WaitOne(0));
         Assert.Equal(10, W(32).limit);
     }
+
+    [Fact]
+    public void PaintingWrappersWorkOnTheWindowsDevice()
+    {
+        Run();
+        tagPAINTSTRUCT ps;
+        var wnd = (CWnd*)W(6).obj;
+        CDC* dc = Module1.WndBeginPaint(wnd, &ps), memory = (CDC*)Module1.@new(16);
+        var bitmap = (CBitmap*)Module1.@new(8);
+        Assert.Equal(400, ps.rcPaint.right);
+        Assert.Equal(1, Module1.cwv(memory, dc) & Module1.cww(bitmap, dc, 8, 8));
+        Assert.True(Module1.cwt(memory, bitmap) != null && Module1.cwt(memory, bitmap) == bitmap);
+        Assert.Equal(1, Module1.cwl(dc, 0, 0, 8, 8, memory, 0, 0, 0xCC0020));
+        Module1.cxg(wnd, &ps);
+        Assert.Equal(0, Module1.cwl(dc, 0, 0, 8, 8, memory, 0, 0, 0xCC0020));
+        Assert.Equal(1, Module1.BitmapLoad(bitmap, 130));
+    }
 }
