@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 
 internal unsafe partial class Module1
 {
@@ -175,16 +174,17 @@ internal unsafe partial class Module1
 
     internal static void crf(CBlocks* a) => BlocksMoveItem(a, 1);
 
+    static void TreeAddFromDialog(CTreeCtrl* a, CDialog* dlg, uint nIDTemplate, int nameOffset)
+    {
+        if (DialogDoModal(dlg, nIDTemplate) == 1) crz(a, csa(a, eta((ATL.ca*)((nint)dlg + nameOffset)), 0, 0, (_TREEITEM*)-65536, (_TREEITEM*)-65534), (uint)dlg);
+        else delete(dlg);
+    }
+
     internal static void cuk(CBlocksLeft* a)
     {
         var dlg = NewDialog(BlocksClass());
         *(int*)((nint)dlg + 296) = -1;
-        if (DialogDoModal(dlg, IDD_BLOCKS) != 1)
-        {
-            delete(dlg);
-            return;
-        }
-        crz((CTreeCtrl*)a, csa((CTreeCtrl*)a, eta((ATL.ca*)((nint)dlg + 292)), 0, 0, (_TREEITEM*)-65536, (_TREEITEM*)-65534), (uint)dlg);
+        TreeAddFromDialog((CTreeCtrl*)a, dlg, IDD_BLOCKS, 292);
     }
 
     internal static void cun(CBlocksLeft* a)
@@ -308,7 +308,7 @@ internal unsafe partial class Module1
         string file = DialogDoModal((CDialog*)dlg, IDD_PLAYLIST) == 1 && dlg->m_bUseFile != 0 ? CStringGet(&dlg->m_strFileName) : null;
         delete(dlg);
         if (file == null || !File.Exists(file)) return;
-        s_playLists.Add(File.ReadAllLines(file).Where(l => l.Trim() != "").ToList());
+        s_playLists.Add(new List<string>(File.ReadAllLines(file)));
         var item = (typeTreeItem*)@new(8);
         item->ID = s_playLists.Count - 1;
         item->Type = TYPE_PLAYLIST;
@@ -321,12 +321,7 @@ internal unsafe partial class Module1
     {
         var dlg = (CRecordingTask*)NewDialog(RecordingTaskClass());
         dlg->m_bActive = 1;
-        if (DialogDoModal((CDialog*)dlg, IDD_RECORDINGTASK) != 1)
-        {
-            delete(dlg);
-            return;
-        }
-        crz((CTreeCtrl*)a, csa((CTreeCtrl*)a, eta((ATL.ca*)((nint)dlg + 228)), 0, 0, (_TREEITEM*)-65536, (_TREEITEM*)-65534), (uint)dlg);
+        TreeAddFromDialog((CTreeCtrl*)a, (CDialog*)dlg, IDD_RECORDINGTASK, 228);
     }
 
     internal static void dxd(CRecordingsLeftView* a)
