@@ -12,7 +12,7 @@ namespace ATL
 
 internal unsafe partial class Module1
 {
-    static ATL.IAtlStringMgr s_stringManager;
+    static ATL.IAtlStringMgr* s_stringManager;
 
     internal static sbyte* ArenaString(string s)
     {
@@ -58,8 +58,5 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static ATL.IAtlStringMgr* AfxGetStringManager()
-    {
-        fixed (ATL.IAtlStringMgr* p = &s_stringManager) return p;
-    }
+    internal static ATL.IAtlStringMgr* AfxGetStringManager() => s_stringManager != null ? s_stringManager : s_stringManager = (ATL.IAtlStringMgr*)@new(4);
 }
