@@ -244,7 +244,7 @@ internal unsafe partial class Module1
 
     internal static CWnd* eum(CSplitterWnd* a, int row, int col) => ewc((HWND__*)GetDlgItem(*(int*)((nint)a + 32), 0xE900 + row * 16 + col));
 
-    internal static void eva(CView* a) => InvalidateRect(a->m_hWnd, null, 1);
+    internal static void eva(CView* a) => dpc((CWnd*)a, 1);
 
     internal static int ewe(CView* a, tagCREATESTRUCTA* lpCreateStruct) => euz((CWnd*)a);
 
@@ -437,7 +437,7 @@ internal unsafe partial class Module1
     internal static typeBlockItem* eue(CListCtrl* a, int nItem)
     {
         var lv = new tagLVITEMA { iItem = nItem, mask = 4 };
-        SendMessageA(a->m_hWnd, 4101, 0, &lv);
+        csp(a, &lv);
         return (typeBlockItem*)lv.lParam;
     }
 
