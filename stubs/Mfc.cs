@@ -564,7 +564,7 @@ internal unsafe partial class Module1
         else
         {
             w.date = *(double*)value;
-            w.text = DateTime.FromOADate(w.date).ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture);
+            w.text = DateTime.FromOADate(w.date).ToString(w.format, CultureInfo.InvariantCulture);
         }
     }
 

@@ -8,7 +8,7 @@ using System.Text;
 internal sealed class Wnd
 {
     public int h, parent, id, style, x, y, cx, cy, sel = -1, drop, pos, limit, imageList;
-    public string cls, text = "";
+    public string cls, text = "", format = "yyyy-MM-dd HH:mm";
     public bool enabled = true, visible = true, dropTarget;
     public nint obj;
     public double date;
@@ -351,11 +351,14 @@ internal unsafe partial class Module1
     {
         switch (msg)
         {
-            case 4101: return 1;
+            case 4101:
+                w.format = lp == 0 ? "yyyy-MM-dd HH:mm" : AnsiString((sbyte*)lp);
+                w.text = DateTime.FromOADate(w.date).ToString(w.format, CultureInfo.InvariantCulture);
+                return 1;
             case 12:
                 if (!DateTime.TryParse(AnsiString((sbyte*)lp), CultureInfo.InvariantCulture, DateTimeStyles.None, out var d)) return 0;
                 w.date = d.ToOADate();
-                w.text = d.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture);
+                w.text = d.ToString(w.format, CultureInfo.InvariantCulture);
                 return 1;
         }
         return DefWindowProcA(w, msg, wp, lp);
