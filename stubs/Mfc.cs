@@ -17,7 +17,7 @@ internal unsafe partial class Module1
     static readonly Dictionary<string, nint> s_classes = new(), s_maps = new();
     static AFX_MODULE_STATE* s_moduleState;
     internal static CWnd* s_mainFrame;
-    static bool s_quit;
+    static bool s_quit, s_screenShown;
     static readonly List<string> s_clipboardFormats = new();
 
     internal static CRuntimeClass* RuntimeClass(string name, int size, delegate*<CObject*> create, delegate*<CRuntimeClass*> baseClass, params (V slot, nint fn)[] virtuals)
@@ -483,7 +483,11 @@ internal unsafe partial class Module1
         while (*(int*)((nint)a + 92) == 0)
         {
             string line = Console.In.ReadLine();
-            if (line == null) EndDialog(a, 2);
+            if (line == null)
+            {
+                ShowScreen();
+                EndDialog(a, 2);
+            }
             else ProcessInput(line);
         }
         DestroyWindow(h);
@@ -615,15 +619,18 @@ internal unsafe partial class Module1
 
     static uint Number(string s) => unchecked(s.StartsWith("0x") ? (uint)Convert.ToInt64(s[2..], 16) : (uint)long.Parse(s));
 
+    static bool IsNumber(string s) => s.StartsWith("0x") ? long.TryParse(s[2..], NumberStyles.AllowHexSpecifier, null, out _) : long.TryParse(s, out _);
+
     internal static void ProcessInput(string line)
     {
         var p = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value).ToArray();
         if (p.Length == 5 && p[0] == "drop")
         {
+            if (!p[1..4].All(IsNumber)) return;
             Drop((int)Number(p[1]), (ushort)Number(p[2]), (int)Number(p[3]), p[4].Trim('"'));
             return;
         }
-        if (p.Length != 4) return;
+        if (p.Length != 4 || !p[..3].All(IsNumber) || !p[3].StartsWith('"') && !IsNumber(p[3])) return;
         int h = (int)Number(p[0]);
         uint msg = Number(p[1]), wp = Number(p[2]);
         nint lp = p[3].StartsWith('"') ? (nint)ArenaString(p[3].Trim('"')) : (int)Number(p[3]);
@@ -638,9 +645,17 @@ internal unsafe partial class Module1
     internal static int WinAppRun(CWinApp* a)
     {
         string line;
+        s_screenShown = false;
         while (!s_quit && (line = Console.In.ReadLine()) != null) ProcessInput(line);
+        ShowScreen();
+        return 0;
+    }
+
+    static void ShowScreen()
+    {
+        if (s_screenShown) return;
+        s_screenShown = true;
         Console.WriteLine("screen:");
         PrintScreen(0, 0);
-        return 0;
     }
 }
