@@ -253,7 +253,11 @@ internal unsafe partial class Module1
     internal static void dgw(CMainFrame* a)
     {
         int mdi = *(int*)((nint)a + 232);
-        for (int child; (child = GetWindow(mdi, 5)) != 0;) SendMessageA(child, 16, 0, 0);
+        for (int child = GetWindow(mdi, 5), next; child != 0; child = next)
+        {
+            next = GetWindow(child, 2);
+            SendMessageA(child, 16, 0, 0);
+        }
     }
 
     internal static void MainFrameMusicDeadline(CMainFrame* a) => RunDialog(MusicDeadlineClass(), IDD_MUSICDEADLINE);

@@ -878,6 +878,10 @@ internal partial class Module1
             do
             {
                 hItem = (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 3u, hItem);
+                if (hItem == null)
+                {
+                    return null;
+                }
                 hWnd = (HWND__*)*(int*)((nint)treeCtrl + 32);
             }
             while (SendMessageA(hWnd, 4362u, 1u, hItem) == 0);

@@ -279,7 +279,10 @@ public unsafe class JobTests
         Assert.True(Module1.cvw(view, tree, a) == a1 && Module1.cvw(view, tree, a1) == a2 && Module1.cvw(view, tree, a2) == a2a);
         Assert.True(Module1.cvw(view, tree, a2a) == b);
         Assert.True(Module1.cvw(view, tree, b) == null);
+        _TREEITEM* b1 = Module1.csa(tree, Module1.ArenaString("B1"), 0, 0, b, (_TREEITEM*)(-65534));
+        Assert.True(Module1.cvw(view, tree, b1) == null);
         Module1.cwg(view, a);
+        Module1.cwg(view, b);
         Assert.Equal(new[] { "A", "B" }, Items(9));
         Run("drop 5 52 1 \"Refused\"", "drop 6 52 1 \"Refused\"");
         Assert.Empty(Items(5));
