@@ -32,27 +32,27 @@ internal unsafe partial class Module1
 
     internal static string CStringGet(ATL.ac* s) => AnsiString((sbyte*)s->m_pszData);
 
-    internal static ATL.ac* esv(ATL.ac* a)
+    internal static ATL.ac* CStringInit(ATL.ac* a)
     {
         a->m_pszData = (int)ArenaString("");
         return a;
     }
 
-    internal static void etc(ATL.ac* a)
+    internal static void CStringRelease(ATL.ac* a)
     {
         delete((void*)a->m_pszData);
         a->m_pszData = 0;
     }
 
-    internal static sbyte* eta(ATL.ca* a) => (sbyte*)(a->m_pszData == 0 ? (int)ArenaString("") : a->m_pszData);
+    internal static sbyte* CStringAsPointer(ATL.ca* a) => (sbyte*)(a->m_pszData == 0 ? (int)ArenaString("") : a->m_pszData);
 
-    internal static sbyte* ewl(ATL.ca* a) => eta(a);
+    internal static sbyte* CStringGetString(ATL.ca* a) => CStringAsPointer(a);
 
-    internal static int esx(ATL.ca* a) => CStringGet((ATL.ac*)a).Length;
+    internal static int CStringGetLength(ATL.ca* a) => CStringGet((ATL.ac*)a).Length;
 
-    internal static int esp(ATL.ac* a, sbyte* psz) => Math.Sign(string.CompareOrdinal(CStringGet(a), AnsiString(psz)));
+    internal static int CStringCompare(ATL.ac* a, sbyte* psz) => Math.Sign(string.CompareOrdinal(CStringGet(a), AnsiString(psz)));
 
-    internal static ATL.ac* etj(ATL.ac* a)
+    internal static ATL.ac* CStringTrim(ATL.ac* a)
     {
         CStringSet(a, CStringGet(a).Trim(' ', '\t', '\r', '\n'));
         return a;

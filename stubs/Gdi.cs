@@ -84,7 +84,7 @@ internal unsafe partial class Module1
 
     internal static int InvertRect(int hDC, tagRECT* lprc) => GdiGetDC(hDC) != null && lprc != null ? 1 : 0;
 
-    internal static CGdiObject* evr(int hDC, void* hObject)
+    internal static CGdiObject* DcSelectGdiObject(int hDC, void* hObject)
     {
         var dc = GdiGetDC(hDC);
         if (dc == null || gdi.GetValueOrDefault((int)hObject) is not GdiBitmap) return null;
@@ -93,9 +93,9 @@ internal unsafe partial class Module1
         return (CGdiObject*)GdiFromHandle(old, 8);
     }
 
-    internal static int evs(CDC* a, HDC__* hDC) => GdiAttach(a, hDC);
+    internal static int DcAttach(CDC* a, HDC__* hDC) => GdiAttach(a, hDC);
 
-    internal static int evt(CGdiObject* a, void* hObject) => GdiAttach(a, hObject);
+    internal static int GdiObjectAttach(CGdiObject* a, void* hObject) => GdiAttach(a, hObject);
 
-    internal static CDC* ewa(HDC__* hDC) => (CDC*)GdiFromHandle((int)hDC, 16);
+    internal static CDC* DcFromHandle(HDC__* hDC) => (CDC*)GdiFromHandle((int)hDC, 16);
 }

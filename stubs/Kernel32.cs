@@ -127,7 +127,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static int cpx(_SYSTEMTIME* lpSystemTime, double* pvtime)
+    internal static int SystemTimeToVariantTime(_SYSTEMTIME* lpSystemTime, double* pvtime)
     {
         try
         {

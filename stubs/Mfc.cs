@@ -69,18 +69,18 @@ internal unsafe partial class Module1
 
     internal static CRuntimeClass* CObjectClass() => RuntimeClass("CObject", 4, null, null);
     internal static CRuntimeClass* CWndClass() => RuntimeClass("CWnd", 84, null, &CObjectClass);
-    internal static CRuntimeClass* exe() => RuntimeClass("CFrameWnd", 232, null, &CWndClass);
-    internal static CRuntimeClass* eyh() => RuntimeClass("CMDIFrameWnd", 240, null, &exe);
-    internal static CRuntimeClass* euy() => RuntimeClass("CMDIChildWnd", 240, &MdiChildCreate, &exe);
+    internal static CRuntimeClass* CFrameWndClass() => RuntimeClass("CFrameWnd", 232, null, &CWndClass);
+    internal static CRuntimeClass* CMDIFrameWndClass() => RuntimeClass("CMDIFrameWnd", 240, null, &CFrameWndClass);
+    internal static CRuntimeClass* CMDIChildWndClass() => RuntimeClass("CMDIChildWnd", 240, &MdiChildCreate, &CFrameWndClass);
     internal static CRuntimeClass* CViewClass() => RuntimeClass("CView", 96, null, &CWndClass);
-    internal static CRuntimeClass* ewk() => RuntimeClass("CTreeView", 96, null, &CViewClass);
-    internal static CRuntimeClass* ezj() => RuntimeClass("CListView", 96, null, &CViewClass);
-    internal static CRuntimeClass* eun() => RuntimeClass("CHtmlView", 244, null, &CViewClass);
-    internal static CRuntimeClass* eys() => RuntimeClass("CDialog", 116, null, &CWndClass);
-    internal static CRuntimeClass* ezg() => RuntimeClass("CDocument", 84, null, &CObjectClass);
-    internal static CRuntimeClass* fab() => RuntimeClass("CRecordset", 204, null, &CObjectClass);
+    internal static CRuntimeClass* CTreeViewClass() => RuntimeClass("CTreeView", 96, null, &CViewClass);
+    internal static CRuntimeClass* CListViewClass() => RuntimeClass("CListView", 96, null, &CViewClass);
+    internal static CRuntimeClass* CHtmlViewClass() => RuntimeClass("CHtmlView", 244, null, &CViewClass);
+    internal static CRuntimeClass* CDialogClass() => RuntimeClass("CDialog", 116, null, &CWndClass);
+    internal static CRuntimeClass* CDocumentClass() => RuntimeClass("CDocument", 84, null, &CObjectClass);
+    internal static CRuntimeClass* CRecordsetClass() => RuntimeClass("CRecordset", 204, null, &CObjectClass);
 
-    static CObject* MdiChildCreate() => (CObject*)Construct((CMDIChildWnd*)@new(240), euy());
+    static CObject* MdiChildCreate() => (CObject*)Construct((CMDIChildWnd*)@new(240), CMDIChildWndClass());
 
     internal static AFX_MSGMAP* MessageMap(delegate*<AFX_MSGMAP*> baseMap, AFX_MSGMAP_ENTRY[] entries, [CallerMemberName] string name = "")
     {
@@ -135,10 +135,10 @@ internal unsafe partial class Module1
             case Sig.Key: ((delegate*<void*, uint, uint, uint, void>)f)(a, wp, (uint)lp & 0xFFFF, (uint)lp >> 16); break;
             case Sig.Create: r = ((delegate*<void*, tagCREATESTRUCTA*, int>)f)(a, (tagCREATESTRUCTA*)lp); break;
             case Sig.Size: ((delegate*<void*, uint, int, int, void>)f)(a, wp, (int)(lp & 0xFFFF), (int)((lp >> 16) & 0xFFFF)); break;
-            case Sig.VScroll: ((delegate*<void*, uint, uint, CScrollBar*, void>)f)(a, wp & 0xFFFF, wp >> 16, (CScrollBar*)ewc((HWND__*)lp)); break;
+            case Sig.VScroll: ((delegate*<void*, uint, uint, CScrollBar*, void>)f)(a, wp & 0xFFFF, wp >> 16, (CScrollBar*)WndFromHandle((HWND__*)lp)); break;
             case Sig.Notify: ((delegate*<void*, tagNMHDR*, int*, void>)f)(a, (tagNMHDR*)lp, &r); break;
             case Sig.SysCmd: ((delegate*<void*, uint, int, void>)f)(a, wp, (int)lp); break;
-            case Sig.Focus: ((delegate*<void*, CWnd*, void>)f)(a, ewc((HWND__*)wp)); break;
+            case Sig.Focus: ((delegate*<void*, CWnd*, void>)f)(a, WndFromHandle((HWND__*)wp)); break;
             case Sig.Enable: ((delegate*<void*, int, void>)f)(a, (int)wp); break;
             case Sig.Timer: ((delegate*<void*, uint, void>)f)(a, wp); break;
             case Sig.Msg: r = ((delegate*<void*, uint, int, int>)f)(a, wp, (int)lp); break;
@@ -152,41 +152,41 @@ internal unsafe partial class Module1
     static bool RouteCommand(void* frame, uint wp, out nint r)
     {
         if (Dispatch(frame, 273, wp, 0, out r) || Dispatch((void*)*(int*)((nint)frame + 84), 273, wp, 0, out r)) return true;
-        return IsKindOf(frame, eyh()) && Window(*(int*)((nint)frame + 232)) is Wnd mdi && Window(mdi.sel) is Wnd child && RouteCommand((void*)child.obj, wp, out r);
+        return IsKindOf(frame, CMDIFrameWndClass()) && Window(*(int*)((nint)frame + 232)) is Wnd mdi && Window(mdi.sel) is Wnd child && RouteCommand((void*)child.obj, wp, out r);
     }
 
     internal static nint AfxWndProc(Wnd w, uint msg, uint wp, nint lp)
     {
         void* a = (void*)w.obj;
         if (Dispatch(a, msg, wp, lp, out nint r)) return r;
-        bool frame = IsKindOf(a, exe()), dialog = IsKindOf(a, eys());
+        bool frame = IsKindOf(a, CFrameWndClass()), dialog = IsKindOf(a, CDialogClass());
         if (msg == 273 && lp == 0 && frame && (RouteCommand(a, wp, out r) || Dispatch(AfxGetApp(), 273, wp, 0, out r))) return r;
         if (msg == 273 && dialog && wp is 1 or 2)
         {
-            if (wp == 1) eud((CDialog*)a);
+            if (wp == 1) DialogOnOK((CDialog*)a);
             else EndDialog((CDialog*)a, 2);
             return 0;
         }
         if (msg == 16 && dialog) return AfxWndProc(w, 273, 2, 0);
         if (msg == 16 && frame)
         {
-            exy((CFrameWnd*)a);
+            FrameWndOnClose((CFrameWnd*)a);
             return 0;
         }
-        if (msg == 1 && IsKindOf(a, eyh()))
+        if (msg == 1 && IsKindOf(a, CMDIFrameWndClass()))
             *(long*)((nint)a + 232) = CreateWindowExA(null, "MDIClient", "", 0x50000000, w.h, 0xE900, 0, 0, w.cx, w.cy);
         else if (msg == 1 && frame && Virtual(a, V.OnCreateClient) is nint f && f != 0 && ((delegate*<void*, tagCREATESTRUCTA*, int>)f)(a, (tagCREATESTRUCTA*)lp) == 0)
             return -1;
         return WindowProc(w, msg, wp, lp);
     }
 
-    internal static int euz(CWnd* a)
+    internal static int WndDefault(CWnd* a)
     {
         var m = s_current.FirstOrDefault(c => c.h == *(int*)((nint)a + 32));
         return Window(m.h) is Wnd w ? (int)WindowProc(w, m.msg, m.wp, m.lp) : 0;
     }
 
-    internal static CWnd* ewc(HWND__* h)
+    internal static CWnd* WndFromHandle(HWND__* h)
     {
         if (h == null) return null;
         if (Window((int)h) is Wnd w && w.obj != 0) return (CWnd*)w.obj;
@@ -207,7 +207,7 @@ internal unsafe partial class Module1
     {
         var v = (CWnd*)CreateObject(rc);
         *(int*)((nint)v + 84) = (int)doc;
-        string cls = IsKindOf(v, ewk()) ? "SysTreeView32" : IsKindOf(v, ezj()) ? "SysListView32" : "HtmlView";
+        string cls = IsKindOf(v, CTreeViewClass()) ? "SysTreeView32" : IsKindOf(v, CListViewClass()) ? "SysListView32" : "HtmlView";
         WndCreate(v, cls, "", 0x50000000, parent, id, x, y, cx, cy);
         return v;
     }
@@ -216,7 +216,7 @@ internal unsafe partial class Module1
     {
         nint f = Virtual(v, V.OnInitialUpdate);
         if (f != 0) ((delegate*<void*, void>)f)(v);
-        else eva((CView*)v);
+        else CViewOnInitialUpdate((CView*)v);
     }
 
     internal static int FrameSplit(CFrameWnd* a, CRuntimeClass* left, CRuntimeClass* right)
@@ -242,45 +242,45 @@ internal unsafe partial class Module1
 
     static bool IsDescendantWindow(int h, int ancestor) => Window(h) is Wnd w && (w.parent == ancestor || IsDescendantWindow(w.parent, ancestor));
 
-    internal static CWnd* eum(CSplitterWnd* a, int row, int col) => ewc((HWND__*)GetDlgItem(*(int*)((nint)a + 32), 0xE900 + row * 16 + col));
+    internal static CWnd* SplitterWndGetPane(CSplitterWnd* a, int row, int col) => WndFromHandle((HWND__*)GetDlgItem(*(int*)((nint)a + 32), 0xE900 + row * 16 + col));
 
-    internal static void eva(CView* a) => dpc((CWnd*)a, 1);
+    internal static void CViewOnInitialUpdate(CView* a) => WndInvalidate((CWnd*)a, 1);
 
-    internal static int ewe(CView* a, tagCREATESTRUCTA* lpCreateStruct) => euz((CWnd*)a);
+    internal static int CViewOnCreate(CView* a, tagCREATESTRUCTA* lpCreateStruct) => WndDefault((CWnd*)a);
 
-    internal static int ewt(CFormView* a, tagCREATESTRUCTA* lpCreateStruct) => ewe((CView*)a, lpCreateStruct);
+    internal static int FormViewOnCreate(CFormView* a, tagCREATESTRUCTA* lpCreateStruct) => CViewOnCreate((CView*)a, lpCreateStruct);
 
-    internal static int ewj(CView* a, COleDataObject* pDataObject, uint dropEffect, CPoint point) => 0;
+    internal static int CViewOnDrop(CView* a, COleDataObject* pDataObject, uint dropEffect, CPoint point) => 0;
 
-    internal static void ewu(CHtmlView* a, sbyte* url) => SendMessageA(a->m_hWnd, 12, 0, url);
+    internal static void HtmlViewNavigate(CHtmlView* a, sbyte* url) => SendMessageA(a->m_hWnd, 12, 0, url);
 
-    internal static void ewx(CFrameWnd* a, uint nType, int cx, int cy) => euz((CWnd*)a);
+    internal static void FrameWndOnSize(CFrameWnd* a, uint nType, int cx, int cy) => WndDefault((CWnd*)a);
 
-    internal static void exy(CFrameWnd* a)
+    internal static void FrameWndOnClose(CFrameWnd* a)
     {
         if ((CWnd*)a == s_mainFrame) s_quit = true;
         DestroyWindow(*(int*)((nint)a + 32));
     }
 
-    internal static int eya(CMDIFrameWnd* a, tagCREATESTRUCTA* cs)
+    internal static int MdiFramePreCreateWindow(CMDIFrameWnd* a, tagCREATESTRUCTA* cs)
     {
         cs->style |= 0x02000000;
         return 1;
     }
 
-    internal static int ezi(CListView* a, tagCREATESTRUCTA* cs)
+    internal static int ListViewPreCreateWindow(CListView* a, tagCREATESTRUCTA* cs)
     {
         cs->lpszClass = ArenaString("SysListView32");
         return 1;
     }
 
-    internal static int ezd(CDocument* a)
+    internal static int CDocumentOnNewDocument(CDocument* a)
     {
         DocSetModifiedFlag(a, 0);
         return 1;
     }
 
-    internal static int ezh(CView* a, CPrintInfo* pInfo) => 0;
+    internal static int CViewDoPreparePrinting(CView* a, CPrintInfo* pInfo) => 0;
 
     internal static void ViewFilePrint(CView* a)
     {
@@ -290,30 +290,30 @@ internal unsafe partial class Module1
         ((delegate*<void*, CDC*, CPrintInfo*, void>)Virtual(a, V.OnEndPrinting))(a, null, &info);
     }
 
-    internal static void ezn(CFrameWnd* a, uint nID, int lParam) => euz((CWnd*)a);
+    internal static void WndOnSysCommand(CFrameWnd* a, uint nID, int lParam) => WndDefault((CWnd*)a);
 
-    internal static void ezs(CWnd* a, CWnd* pOldWnd) => euz(a);
+    internal static void WndOnSetFocus(CWnd* a, CWnd* pOldWnd) => WndDefault(a);
 
-    internal static int ezw(CWnd* a, tagMSG* pMsg) => IsKindOf(a, eys()) && pMsg->message is >= 256 and <= 265 && pMsg->wParam is 13 or 27 ? 1 : 0;
+    internal static int WndPreTranslateInput(CWnd* a, tagMSG* pMsg) => IsKindOf(a, CDialogClass()) && pMsg->message is >= 256 and <= 265 && pMsg->wParam is 13 or 27 ? 1 : 0;
 
-    internal static int ezy(CWnd* a, tagMSG* pMsg) => 0;
+    internal static int WndPreTranslateMessage(CWnd* a, tagMSG* pMsg) => 0;
 
     static void WndDestroy(CWnd* a)
     {
         if (*(int*)((nint)a + 32) != 0) DestroyWindow(*(int*)((nint)a + 32));
     }
 
-    internal static void eus(CFrameWnd* a) => WndDestroy((CWnd*)a);
+    internal static void FrameWndRelease(CFrameWnd* a) => WndDestroy((CWnd*)a);
 
-    internal static void ewi(CCtrlView* a) => WndDestroy((CWnd*)a);
+    internal static void CtrlViewRelease(CCtrlView* a) => WndDestroy((CWnd*)a);
 
-    internal static void etg(CDialog* a) => WndDestroy((CWnd*)a);
+    internal static void DialogRelease(CDialog* a) => WndDestroy((CWnd*)a);
 
-    internal static void eur(CControlBar* a) => WndDestroy((CWnd*)a);
+    internal static void ControlBarRelease(CControlBar* a) => WndDestroy((CWnd*)a);
 
-    internal static void ezb(CWinApp* a) => AfxGetModuleState()->m_pCurrentWinApp = null;
+    internal static void WinAppRelease(CWinApp* a) => AfxGetModuleState()->m_pCurrentWinApp = null;
 
-    internal static int exa(CWnd* a, int x, int y, int nWidth, int nHeight, int bRepaint)
+    internal static int WndMoveWindow(CWnd* a, int x, int y, int nWidth, int nHeight, int bRepaint)
     {
         if (Window(*(int*)((nint)a + 32)) is not Wnd w) return 0;
         (w.x, w.y, w.cx, w.cy) = (x, y, nWidth, nHeight);
@@ -321,7 +321,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static int exb(CWnd* a, tagWINDOWPLACEMENT* lpwndpl)
+    internal static int WndGetWindowPlacement(CWnd* a, tagWINDOWPLACEMENT* lpwndpl)
     {
         if (Window(*(int*)((nint)a + 32)) is not Wnd w) return 0;
         lpwndpl->flags = 0;
@@ -330,7 +330,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static int eyl(CWnd* a, int nBar, int nPos, int bRedraw)
+    internal static int WndSetScrollPos(CWnd* a, int nBar, int nPos, int bRedraw)
     {
         if (Window(*(int*)((nint)a + 32)) is not Wnd w) return 0;
         int old = w.pos;
@@ -338,7 +338,7 @@ internal unsafe partial class Module1
         return old;
     }
 
-    internal static void eyk(CWnd* a, int xAmount, int yAmount, tagRECT* lpRect, tagRECT* lpClipRect)
+    internal static void WndScrollWindow(CWnd* a, int xAmount, int yAmount, tagRECT* lpRect, tagRECT* lpClipRect)
     {
         foreach (var c in s_windows.Values.Where(c => c.parent == *(int*)((nint)a + 32)))
         {
@@ -347,9 +347,9 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static int ews(CWnd* a) => s_windows.Values.Count(c => c.parent == *(int*)((nint)a + 32));
+    internal static int WndGetAccessibleChildCount(CWnd* a) => s_windows.Values.Count(c => c.parent == *(int*)((nint)a + 32));
 
-    internal static int ewo(CWnd* a, int xLeft, int yTop, tagVARIANT* pvarChild)
+    internal static int WndAccHitTest(CWnd* a, int xLeft, int yTop, tagVARIANT* pvarChild)
     {
         tagRECT r;
         GetWindowRect(a->m_hWnd, &r);
@@ -359,7 +359,7 @@ internal unsafe partial class Module1
         return inside ? 0 : 1;
     }
 
-    internal static int ewp(CWnd* a, tagVARIANT varChild, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight)
+    internal static int WndAccLocation(CWnd* a, tagVARIANT varChild, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight)
     {
         tagRECT r;
         if (GetWindowRect(a->m_hWnd, &r) == 0) return unchecked((int)0x80070057);
@@ -367,25 +367,25 @@ internal unsafe partial class Module1
         return 0;
     }
 
-    internal static int ewq(CWnd* a, tagVARIANT varChild, char** pszName)
+    internal static int WndGetAccName(CWnd* a, tagVARIANT varChild, char** pszName)
     {
         *pszName = (char*)Marshal.StringToBSTR(Window((int)a->m_hWnd)?.text ?? "");
         return 0;
     }
 
-    internal static int ewr(CWnd* a, tagVARIANT varChild, IDispatch** ppdispChild)
+    internal static int WndGetAccChild(CWnd* a, tagVARIANT varChild, IDispatch** ppdispChild)
     {
         *ppdispChild = null;
         return 1;
     }
 
-    internal static int exg(CMenu* a, HMENU__* hMenu)
+    internal static int MenuAttach(CMenu* a, HMENU__* hMenu)
     {
         a->m_hMenu = hMenu;
         return 1;
     }
 
-    internal static CMenu* eyv(HMENU__* hMenu)
+    internal static CMenu* MenuFromHandle(HMENU__* hMenu)
     {
         if (hMenu == null) return null;
         var m = (CMenu*)@new(16);
@@ -393,7 +393,7 @@ internal unsafe partial class Module1
         return m;
     }
 
-    internal static CImageList* etv(int hImageList)
+    internal static CImageList* ImageListFromHandle(int hImageList)
     {
         if (hImageList == 0) return null;
         var il = (CImageList*)@new(8);
@@ -401,47 +401,47 @@ internal unsafe partial class Module1
         return il;
     }
 
-    internal static _TREEITEM* csa(CTreeCtrl* a, uint nMask, sbyte* lpszItem, int nImage, int nSelectedImage, uint nState, uint nStateMask, int lParam, _TREEITEM* hParent, _TREEITEM* hInsertAfter)
+    internal static _TREEITEM* TreeCtrlInsertItem(CTreeCtrl* a, uint nMask, sbyte* lpszItem, int nImage, int nSelectedImage, uint nState, uint nStateMask, int lParam, _TREEITEM* hParent, _TREEITEM* hInsertAfter)
     {
         var tvis = new tagTVINSERTSTRUCTA { hParent = hParent, hInsertAfter = hInsertAfter, item = new tagTVITEMA { mask = nMask, pszText = lpszItem, iImage = nImage, iSelectedImage = nSelectedImage, state = nState, stateMask = nStateMask, lParam = lParam } };
         return (_TREEITEM*)SendMessageA(a->m_hWnd, 4352, 0, &tvis);
     }
 
-    internal static int ett(CTreeCtrl* a, _TREEITEM* hItem, uint nMask, sbyte* lpszItem, int nImage, int nSelectedImage, uint nState, uint nStateMask, int lParam)
+    internal static int TreeCtrlSetItem(CTreeCtrl* a, _TREEITEM* hItem, uint nMask, sbyte* lpszItem, int nImage, int nSelectedImage, uint nState, uint nStateMask, int lParam)
     {
         var tv = new tagTVITEMA { hItem = hItem, mask = nMask, pszText = lpszItem, iImage = nImage, iSelectedImage = nSelectedImage, state = nState, stateMask = nStateMask, lParam = lParam };
         return SendMessageA(a->m_hWnd, 4365, 0, &tv);
     }
 
-    internal static int ett(CTreeCtrl* a, _TREEITEM* hItem, uint nMask, int lpszItem, int nImage, int nSelectedImage, uint nState, uint nStateMask, int lParam) => ett(a, hItem, nMask, (sbyte*)lpszItem, nImage, nSelectedImage, nState, nStateMask, lParam);
+    internal static int TreeCtrlSetItem(CTreeCtrl* a, _TREEITEM* hItem, uint nMask, int lpszItem, int nImage, int nSelectedImage, uint nState, uint nStateMask, int lParam) => TreeCtrlSetItem(a, hItem, nMask, (sbyte*)lpszItem, nImage, nSelectedImage, nState, nStateMask, lParam);
 
-    internal static int csm(CListCtrl* a, uint nMask, int nItem, sbyte* lpszItem, uint nState, uint nStateMask, int nImage, int lParam)
+    internal static int ListCtrlInsertItem(CListCtrl* a, uint nMask, int nItem, sbyte* lpszItem, uint nState, uint nStateMask, int nImage, int lParam)
     {
         var lv = new tagLVITEMA { mask = nMask, iItem = nItem, pszText = lpszItem, state = nState, stateMask = nStateMask, iImage = nImage, lParam = lParam };
         return SendMessageA(a->m_hWnd, 4103, 0, &lv);
     }
 
-    internal static int cso(CListCtrl* a, int nItem, int nSubItem, uint nMask, int lpszItem, int nImage, uint nState, uint nStateMask, int lParam)
+    internal static int ListCtrlSetItem(CListCtrl* a, int nItem, int nSubItem, uint nMask, int lpszItem, int nImage, uint nState, uint nStateMask, int lParam)
     {
         var lv = new tagLVITEMA { mask = nMask, iItem = nItem, iSubItem = nSubItem, pszText = (sbyte*)lpszItem, iImage = nImage, state = nState, stateMask = nStateMask, lParam = lParam };
         return SendMessageA(a->m_hWnd, 4102, 0, &lv);
     }
 
-    internal static typeTreeItem* euc(CTreeCtrl* a, _TREEITEM* hItem)
+    internal static typeTreeItem* TreeCtrlGetItemData(CTreeCtrl* a, _TREEITEM* hItem)
     {
         var tv = new tagTVITEMA { hItem = hItem, mask = 4 };
         SendMessageA(a->m_hWnd, 4364, 0, &tv);
         return (typeTreeItem*)tv.lParam;
     }
 
-    internal static typeBlockItem* eue(CListCtrl* a, int nItem)
+    internal static typeBlockItem* ListCtrlGetItemData(CListCtrl* a, int nItem)
     {
         var lv = new tagLVITEMA { iItem = nItem, mask = 4 };
-        csp(a, &lv);
+        ListCtrlGetItem(a, &lv);
         return (typeBlockItem*)lv.lParam;
     }
 
-    internal static int evz(CTreeCtrl* a, _TREEITEM* hItem)
+    internal static int TreeCtrlItemHasChildren(CTreeCtrl* a, _TREEITEM* hItem)
     {
         var tv = new tagTVITEMA { hItem = hItem, mask = 64 };
         SendMessageA(a->m_hWnd, 4364, 0, &tv);
@@ -470,11 +470,11 @@ internal unsafe partial class Module1
         }
         nint f = Virtual(a, V.OnInitDialog);
         if (f != 0) ((delegate*<void*, int>)f)(a);
-        else euf((CWnd*)a, 0);
+        else WndUpdateData((CWnd*)a, 0);
         return h;
     }
 
-    internal static int cqo(CDialog* a, ushort nIDTemplate, CWnd* pParentWnd) => DialogCreate(a, nIDTemplate, pParentWnd == null ? 0 : *(int*)((nint)pParentWnd + 32)) != 0 ? 1 : 0;
+    internal static int DialogCreate(CDialog* a, ushort nIDTemplate, CWnd* pParentWnd) => DialogCreate(a, nIDTemplate, pParentWnd == null ? 0 : *(int*)((nint)pParentWnd + 32)) != 0 ? 1 : 0;
 
     internal static int DialogDoModal(CDialog* a, uint nIDTemplate)
     {
@@ -500,12 +500,12 @@ internal unsafe partial class Module1
         *(int*)((nint)a + 92) = 1;
     }
 
-    internal static void eud(CDialog* a)
+    internal static void DialogOnOK(CDialog* a)
     {
-        if (euf((CWnd*)a, 1) != 0) EndDialog(a, 1);
+        if (WndUpdateData((CWnd*)a, 1) != 0) EndDialog(a, 1);
     }
 
-    internal static int euf(CWnd* a, int bSaveAndValidate)
+    internal static int WndUpdateData(CWnd* a, int bSaveAndValidate)
     {
         var dx = new CDataExchange { m_bSaveAndValidate = bSaveAndValidate, m_pDlgWnd = (int)a };
         nint f = Virtual(a, V.DoDataExchange);
@@ -527,7 +527,7 @@ internal unsafe partial class Module1
     {
         var w = DlgItem(pDX, nIDC);
         if (pDX->m_bSaveAndValidate != 0) CStringSet(value, w.text);
-        else SendMessageA(w.h, 12, 0, eta((ATL.ca*)value));
+        else SendMessageA(w.h, 12, 0, CStringAsPointer((ATL.ca*)value));
     }
 
     internal static void DDX_Check(CDataExchange* pDX, int nIDC, int* value)
@@ -572,16 +572,16 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static int ewd(COleDropTarget* a, CWnd* pWnd)
+    internal static int DropTargetRegister(COleDropTarget* a, CWnd* pWnd)
     {
         if (Window(*(int*)((nint)pWnd + 32)) is not Wnd w) return 0;
         w.dropTarget = true;
         return 1;
     }
 
-    internal static int ewn(COleDataObject* a, ushort cfFormat, void* lpFormatEtc) => a->cf == cfFormat && a->hGlobal != null ? 1 : 0;
+    internal static int DataObjectIsDataAvailable(COleDataObject* a, ushort cfFormat, void* lpFormatEtc) => a->cf == cfFormat && a->hGlobal != null ? 1 : 0;
 
-    internal static void* ewm(COleDataObject* a, ushort cfFormat, void* lpFormatEtc) => a->cf == cfFormat ? a->hGlobal : null;
+    internal static void* DataObjectGetGlobalData(COleDataObject* a, ushort cfFormat, void* lpFormatEtc) => a->cf == cfFormat ? a->hGlobal : null;
 
     internal static uint RegisterClipboardFormatA(string name)
     {
@@ -602,7 +602,7 @@ internal unsafe partial class Module1
         var data = new COleDataObject { cf = (int)g_nFormat, hGlobal = hg };
         nint enter = Virtual((void*)w.obj, V.OnDragEnter), drop = Virtual((void*)w.obj, V.OnDrop);
         uint effect = enter == 0 ? 0 : ((delegate*<void*, COleDataObject*, uint, CPoint, uint>)enter)((void*)w.obj, &data, 0, default);
-        if (effect != 0) ((delegate*<void*, COleDataObject*, uint, CPoint, int>)(drop != 0 ? drop : (nint)(delegate*<CView*, COleDataObject*, uint, CPoint, int>)&ewj))((void*)w.obj, &data, effect, default);
+        if (effect != 0) ((delegate*<void*, COleDataObject*, uint, CPoint, int>)(drop != 0 ? drop : (nint)(delegate*<CView*, COleDataObject*, uint, CPoint, int>)&CViewOnDrop))((void*)w.obj, &data, effect, default);
     }
 
     internal static AFX_MODULE_STATE* AfxGetModuleState() => s_moduleState != null ? s_moduleState : s_moduleState = (AFX_MODULE_STATE*)@new((uint)sizeof(AFX_MODULE_STATE));

@@ -25,7 +25,7 @@ internal struct tPermissions { internal ATL.ac _fname; }
 
 internal unsafe partial class Module1
 {
-    internal static void epk(CWaveFile* a)
+    internal static void WaveFileRelease(CWaveFile* a)
     {
         if (kernelObjects.GetValueOrDefault(a->m_hmmio) is Stream file)
         {
@@ -37,9 +37,9 @@ internal unsafe partial class Module1
         a->m_pwfx = null;
     }
 
-    internal static void cov(uint hStream, uint value)
+    internal static void AudioStreamNotify(uint hStream, uint value)
     {
         *(uint*)((nint)hStream + 144) = value;
-        cox((CAudioStream*)hStream);
+        AudioStreamWake((CAudioStream*)hStream);
     }
 }

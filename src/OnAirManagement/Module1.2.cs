@@ -3,15 +3,15 @@ using System.Runtime.InteropServices;
 
 internal partial class Module1
 {
-    internal static unsafe CDC* WndBeginPaint(CWnd* a, tagPAINTSTRUCT* lpPaint) => ewa(BeginPaint(a->m_hWnd, lpPaint));
+    internal static unsafe CDC* WndBeginPaint(CWnd* a, tagPAINTSTRUCT* lpPaint) => DcFromHandle(BeginPaint(a->m_hWnd, lpPaint));
 
     internal static unsafe _TREEITEM* TreeCtrlGetRootItem(CTreeCtrl* a) => (_TREEITEM*)SendMessageA(a->m_hWnd, 4362u, 0u, 0);
 
-    internal static unsafe CWnd* WndGetParent(CWnd* a) => ewc(GetParent(a->m_hWnd));
+    internal static unsafe CWnd* WndGetParent(CWnd* a) => WndFromHandle(GetParent(a->m_hWnd));
 
     internal static unsafe CPoint* PointAsPointer(CPoint* a) => a;
 
-    internal static unsafe void TreeViewForwardToCtrlView(CTreeView* a) => ewi((CCtrlView*)a);
+    internal static unsafe void TreeViewForwardToCtrlView(CTreeView* a) => CtrlViewRelease((CCtrlView*)a);
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsEndDragMissing(CComCtlWrapper.ImageList_EndDrag_Type* a) => *(int*)a == 0;
@@ -38,13 +38,13 @@ internal partial class Module1
             CDllIsolationWrapperBase* moduleName;
 
             moduleName = (CDllIsolationWrapperBase*)((nint)a + 12);
-            handle = GetModuleHandleA(ewl((ATL.ca*)moduleName));
+            handle = GetModuleHandleA(CStringGetString((ATL.ca*)moduleName));
 
             *(int*)((nint)a + 4) = (int)handle;
 
             if (handle == null)
             {
-                library = LoadLibraryA(ewl((ATL.ca*)moduleName));
+                library = LoadLibraryA(CStringGetString((ATL.ca*)moduleName));
 
                 *(int*)((nint)a + 4) = (int)library;
 
@@ -90,7 +90,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = czb(memory);
+                result = DrmHtmlInit(memory);
             }
             else
             {
@@ -103,46 +103,46 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
 
         return (CObject*)result;
     }
 
-    internal static unsafe CRuntimeClass* DrmHtmlGetBaseClass() => eun();
+    internal static unsafe CRuntimeClass* DrmHtmlGetBaseClass() => CHtmlViewClass();
 
     internal static unsafe void DrmHtmlDoDataExchange(/* this */ CDRMHtml* a, CDataExchange* pDX) { }
 
-    internal static unsafe AFX_MSGMAP* DrmHtmlGetMessageMap(/* this */ CDRMHtml* a) => czg();
+    internal static unsafe AFX_MSGMAP* DrmHtmlGetMessageMap(/* this */ CDRMHtml* a) => DrmHtmlMessageMap();
 
     internal static unsafe void DrmHtmlNavigate(/* this */ CDRMHtml* a, sbyte* strURL)
     {
-        ewu((CHtmlView*)a, strURL);
+        HtmlViewNavigate((CHtmlView*)a, strURL);
 
-        SendMessageA(ewc(GetParent(a->m_hWnd))->m_hWnd, 1038u, 0u, 0);
+        SendMessageA(WndFromHandle(GetParent(a->m_hWnd))->m_hWnd, 1038u, 0u, 0);
     }
 
     internal static unsafe int DrmHtmlOnCreate(/* this */ CDRMHtml* a, tagCREATESTRUCTA* lpCreateStruct)
     {
-        if (ewt((CFormView*)a, lpCreateStruct) == -1) { return -1; }
+        if (FormViewOnCreate((CFormView*)a, lpCreateStruct) == -1) { return -1; }
 
-        ewd((COleDropTarget*)((nint)a + 244), (CWnd*)a);
+        DropTargetRegister((COleDropTarget*)((nint)a + 244), (CWnd*)a);
 
         return 0;
     }
 
-    internal static unsafe int FormViewAccHitTest(/* this */ CFormView* a, int xLeft, int yTop, tagVARIANT* pvarChild) => ewo((CWnd*)a, xLeft, yTop, pvarChild);
+    internal static unsafe int FormViewAccHitTest(/* this */ CFormView* a, int xLeft, int yTop, tagVARIANT* pvarChild) => WndAccHitTest((CWnd*)a, xLeft, yTop, pvarChild);
 
-    internal static unsafe int FormViewAccLocation(/* this */ CFormView* a, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, tagVARIANT varChild) => ewp((CWnd*)a, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
+    internal static unsafe int FormViewAccLocation(/* this */ CFormView* a, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, tagVARIANT varChild) => WndAccLocation((CWnd*)a, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
 
-    internal static unsafe int FormViewGetAccName(/* this */ CFormView* a, tagVARIANT varChild, char** pszName) => ewq((CWnd*)a, varChild, pszName);
+    internal static unsafe int FormViewGetAccName(/* this */ CFormView* a, tagVARIANT varChild, char** pszName) => WndGetAccName((CWnd*)a, varChild, pszName);
 
-    internal static unsafe int FormViewGetAccChild(/* this */ CFormView* a, tagVARIANT varChild, IDispatch** ppdispChild) => ewr((CWnd*)a, varChild, ppdispChild);
+    internal static unsafe int FormViewGetAccChild(/* this */ CFormView* a, tagVARIANT varChild, IDispatch** ppdispChild) => WndGetAccChild((CWnd*)a, varChild, ppdispChild);
 
     internal static unsafe int FormViewGetAccChildCount(/* this */ CFormView* a, int* pcountChildren)
     {
-        *pcountChildren = ews((CWnd*)a);
+        *pcountChildren = WndGetAccessibleChildCount((CWnd*)a);
 
         return 0;
     }
@@ -158,7 +158,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = czs(memory);
+                result = HtmlInfoInit(memory);
             }
             else
             {
@@ -171,29 +171,29 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
 
         return (CObject*)result;
     }
 
-    internal static unsafe CRuntimeClass* HtmlInfoGetBaseClass() => exe();
+    internal static unsafe CRuntimeClass* HtmlInfoGetBaseClass() => CFrameWndClass();
 
-    internal static unsafe AFX_MSGMAP* HtmlInfoGetMessageMap(/* this */ CHtmlInfo* a) => czw();
+    internal static unsafe AFX_MSGMAP* HtmlInfoGetMessageMap(/* this */ CHtmlInfo* a) => HtmlInfoMessageMap();
 
     internal static unsafe void HtmlInfoMoveOffScreen(/* this */ CHtmlInfo* a)
     {
-        exb((CWnd*)a, (tagWINDOWPLACEMENT*)((nint)a + 236));
-        exa((CWnd*)a, -100, 0, 0, 0, 1);
+        WndGetWindowPlacement((CWnd*)a, (tagWINDOWPLACEMENT*)((nint)a + 236));
+        WndMoveWindow((CWnd*)a, -100, 0, 0, 0, 1);
 
         *(int*)((nint)a + 280) = 1;
     }
 
     internal static unsafe void HtmlInfoOnSize(/* this */ CHtmlInfo* a, uint nType, int cx, int cy)
     {
-        ewx((CFrameWnd*)a, nType, cx, cy);
-        exa(*(CWnd**)((nint)a + 232), 0, 0, cx, cy, 1);
+        FrameWndOnSize((CFrameWnd*)a, nType, cx, cy);
+        WndMoveWindow(*(CWnd**)((nint)a + 232), 0, 0, cx, cy, 1);
     }
 
     internal static unsafe void WndBringToTop(/* this */ CWnd* a) => BringWindowToTop(a->m_hWnd);
@@ -211,7 +211,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = dai(memory);
+                result = InstrumentalFrameInit(memory);
             }
             else
             {
@@ -224,20 +224,20 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
 
         return (CObject*)result;
     }
 
-    internal static unsafe CRuntimeClass* InstrumentalFrameGetBaseClass() => euy();
+    internal static unsafe CRuntimeClass* InstrumentalFrameGetBaseClass() => CMDIChildWndClass();
 
-    internal static unsafe AFX_MSGMAP* InstrumentalFrameGetMessageMap(/* this */ CInstrumentalFrame* a) => dam();
+    internal static unsafe AFX_MSGMAP* InstrumentalFrameGetMessageMap(/* this */ CInstrumentalFrame* a) => InstrumentalFrameMessageMap();
 
-    internal static unsafe void InstrumentalFrameDeleteItem(/* this */ CInstrumentalFrame* a) => dbk((CInstrumentalLeftView*)eum(&a->_m_wndSplitter, 0, 0));
+    internal static unsafe void InstrumentalFrameDeleteItem(/* this */ CInstrumentalFrame* a) => InstrumentalLeftViewDeleteItem((CInstrumentalLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
 
-    internal static unsafe void InstrumentalFrameForwardToLeftView(/* this */ CInstrumentalFrame* a) => dbi((CInstrumentalLeftView*)eum(&a->_m_wndSplitter, 0, 0));
+    internal static unsafe void InstrumentalFrameForwardToLeftView(/* this */ CInstrumentalFrame* a) => InstrumentalLeftViewEditMusic((CInstrumentalLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
 
     // CInstrumentalLeftView-related functions
     internal static unsafe CObject* CreateInstrumentalLeftViewObject()
@@ -250,7 +250,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = dav(memory);
+                result = InstrumentalLeftViewInit(memory);
             }
             else
             {
@@ -263,24 +263,24 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
 
         return (CObject*)result;
     }
 
-    internal static unsafe CRuntimeClass* InstrumentalLeftViewGetBaseClass() => cve();
+    internal static unsafe CRuntimeClass* InstrumentalLeftViewGetBaseClass() => DigitalLeftViewClass();
 
-    internal static unsafe AFX_MSGMAP* InstrumentalLeftViewGetMessageMap(/* this */ CInstrumentalLeftView* a) => daz();
+    internal static unsafe AFX_MSGMAP* InstrumentalLeftViewGetMessageMap(/* this */ CInstrumentalLeftView* a) => InstrumentalLeftViewMessageMap();
 
     internal static unsafe void InstrumentalLeftViewOnDraw(/* this */ CInstrumentalLeftView* a, CDC* pDC) { }
 
     internal static unsafe uint InstrumentalLeftViewOnDragEnter(/* this */ CInstrumentalLeftView* a, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
     {
-        if (ewn(pDataObject, (ushort)g_nFormat, null) == 0) { return 0u; }
+        if (DataObjectIsDataAvailable(pDataObject, (ushort)g_nFormat, null) == 0) { return 0u; }
 
-        void* hGlobal = ewm(pDataObject, (ushort)g_nFormat, null);
+        void* hGlobal = DataObjectGetGlobalData(pDataObject, (ushort)g_nFormat, null);
         void* hMem = GlobalLock(hGlobal);
 
         *(void**)((nint)a + 152) = hMem;
@@ -298,22 +298,22 @@ internal partial class Module1
 
     internal static unsafe void InstrumentalLeftViewOnInitialUpdate(/* this */ CInstrumentalLeftView* a)
     {
-        eva((CView*)a);
-        dbl(a);
+        CViewOnInitialUpdate((CView*)a);
+        InstrumentalLeftViewRefresh(a);
     }
 
     internal static unsafe void InstrumentalLeftViewOnKeyDown(/* this */ CInstrumentalLeftView* a, uint nChar, uint nRepCnt, uint nFlags)
     {
         if (nChar == 46u)
         {
-            dbk(a);
+            InstrumentalLeftViewDeleteItem(a);
         }
         else if (nChar == 116u)
         {
-            dbl(a);
+            InstrumentalLeftViewRefresh(a);
         }
 
-        euz((CWnd*)a);
+        WndDefault((CWnd*)a);
     }
 
     internal static unsafe void WndScreenToClient(/* this */ CWnd* a, tagPOINT* lpPoint)
@@ -338,7 +338,7 @@ internal partial class Module1
 
     internal static unsafe int MenuCreatePopup(/* this */ CMenu* a)
     {
-        return exg(a, CreatePopupMenu());
+        return MenuAttach(a, CreatePopupMenu());
     }
 
     // CJingles-specific functions
@@ -356,21 +356,21 @@ internal partial class Module1
         DDX_CBString(pDX, 1001, &a->_cat);
     }
 
-    internal static unsafe AFX_MSGMAP* JinglesGetMessageMap(/* this */ CJingles* a) => dca();
+    internal static unsafe AFX_MSGMAP* JinglesGetMessageMap(/* this */ CJingles* a) => JinglesMessageMap();
 
     internal static unsafe void JinglesOnIgnoredCommand(/* this */ CJingles* a) { }
 
     internal static unsafe void JinglesOnValidate(/* this */ CJingles* a)
     {
-        euf((CWnd*)a, 1);
+        WndUpdateData((CWnd*)a, 1);
 
         if (a->_bExitBtnClicked != 0)
         {
-            etj(&a->_dateadd);
+            CStringTrim(&a->_dateadd);
 
-            if (esx((ATL.ca*)&a->_dateadd) != 0 && a->_catid != 0 && esx((ATL.ca*)&a->_name) != 0)
+            if (CStringGetLength((ATL.ca*)&a->_dateadd) != 0 && a->_catid != 0 && CStringGetLength((ATL.ca*)&a->_name) != 0)
             {
-                eud((CDialog*)a);
+                DialogOnOK((CDialog*)a);
             }
         }
     }
@@ -389,7 +389,7 @@ internal partial class Module1
 
     internal static unsafe int WndOnCreateDefault(/* this */ CWnd* a, tagCREATESTRUCTA* lpCreateStruct)
     {
-        return euz(a);
+        return WndDefault(a);
     }
 
     internal static unsafe uint ComboGetItemData(/* this */ CComboBox* a, int nIndex)
@@ -444,7 +444,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = ddi(memory);
+                result = JinglesFrameInit(memory);
             }
             else
             {
@@ -457,20 +457,20 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
 
         return (CObject*)result;
     }
 
-    internal static unsafe CRuntimeClass* JinglesFrameGetBaseClass() => euy();
+    internal static unsafe CRuntimeClass* JinglesFrameGetBaseClass() => CMDIChildWndClass();
 
-    internal static unsafe AFX_MSGMAP* JinglesFrameGetMessageMap(/* this */ CJinglesFrame* a) => ddm();
+    internal static unsafe AFX_MSGMAP* JinglesFrameGetMessageMap(/* this */ CJinglesFrame* a) => JinglesFrameMessageMap();
 
     internal static unsafe void MdiChildActivate(/* this */ CMDIChildWnd* a)
     {
-        SendMessageA(ewc(GetParent(a->m_hWnd))->m_hWnd, 549u, (uint)a->m_hWnd, 0);
+        SendMessageA(WndFromHandle(GetParent(a->m_hWnd))->m_hWnd, 549u, (uint)a->m_hWnd, 0);
     }
 
     // CJinglesLeftView-related functions
@@ -485,7 +485,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = ddz(memory);
+                result = JinglesLeftViewInit(memory);
             }
             else
             {
@@ -498,16 +498,16 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
 
         return (CObject*)result;
     }
 
-    internal static unsafe CRuntimeClass* JinglesLeftViewGetBaseClass() => cve();
+    internal static unsafe CRuntimeClass* JinglesLeftViewGetBaseClass() => DigitalLeftViewClass();
 
-    internal static unsafe AFX_MSGMAP* JinglesLeftViewGetMessageMap(/* this */ CJinglesLeftView* a) => ded();
+    internal static unsafe AFX_MSGMAP* JinglesLeftViewGetMessageMap(/* this */ CJinglesLeftView* a) => JinglesLeftViewMessageMap();
 
     internal static unsafe void JinglesLeftViewOnDraw(/* this */ CJinglesLeftView* a, CDC* pDC) { }
 
@@ -528,7 +528,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = dez(memory);
+                result = JinglesOnAirFrameInit(memory);
             }
             else
             {
@@ -541,18 +541,18 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
 
         return (CObject*)result;
     }
 
-    internal static unsafe CRuntimeClass* JinglesOnAirFrameGetBaseClass() => euy();
+    internal static unsafe CRuntimeClass* JinglesOnAirFrameGetBaseClass() => CMDIChildWndClass();
 
-    internal static unsafe AFX_MSGMAP* JinglesOnAirFrameGetMessageMap(/* this */ CJinglesOnAirFrame* a) => dfd();
+    internal static unsafe AFX_MSGMAP* JinglesOnAirFrameGetMessageMap(/* this */ CJinglesOnAirFrame* a) => JinglesOnAirFrameMessageMap();
 
-    internal static unsafe void JinglesOnAirFrameForwardToLeftView(/* this */ CJinglesOnAirFrame* a) => dfw((CJinglesOnAirLeftView*)eum(&a->_m_wndSplitter, 0, 0));
+    internal static unsafe void JinglesOnAirFrameForwardToLeftView(/* this */ CJinglesOnAirFrame* a) => JinglesOnAirLeftViewEditJingle((CJinglesOnAirLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
 
     // CJinglesOnAirLeftView-related functions
     internal static unsafe CObject* CreateJinglesOnAirLeftViewObject()
@@ -565,7 +565,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = dfm(memory);
+                result = JinglesOnAirLeftViewInit(memory);
             }
             else
             {
@@ -578,24 +578,24 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
 
         return (CObject*)result;
     }
 
-    internal static unsafe CRuntimeClass* JinglesOnAirLeftViewGetBaseClass() => cve();
+    internal static unsafe CRuntimeClass* JinglesOnAirLeftViewGetBaseClass() => DigitalLeftViewClass();
 
-    internal static unsafe AFX_MSGMAP* JinglesOnAirLeftViewGetMessageMap(/* this */ CJinglesOnAirLeftView* a) => dfq();
+    internal static unsafe AFX_MSGMAP* JinglesOnAirLeftViewGetMessageMap(/* this */ CJinglesOnAirLeftView* a) => JinglesOnAirLeftViewMessageMap();
 
     internal static unsafe void JinglesOnAirLeftViewOnDraw(/* this */ CJinglesOnAirLeftView* a, CDC* pDC) { }
 
     internal static unsafe uint JinglesOnAirLeftViewOnDragEnter(/* this */ CJinglesOnAirLeftView* a, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
     {
-        if (ewn(pDataObject, (ushort)g_nFormat, null) == 0) { return 0u; }
+        if (DataObjectIsDataAvailable(pDataObject, (ushort)g_nFormat, null) == 0) { return 0u; }
 
-        void* hGlobal = ewm(pDataObject, (ushort)g_nFormat, null);
+        void* hGlobal = DataObjectGetGlobalData(pDataObject, (ushort)g_nFormat, null);
         void* hMem = GlobalLock(hGlobal);
 
         *(void**)((nint)a + 152) = hMem;
@@ -613,19 +613,19 @@ internal partial class Module1
 
     // CMainFrame-related functions
 
-    internal static unsafe CRuntimeClass* MainFrameGetBaseClass() => eyh();
+    internal static unsafe CRuntimeClass* MainFrameGetBaseClass() => CMDIFrameWndClass();
 
-    internal static unsafe AFX_MSGMAP* MainFrameGetMessageMap(/* this */ CMainFrame* a) => dge();
+    internal static unsafe AFX_MSGMAP* MainFrameGetMessageMap(/* this */ CMainFrame* a) => MainFrameMessageMap();
 
     internal static unsafe void MdiFrameForwardToFrame(/* this */ CMDIFrameWnd* a)
     {
-        eus((CFrameWnd*)a);
+        FrameWndRelease((CFrameWnd*)a);
     }
 
     internal static unsafe int MainFramePreCreateWindow(/* this */ CMainFrame* a, tagCREATESTRUCTA* cs)
     {
         int created;
-        if (eya((CMDIFrameWnd*)a, cs) != 0)
+        if (MdiFramePreCreateWindow((CMDIFrameWnd*)a, cs) != 0)
         {
             created = 1;
         }
@@ -648,8 +648,8 @@ internal partial class Module1
 
     internal static unsafe void MainFrameUpdate(/* this */ CMainFrame* a)
     {
-        dgw(a);
-        exy((CFrameWnd*)a);
+        MainFrameCloseChildFrames(a);
+        FrameWndOnClose((CFrameWnd*)a);
     }
 
     internal static unsafe void MdiFrameTile(/* this */ CMDIFrameWnd* a, int nType)
@@ -688,14 +688,14 @@ internal partial class Module1
         DDX_Slider(pDX, 1006, &a->_priority);
     }
 
-    internal static unsafe AFX_MSGMAP* MusicGetMessageMap(/* this */ CMusic* a) => dhk();
+    internal static unsafe AFX_MSGMAP* MusicGetMessageMap(/* this */ CMusic* a) => MusicMessageMap();
 
     internal static unsafe void MusicOnVScroll(/* this */ CMusic* a, uint nSBCode, uint nPos, CScrollBar* pScrollBar)
     {
         if (nSBCode >= 4u && nSBCode <= 5u) // SB_THUMBPOSITION and SB_THUMBTRACK
         {
-            eyl((CWnd*)a, 1, (int)nPos, 1);
-            eyk((CWnd*)a, 0, a->_oldpos - (int)nPos, null, null);
+            WndSetScrollPos((CWnd*)a, 1, (int)nPos, 1);
+            WndScrollWindow((CWnd*)a, 0, a->_oldpos - (int)nPos, null, null);
             a->_oldpos = (int)nPos;
         }
     }
@@ -750,7 +750,7 @@ internal partial class Module1
     }
 
     // CMusicDeadline-specific functions
-    internal static unsafe CRuntimeClass* MusicDeadlineGetBaseClass() => eys();
+    internal static unsafe CRuntimeClass* MusicDeadlineGetBaseClass() => CDialogClass();
 
     internal static unsafe void MusicDeadlineDoDataExchange(/* this */ CMusicDeadline* a, CDataExchange* pDX)
     {
@@ -775,7 +775,7 @@ internal partial class Module1
         DDX_Check(pDX, 1051, &a->_day7);
     }
 
-    internal static unsafe AFX_MSGMAP* MusicDeadlineGetMessageMap(/* this */ CMusicDeadline* a) => diy();
+    internal static unsafe AFX_MSGMAP* MusicDeadlineGetMessageMap(/* this */ CMusicDeadline* a) => MusicDeadlineMessageMap();
 
     internal static unsafe int ComboGetLBText(/* this */ CComboBox* a, int nIndex, sbyte* lpszText)
     {
@@ -817,30 +817,30 @@ internal partial class Module1
 
     internal static unsafe tPermissions* PermissionsInit(/* this */ tPermissions* a)
     {
-        esv(&a->_fname);
+        CStringInit(&a->_fname);
         return a;
     }
 
     internal static unsafe void PermissionsRelease(/* this */ tPermissions* a)
     {
-        etc(&a->_fname);
+        CStringRelease(&a->_fname);
     }
 
-    internal static unsafe AFX_MSGMAP* AppGetMessageMap(/* this */ COnAirManagementApp* a) => dkg();
+    internal static unsafe AFX_MSGMAP* AppGetMessageMap(/* this */ COnAirManagementApp* a) => AppMessageMap();
 
     internal static unsafe void AppForwardToBase(/* this */ COnAirManagementApp* a)
     {
-        ezb((CWinApp*)a);
+        WinAppRelease((CWinApp*)a);
     }
 
     internal static unsafe void AboutDlgForwardToDialog(/* this */ CAboutDlg* a)
     {
-        etg((CDialog*)a);
+        DialogRelease((CDialog*)a);
     }
 
     internal static unsafe void AboutDlgDoDataExchange(/* this */ CAboutDlg* a, CDataExchange* pDX) { }
 
-    internal static unsafe AFX_MSGMAP* AboutDlgGetMessageMap(/* this */ CAboutDlg* a) => dks();
+    internal static unsafe AFX_MSGMAP* AboutDlgGetMessageMap(/* this */ CAboutDlg* a) => AboutDlgMessageMap();
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsAddMaskedMissing(/* this */ CComCtlWrapper.ImageList_AddMasked_Type* a) => *(int*)a == 0;
@@ -848,12 +848,12 @@ internal partial class Module1
     internal static unsafe int BitmapLoad(/* this */ CBitmap* a, uint nIDResource)
     {
         ushort wId = (ushort)nIDResource;
-        return evt((CGdiObject*)a, (void*)LoadBitmapA(AfxFindResourceHandle(wId, 2), wId));
+        return GdiObjectAttach((CGdiObject*)a, (void*)LoadBitmapA(AfxFindResourceHandle(wId, 2), wId));
     }
 
     internal static unsafe CMenu* MenuGetSubMenu(/* this */ CMenu* a, int nPos)
     {
-        return eyv(GetSubMenu(a->m_hMenu, nPos));
+        return MenuFromHandle(GetSubMenu(a->m_hMenu, nPos));
     }
 
     internal static unsafe void WndUpdateWindow(/* this */ CWnd* a)
@@ -876,7 +876,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = dlq(memory);
+                result = DocInit(memory);
             }
             else
             {
@@ -889,21 +889,21 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
 
         return (CObject*)result;
     }
 
-    internal static unsafe CRuntimeClass* DocGetBaseClass() => ezg();
+    internal static unsafe CRuntimeClass* DocGetBaseClass() => CDocumentClass();
 
-    internal static unsafe AFX_MSGMAP* DocGetMessageMap(/* this */ COnAirManagementDoc* a) => dlp();
+    internal static unsafe AFX_MSGMAP* DocGetMessageMap(/* this */ COnAirManagementDoc* a) => DocMessageMap();
 
     internal static unsafe int DocOnNewDocument(/* this */ COnAirManagementDoc* a)
     {
         int created;
-        if (ezd((CDocument*)a) != 0)
+        if (CDocumentOnNewDocument((CDocument*)a) != 0)
         {
             created = 1;
         }
@@ -946,7 +946,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                result = dmf(memory);
+                result = ViewInit(memory);
             }
             else
             {
@@ -959,30 +959,30 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&cqc), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
             }
         }
 
         return (CObject*)result;
     }
 
-    internal static unsafe CRuntimeClass* ViewGetBaseClass() => ezj();
+    internal static unsafe CRuntimeClass* ViewGetBaseClass() => CListViewClass();
 
-    internal static unsafe AFX_MSGMAP* ViewGetMessageMap(/* this */ COnAirManagementView* a) => dme();
+    internal static unsafe AFX_MSGMAP* ViewGetMessageMap(/* this */ COnAirManagementView* a) => ViewMessageMap();
 
     internal static unsafe int ViewPreCreateWindow(/* this */ COnAirManagementView* a, tagCREATESTRUCTA* cs)
     {
-        return ezi((CListView*)a, cs);
+        return ListViewPreCreateWindow((CListView*)a, cs);
     }
 
     internal static unsafe void ViewOnInitialUpdate(/* this */ COnAirManagementView* a)
     {
-        eva((CView*)a);
+        CViewOnInitialUpdate((CView*)a);
     }
 
     internal static unsafe int ViewOnPreparePrinting(/* this */ COnAirManagementView* a, CPrintInfo* pInfo)
     {
-        return ezh((CView*)a, pInfo);
+        return CViewDoPreparePrinting((CView*)a, pInfo);
     }
 
     internal static unsafe void ViewOnBeginPrinting(/* this */ COnAirManagementView* a, CDC* pDC, CPrintInfo* pInfo) { }
@@ -998,7 +998,7 @@ internal partial class Module1
 
     internal static unsafe void ListViewForwardToCtrlView(/* this */ CListView* a)
     {
-        ewi((CCtrlView*)a);
+        CtrlViewRelease((CCtrlView*)a);
     }
 
     internal static unsafe int DatabaseIsOpen(/* this */ CDatabase* a)

@@ -3,13 +3,13 @@ using System.Runtime.InteropServices;
 
 internal partial class Module1
 {
-    internal static unsafe void cng(void* in_pVoid)
+    internal static unsafe void GdiplusBaseDelete(void* in_pVoid)
     {
         GdipFree(in_pVoid);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Gdiplus.SizeF* cnh(Gdiplus.SizeF* self, Gdiplus.SizeF* @size)
+    internal static unsafe Gdiplus.SizeF* SizeFInit(Gdiplus.SizeF* self, Gdiplus.SizeF* @size)
     {
         *(float*)self = *(float*)@size;
         *(float*)((nint)self + 4) = *(float*)((nint)@size + 4);
@@ -17,7 +17,7 @@ internal partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Gdiplus.Size* cni(Gdiplus.Size* self, Gdiplus.Size* @size)
+    internal static unsafe Gdiplus.Size* SizeInit(Gdiplus.Size* self, Gdiplus.Size* @size)
     {
         *(int*)self = *(int*)@size;
         *(int*)((nint)self + 4) = *(int*)((nint)@size + 4);
@@ -25,7 +25,7 @@ internal partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Gdiplus.PointF* cnj(Gdiplus.PointF* self, Gdiplus.PointF* point)
+    internal static unsafe Gdiplus.PointF* PointFInit(Gdiplus.PointF* self, Gdiplus.PointF* point)
     {
         *(float*)self = *(float*)point;
         *(float*)((nint)self + 4) = *(float*)((nint)point + 4);
@@ -33,30 +33,30 @@ internal partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Gdiplus.Point* cnk(Gdiplus.Point* self, Gdiplus.Point* point)
+    internal static unsafe Gdiplus.Point* PointInit(Gdiplus.Point* self, Gdiplus.Point* point)
     {
         *(int*)self = *(int*)point;
         *(int*)((nint)self + 4) = *(int*)((nint)point + 4);
         return self;
     }
 
-    internal static unsafe Gdiplus.Color* cnl(Gdiplus.Color* self, byte a, byte r, byte g, byte b)
+    internal static unsafe Gdiplus.Color* ColorInit(Gdiplus.Color* self, byte a, byte r, byte g, byte b)
     {
         *(int*)self = ((a << 8 | r) << 8 | g) << 8 | b;
         return self;
     }
 
-    internal static unsafe uint cnm(Gdiplus.Color* self)
+    internal static unsafe uint ColorGetValue(Gdiplus.Color* self)
     {
         return (uint)(*(int*)self);
     }
 
-    internal static uint cnn(byte a, byte r, byte g, byte b)
+    internal static uint ColorMakeArgb(byte a, byte r, byte g, byte b)
     {
         return (((uint)a << 8 | r) << 8 | g) << 8 | b;
     }
 
-    internal static unsafe Gdiplus.Pen* cnq(Gdiplus.Pen* self, Gdiplus.Color* color, float width)
+    internal static unsafe Gdiplus.Pen* PenInit(Gdiplus.Pen* self, Gdiplus.Color* color, float width)
     {
         *(int*)self = 0;
         uint color2 = (uint)(*(int*)color);
@@ -64,25 +64,25 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void cnr(Gdiplus.Pen* self)
+    internal static unsafe void PenRelease(Gdiplus.Pen* self)
     {
         GdipDeletePen(*(int*)self);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Gdiplus.StringFormat* cns(Gdiplus.StringFormat* self, Gdiplus.StringFormat* source)
+    internal static unsafe Gdiplus.StringFormat* StringFormatInit(Gdiplus.StringFormat* self, Gdiplus.StringFormat* source)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = (int)GdipCloneStringFormat(*(int*)source, (Gdiplus.GpStringFormat**)self);
         return self;
     }
 
-    internal static unsafe void cnu(Gdiplus.GraphicsPath* self, Gdiplus.GpPath* nativePath)
+    internal static unsafe void GraphicsPathSetNativePath(Gdiplus.GraphicsPath* self, Gdiplus.GpPath* nativePath)
     {
         *(int*)self = (int)nativePath;
     }
 
-    internal static unsafe Gdiplus.Status cnv(Gdiplus.GraphicsPath* self, Gdiplus.Status status)
+    internal static unsafe Gdiplus.Status GraphicsPathSetStatus(Gdiplus.GraphicsPath* self, Gdiplus.Status status)
     {
         if (status != 0)
         {
@@ -92,12 +92,12 @@ internal partial class Module1
         return (Gdiplus.Status)0;
     }
 
-    internal static unsafe void cnx(Gdiplus.Graphics* self)
+    internal static unsafe void GraphicsRelease(Gdiplus.Graphics* self)
     {
         GdipDeleteGraphics(*(int*)self);
     }
 
-    internal static unsafe Gdiplus.Status cny(Gdiplus.Graphics* self, Gdiplus.Pen* pen, float x1, float y1, float x2, float y2)
+    internal static unsafe Gdiplus.Status GraphicsDrawLine(Gdiplus.Graphics* self, Gdiplus.Pen* pen, float x1, float y1, float x2, float y2)
     {
         Gdiplus.Status result;
         Gdiplus.Status status = GdipDrawLine(*(int*)self, *(int*)pen, x1, y1, x2, y2);
@@ -113,7 +113,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe Gdiplus.Status cnz(Gdiplus.Graphics* self, Gdiplus.Color* color)
+    internal static unsafe Gdiplus.Status GraphicsClear(Gdiplus.Graphics* self, Gdiplus.Color* color)
     {
         Gdiplus.Status result;
         uint color2 = (uint)(*(int*)color);
@@ -130,12 +130,12 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void coa(Gdiplus.Graphics* self, Gdiplus.GpGraphics* graphics)
+    internal static unsafe void GraphicsSetNativeGraphics(Gdiplus.Graphics* self, Gdiplus.GpGraphics* graphics)
     {
         *(int*)self = (int)graphics;
     }
 
-    internal static unsafe Gdiplus.Status cob(Gdiplus.Graphics* self, Gdiplus.Status status)
+    internal static unsafe Gdiplus.Status GraphicsSetStatus(Gdiplus.Graphics* self, Gdiplus.Status status)
     {
         if (status != 0)
         {
@@ -145,25 +145,25 @@ internal partial class Module1
         return (Gdiplus.Status)0;
     }
 
-    internal static unsafe void coe(Gdiplus.Image* self, Gdiplus.GpImage* nativeImage)
+    internal static unsafe void ImageSetNativeImage(Gdiplus.Image* self, Gdiplus.GpImage* nativeImage)
     {
         *(int*)((nint)self + 4) = (int)nativeImage;
     }
 
-    internal static unsafe AUDIOCONVERTIONSTREAM* cok(AUDIOCONVERTIONSTREAM* self)
+    internal static unsafe AUDIOCONVERTIONSTREAM* ConversionStreamInit(AUDIOCONVERTIONSTREAM* self)
     {
-        esv((ATL.ac*)((nint)self + 120));
+        CStringInit((ATL.ac*)((nint)self + 120));
         return self;
     }
 
-    internal static unsafe void col(AUDIOCONVERTIONSTREAM* self)
+    internal static unsafe void ConversionStreamRelease(AUDIOCONVERTIONSTREAM* self)
     {
-        etc((ATL.ac*)((nint)self + 120));
+        CStringRelease((ATL.ac*)((nint)self + 120));
     }
 
-    internal static unsafe void* con(CWaveFile* self, uint flags)
+    internal static unsafe void* WaveFileReleaseAndDelete(CWaveFile* self, uint flags)
     {
-        epk(self);
+        WaveFileRelease(self);
         if ((flags & 1u) != 0u)
         {
             delete(self);
@@ -180,7 +180,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void cox(CAudioStream* self)
+    internal static unsafe void AudioStreamWake(CAudioStream* self)
     {
         if (*(int*)((nint)self + 12) != 0)
         {
@@ -189,24 +189,24 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool cpm(ATL.ac* str1, sbyte* psz2)
+    internal static unsafe bool CStringEquals(ATL.ac* str1, sbyte* psz2)
     {
-        return esp(str1, psz2) == 0;
+        return CStringCompare(str1, psz2) == 0;
     }
 
-    internal static unsafe void cpo(CObject* self, CDumpContext* dc)
-    {
-    }
-
-    internal static unsafe void cpp(CObject* self)
+    internal static unsafe void ObjectDump(CObject* self, CDumpContext* dc)
     {
     }
 
-    internal static unsafe void cpq(CObject* self, CArchive* ar)
+    internal static unsafe void ObjectAssertValid(CObject* self)
     {
     }
 
-    internal static unsafe int cpr(CWinThread* self, int nPriority)
+    internal static unsafe void ObjectSerialize(CObject* self, CArchive* ar)
+    {
+    }
+
+    internal static unsafe int WinThreadSetThreadPriority(CWinThread* self, int nPriority)
     {
         return SetThreadPriority(*(int*)((nint)self + 44), nPriority);
     }
@@ -216,28 +216,28 @@ internal partial class Module1
         return DeleteFileA(lpFileName);
     }
 
-    internal static unsafe ATL.COleDateTime.DateTimeStatus cps(ATL.COleDateTime* self)
+    internal static unsafe ATL.COleDateTime.DateTimeStatus OleDateTimeGetStatus(ATL.COleDateTime* self)
     {
         return (ATL.COleDateTime.DateTimeStatus)(*(int*)((nint)self + 8));
     }
 
-    internal static unsafe ATL.CTime* cpu(ATL.CTime* self, long time)
+    internal static unsafe ATL.CTime* TimeInit(ATL.CTime* self, long time)
     {
         *(long*)self = time;
         return self;
     }
 
-    internal static unsafe int cpy(ATL.COleDateTime* self, _SYSTEMTIME* systimeSrc)
+    internal static unsafe int OleDateTimeConvertSystemTimeToVariantTime(ATL.COleDateTime* self, _SYSTEMTIME* systimeSrc)
     {
-        return cpx(systimeSrc, (double*)self);
+        return SystemTimeToVariantTime(systimeSrc, (double*)self);
     }
 
-    internal static unsafe void cqc(void* p)
+    internal static unsafe void OperatorDelete(void* p)
     {
         delete(p);
     }
 
-    internal static unsafe void* cqd(uint nSize)
+    internal static unsafe void* OperatorNew(uint nSize)
     {
         return @new(nSize);
     }
@@ -247,7 +247,7 @@ internal partial class Module1
         return GetTempFileNameA((sbyte*)lpPathName, (sbyte*)lpPrefixString, uUnique, (sbyte*)lpTempFileName);
     }
 
-    internal static void cqe(int hr)
+    internal static void AtlThrowImpl(int hr)
     {
         if (hr == -2147024882)
         {
@@ -256,21 +256,21 @@ internal partial class Module1
         AfxThrowOleException(hr);
     }
 
-    internal static unsafe ATL.IAtlStringMgr* cqf()
+    internal static unsafe ATL.IAtlStringMgr* StrTraitMfcGetDefaultManager()
     {
         return AfxGetStringManager();
     }
 
-    internal static unsafe void cqg(CObject* self)
+    internal static unsafe void ObjectRelease(CObject* self)
     {
     }
 
-    internal static unsafe CObject* cqh(CObject* self)
+    internal static unsafe CObject* ObjectInit(CObject* self)
     {
         return self;
     }
 
-    internal static unsafe void cql(CBlockDetail* self, CDataExchange* pDX)
+    internal static unsafe void BlockDetailDoDataExchange(CBlockDetail* self, CDataExchange* pDX)
     {
         DDX_DateTimeCtrl(pDX, 1054, (ATL.COleDateTime*)((nint)self + 116));
         DDX_Check(pDX, 1013, (int*)((nint)self + 128));
@@ -284,38 +284,38 @@ internal partial class Module1
         DDX_Check(pDX, 1011, (int*)((nint)self + 168));
     }
 
-    internal static unsafe AFX_MSGMAP* cqm(CBlockDetail* self)
+    internal static unsafe AFX_MSGMAP* BlockDetailGetMessageMap(CBlockDetail* self)
     {
-        return cqn();
+        return BlockDetailMessageMap();
     }
 
-    internal static unsafe int cqo(CDialog* self, uint nIDTemplate, CWnd* pParentWnd)
+    internal static unsafe int DialogCreate(CDialog* self, uint nIDTemplate, CWnd* pParentWnd)
     {
-        return cqo(self, (ushort)nIDTemplate, pParentWnd);
+        return DialogCreate(self, (ushort)nIDTemplate, pParentWnd);
     }
 
-    internal static unsafe void cqp(CWnd* self)
+    internal static unsafe void WndEndModalState(CWnd* self)
     {
         EnableWindow(*(int*)((nint)self + 32), 1);
     }
 
-    internal static unsafe void cqq(CWnd* self)
+    internal static unsafe void WndBeginModalState(CWnd* self)
     {
         EnableWindow(*(int*)((nint)self + 32), 0);
     }
 
-    internal static unsafe void cqr(CWnd* self, CDataExchange* pDX)
+    internal static unsafe void WndDoDataExchange(CWnd* self, CDataExchange* pDX)
     {
     }
 
-    internal static unsafe ATL.COleDateTime* cqa(ATL.COleDateTime* self)
+    internal static unsafe ATL.COleDateTime* OleDateTimeInit(ATL.COleDateTime* self)
     {
         *(double*)self = 0.0;
         *(int*)((nint)self + 8) = 0;
         return self;
     }
 
-    internal static unsafe void cqv(CBlocks* self, CDataExchange* pDX)
+    internal static unsafe void BlocksDoDataExchange(CBlocks* self, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1019, (CWnd*)((nint)self + 116));
         DDX_Control(pDX, 1020, (CWnd*)((nint)self + 200));
@@ -332,17 +332,17 @@ internal partial class Module1
         DDX_Check(pDX, 1030, (int*)((nint)self + 344));
     }
 
-    internal static unsafe AFX_MSGMAP* cqw(CBlocks* self)
+    internal static unsafe AFX_MSGMAP* BlocksGetMessageMap(CBlocks* self)
     {
-        return cqx();
+        return BlocksMessageMap();
     }
 
-    internal static unsafe void cqy(CBlocks* self)
+    internal static unsafe void BlocksOnOK(CBlocks* self)
     {
-        euf((CWnd*)self, 1);
+        WndUpdateData((CWnd*)self, 1);
         CBlocks* ptr = (CBlocks*)((nint)self + 292);
-        etj((ATL.ac*)ptr);
-        if (esx((ATL.ca*)ptr) != 0
+        CStringTrim((ATL.ac*)ptr);
+        if (CStringGetLength((ATL.ca*)ptr) != 0
             && (*(int*)((nint)self + 320) != 0 || *(int*)((nint)self + 300) != 0 || *(int*)((nint)self + 288) != 0 || *(int*)((nint)self + 328) != 0 || *(int*)((nint)self + 316) != 0 || *(int*)((nint)self + 284) != 0 || *(int*)((nint)self + 324) != 0)
             && *(int*)((nint)self + 296) != -1)
         {
@@ -353,7 +353,7 @@ internal partial class Module1
                 int* ptr2 = (int*)((nint)self + 356);
                 while (true)
                 {
-                    *(int*)ptr2 = (int)eue((CListCtrl*)((nint)self + 200), i);
+                    *(int*)ptr2 = (int)ListCtrlGetItemData((CListCtrl*)((nint)self + 200), i);
                     i++;
                     ptr2 = (int*)((nint)ptr2 + 4);
                     if (i >= *(int*)((nint)self + 348))
@@ -362,22 +362,22 @@ internal partial class Module1
                     }
                 }
             }
-            eud((CDialog*)self);
+            DialogOnOK((CDialog*)self);
         }
     }
 
-    internal static unsafe void cqz(CBlocks* self)
+    internal static unsafe void BlocksOnFirstRadioClicked(CBlocks* self)
     {
         *(int*)((nint)self + 336) = 0;
         *(int*)((nint)self + 340) = 1;
     }
 
-    internal static unsafe void cra(CBlocks* self)
+    internal static unsafe void BlocksDeleteSelectedItem(CBlocks* self)
     {
         int num = SendMessageA(*(int*)((nint)self + 232), 4108u, uint.MaxValue, 2);
         if (num != -1)
         {
-            typeBlockItem* ptr = eue((CListCtrl*)((nint)self + 200), num);
+            typeBlockItem* ptr = ListCtrlGetItemData((CListCtrl*)((nint)self + 200), num);
             if (ptr != null && *(ushort*)((nint)ptr + 4) != 56 && AfxMessageBox(59395u, 4u, uint.MaxValue) == 6)
             {
                 SendMessageA(*(int*)((nint)self + 232), 4104u, (uint)num, 0);
@@ -385,19 +385,19 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void crc(CBlocks* self)
+    internal static unsafe void BlocksOnSecondRadioClicked(CBlocks* self)
     {
         *(int*)((nint)self + 336) = 1;
         *(int*)((nint)self + 340) = 0;
     }
 
-    internal static unsafe void crd(CBlocks* self)
+    internal static unsafe void BlocksOnCheckClicked(CBlocks* self)
     {
         int num = *(int*)((nint)self + 344) == 0 ? 1 : 0;
         *(int*)((nint)self + 344) = num;
     }
 
-    internal static unsafe typeBlockItem* crh(typeBlockItem* self)
+    internal static unsafe typeBlockItem* BlockItemInit(typeBlockItem* self)
     {
         *(double*)((nint)self + 36) = 0.0;
         *(int*)((nint)self + 36 + 8) = 0;
@@ -406,33 +406,33 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void crp(CBlocks* self, tagNMHDR* pNMHDR, int* pResult)
+    internal static unsafe void BlocksOnListKeyDown(CBlocks* self, tagNMHDR* pNMHDR, int* pResult)
     {
         if (*(ushort*)((nint)pNMHDR + 12) == 46)
         {
-            cra(self);
+            BlocksDeleteSelectedItem(self);
         }
         if (GetKeyState(16) >>> 8 != 0)
         {
             if (*(ushort*)((nint)pNMHDR + 12) == 38)
             {
-                cre(self);
+                BlocksMoveSelectedUp(self);
             }
             if (*(ushort*)((nint)pNMHDR + 12) == 40)
             {
-                crf(self);
+                BlocksMoveSelectedDown(self);
             }
         }
         *pResult = 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool crt(ATL.ac* str1, ATL.ac* str2)
+    internal static unsafe bool CStringNotEquals(ATL.ac* str1, ATL.ac* str2)
     {
-        return esp(str1, eta((ATL.ca*)str2)) != 0;
+        return CStringCompare(str1, CStringAsPointer((ATL.ca*)str2)) != 0;
     }
 
-    internal static unsafe CRect* cru(CRect* self, int l, int t, int r, int b)
+    internal static unsafe CRect* RectInit(CRect* self, int l, int t, int r, int b)
     {
         *(int*)self = l;
         *(int*)((nint)self + 4) = t;
@@ -446,9 +446,9 @@ internal partial class Module1
         return *(int*)((nint)self + 156);
     }
 
-    internal static unsafe int crx(CTreeCtrl* self, _TREEITEM* hItem, uint nState, uint nStateMask)
+    internal static unsafe int TreeCtrlSetItemState(CTreeCtrl* self, _TREEITEM* hItem, uint nState, uint nStateMask)
     {
-        return ett(self, hItem, 8u, 0, 0, 0, nState, nStateMask, 0);
+        return TreeCtrlSetItem(self, hItem, 8u, 0, 0, 0, nState, nStateMask, 0);
     }
 
     internal static unsafe int cry(CRecordset* self)
@@ -456,27 +456,27 @@ internal partial class Module1
         return *(int*)((nint)self + 200);
     }
 
-    internal static unsafe int crz(CTreeCtrl* self, _TREEITEM* hItem, uint dwData)
+    internal static unsafe int TreeCtrlSetItemData(CTreeCtrl* self, _TREEITEM* hItem, uint dwData)
     {
-        return ett(self, hItem, 4u, 0, 0, 0, 0u, 0u, (int)dwData);
+        return TreeCtrlSetItem(self, hItem, 4u, 0, 0, 0, 0u, 0u, (int)dwData);
     }
 
-    internal static unsafe _TREEITEM* csa(CTreeCtrl* self, sbyte* lpszItem, int nImage, int nSelectedImage, _TREEITEM* hParent, _TREEITEM* hInsertAfter)
+    internal static unsafe _TREEITEM* TreeCtrlInsertItem(CTreeCtrl* self, sbyte* lpszItem, int nImage, int nSelectedImage, _TREEITEM* hParent, _TREEITEM* hInsertAfter)
     {
-        return csa(self, 35u, lpszItem, nImage, nSelectedImage, 0u, 0u, 0, hParent, hInsertAfter);
+        return TreeCtrlInsertItem(self, 35u, lpszItem, nImage, nSelectedImage, 0u, 0u, 0, hParent, hInsertAfter);
     }
 
-    internal static unsafe int csb(CRect* self)
+    internal static unsafe int RectWidth(CRect* self)
     {
         return *(int*)((nint)self + 8) - *(int*)self;
     }
 
-    internal static unsafe void csc(CWnd* self, tagRECT* lpRect)
+    internal static unsafe void WndGetClientRect(CWnd* self, tagRECT* lpRect)
     {
         GetClientRect(*(int*)((nint)self + 32), lpRect);
     }
 
-    internal static unsafe CImageList* csd(CListCtrl* self, CImageList* pImageList, int nImageList)
+    internal static unsafe CImageList* ListCtrlSetImageList(CListCtrl* self, CImageList* pImageList, int nImageList)
     {
         _IMAGELIST* b;
         if (pImageList == null)
@@ -487,10 +487,10 @@ internal partial class Module1
         {
             b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
         }
-        return etv(SendMessageA(*(int*)((nint)self + 32), 4099u, (uint)nImageList, b));
+        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4099u, (uint)nImageList, b));
     }
 
-    internal static unsafe _IMAGELIST* cse(CImageList* self)
+    internal static unsafe _IMAGELIST* ImageListGetSafeHandle(CImageList* self)
     {
         int result;
         if (self == null)
@@ -504,7 +504,7 @@ internal partial class Module1
         return (_IMAGELIST*)result;
     }
 
-    internal static unsafe CImageList* csf(CTreeCtrl* self, CImageList* pImageList, int nImageList)
+    internal static unsafe CImageList* TreeCtrlSetImageList(CTreeCtrl* self, CImageList* pImageList, int nImageList)
     {
         _IMAGELIST* b;
         if (pImageList == null)
@@ -515,66 +515,66 @@ internal partial class Module1
         {
             b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
         }
-        return etv(SendMessageA(*(int*)((nint)self + 32), 4361u, (uint)nImageList, b));
+        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4361u, (uint)nImageList, b));
     }
 
-    internal static unsafe CRect* cru(CRect* self)
+    internal static unsafe CRect* RectInit(CRect* self)
     {
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool csi(ATL.COleDateTime* self, _SYSTEMTIME* sysTime)
+    internal static unsafe bool OleDateTimeGetAsSystemTime(ATL.COleDateTime* self, _SYSTEMTIME* sysTime)
     {
         return *(int*)((nint)self + 8) == 0 && VariantTimeToSystemTime(*(double*)self, sysTime) != 0;
     }
 
-    internal static unsafe _TREEITEM* csl(CTreeCtrl* self, _TREEITEM* hItem)
+    internal static unsafe _TREEITEM* TreeCtrlGetParentItem(CTreeCtrl* self, _TREEITEM* hItem)
     {
         return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 3u, hItem);
     }
 
-    internal static unsafe int csm(CListCtrl* self, int nItem, sbyte* lpszItem, int nImage)
+    internal static unsafe int ListCtrlInsertItem(CListCtrl* self, int nItem, sbyte* lpszItem, int nImage)
     {
-        return csm(self, 3u, nItem, lpszItem, 0u, 0u, nImage, 0);
+        return ListCtrlInsertItem(self, 3u, nItem, lpszItem, 0u, 0u, nImage, 0);
     }
 
-    internal static unsafe int csn(CListCtrl* self, int nItem, uint dwData)
+    internal static unsafe int ListCtrlSetItemData(CListCtrl* self, int nItem, uint dwData)
     {
-        return cso(self, nItem, 0, 4u, 0, 0, 0u, 0u, (int)dwData);
+        return ListCtrlSetItem(self, nItem, 0, 4u, 0, 0, 0u, 0u, (int)dwData);
     }
 
-    internal static unsafe int cso(CListCtrl* self, tagLVITEMA* pItem)
+    internal static unsafe int ListCtrlSetItem(CListCtrl* self, tagLVITEMA* pItem)
     {
         return SendMessageA(*(int*)((nint)self + 32), 4102u, 0u, pItem);
     }
 
-    internal static unsafe int csm(CListCtrl* self, int nItem, sbyte* lpszItem)
+    internal static unsafe int ListCtrlInsertItem(CListCtrl* self, int nItem, sbyte* lpszItem)
     {
-        return csm(self, 1u, nItem, lpszItem, 0u, 0u, 0, 0);
+        return ListCtrlInsertItem(self, 1u, nItem, lpszItem, 0u, 0u, 0, 0);
     }
 
-    internal static unsafe int csp(CListCtrl* self, tagLVITEMA* pItem)
+    internal static unsafe int ListCtrlGetItem(CListCtrl* self, tagLVITEMA* pItem)
     {
         return SendMessageA(*(int*)((nint)self + 32), 4101u, 0u, pItem);
     }
 
-    internal static unsafe uint csq(CListCtrl* self, int nItem, uint nMask)
+    internal static unsafe uint ListCtrlGetItemState(CListCtrl* self, int nItem, uint nMask)
     {
         return (uint)SendMessageA(*(int*)((nint)self + 32), 4140u, (uint)nItem, (int)nMask);
     }
 
-    internal static unsafe _TREEITEM* csr(CTreeCtrl* self)
+    internal static unsafe _TREEITEM* TreeCtrlGetSelectedItem(CTreeCtrl* self)
     {
         return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 9u, 0);
     }
 
-    internal static unsafe int css(CListCtrl* self, int nItem)
+    internal static unsafe int ListCtrlDeleteItem(CListCtrl* self, int nItem)
     {
         return SendMessageA(*(int*)((nint)self + 32), 4104u, (uint)nItem, 0);
     }
 
-    internal static unsafe int cst(CListCtrl* self, int nItem, int nFlags)
+    internal static unsafe int ListCtrlGetNextItem(CListCtrl* self, int nItem, int nFlags)
     {
         return SendMessageA(*(int*)((nint)self + 32), 4108u, (uint)nItem, (ushort)nFlags);
     }
@@ -584,12 +584,12 @@ internal partial class Module1
         return SendMessageA((HWND__*)hWnd, (uint)Msg, (uint)wParam, (int)lParam);
     }
 
-    internal static unsafe int csu(CListCtrl* self)
+    internal static unsafe int ListCtrlGetItemCount(CListCtrl* self)
     {
         return SendMessageA(*(int*)((nint)self + 32), 4100u, 0u, 0);
     }
 
-    internal static unsafe CObject* csz()
+    internal static unsafe CObject* CreateBlocksFrameObject()
     {
         CBlocksFrame* ptr = (CBlocksFrame*)@new(700u);
         bool flag = false;
@@ -597,7 +597,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                CObject* result = (CObject*)ctd(ptr);
+                CObject* result = (CObject*)BlocksFrameInit(ptr);
                 flag = true;
                 return result;
             }
@@ -609,64 +609,64 @@ internal partial class Module1
         {
             if (!flag)
             {
-                ___CxxCallUnwindDelDtor(&cqc, ptr);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, ptr);
             }
         }
     }
 
-    internal static unsafe CRuntimeClass* cta()
+    internal static unsafe CRuntimeClass* BlocksFrameGetBaseClass()
     {
-        return euy();
+        return CMDIChildWndClass();
     }
 
-    internal static unsafe void ctf(CMDIChildWnd* self)
+    internal static unsafe void MdiChildRelease(CMDIChildWnd* self)
     {
-        eus((CFrameWnd*)self);
+        FrameWndRelease((CFrameWnd*)self);
     }
 
-    internal static unsafe void ctg(CReBar* self)
+    internal static unsafe void ReBarRelease(CReBar* self)
     {
-        eur((CControlBar*)self);
+        ControlBarRelease((CControlBar*)self);
     }
 
-    internal static unsafe AFX_MSGMAP* cti(CBlocksFrame* self)
+    internal static unsafe AFX_MSGMAP* BlocksFrameGetMessageMap(CBlocksFrame* self)
     {
-        return ctj();
+        return BlocksFrameMessageMap();
     }
 
-    internal static unsafe void ctn(CBlocksFrame* self)
+    internal static unsafe void BlocksFrameNewBlock(CBlocksFrame* self)
     {
-        cuk((CBlocksLeft*)eum((CSplitterWnd*)((nint)self + 240), 0, 0));
+        BlocksLeftNewBlock((CBlocksLeft*)SplitterWndGetPane((CSplitterWnd*)((nint)self + 240), 0, 0));
     }
 
-    internal static unsafe void ctp(CBlocksFrame* self)
+    internal static unsafe void BlocksFrameEditBlock(CBlocksFrame* self)
     {
-        cun((CBlocksLeft*)eum((CSplitterWnd*)((nint)self + 240), 0, 0));
+        BlocksLeftEditBlock((CBlocksLeft*)SplitterWndGetPane((CSplitterWnd*)((nint)self + 240), 0, 0));
     }
 
-    internal static unsafe CSize* ctq(CSize* self, int initCX, int initCY)
+    internal static unsafe CSize* SizeInit(CSize* self, int initCX, int initCY)
     {
         *(int*)self = initCX;
         *(int*)((nint)self + 4) = initCY;
         return self;
     }
 
-    internal static unsafe void ctr(CToolBarCtrl* self)
+    internal static unsafe void ToolBarAutoSize(CToolBarCtrl* self)
     {
         SendMessageA(*(int*)((nint)self + 32), 1057u, 0u, 0);
     }
 
-    internal static unsafe int cts(CToolBarCtrl* self, int nNumButtons, _TBBUTTON* lpButtons)
+    internal static unsafe int ToolBarAddButtons(CToolBarCtrl* self, int nNumButtons, _TBBUTTON* lpButtons)
     {
         return SendMessageA(*(int*)((nint)self + 32), 1044u, (uint)nNumButtons, lpButtons);
     }
 
-    internal static unsafe int ctt(CToolBarCtrl* self, sbyte* lpszStrings)
+    internal static unsafe int ToolBarAddStrings(CToolBarCtrl* self, sbyte* lpszStrings)
     {
         return SendMessageA(*(int*)((nint)self + 32), 1052u, 0u, (sbyte*)lpszStrings);
     }
 
-    internal static unsafe CImageList* ctu(CToolBarCtrl* self, CImageList* pImageList)
+    internal static unsafe CImageList* ToolBarSetHotImageList(CToolBarCtrl* self, CImageList* pImageList)
     {
         _IMAGELIST* b;
         if (pImageList == null)
@@ -677,10 +677,10 @@ internal partial class Module1
         {
             b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
         }
-        return etv(SendMessageA(*(int*)((nint)self + 32), 1076u, 0u, b));
+        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 1076u, 0u, b));
     }
 
-    internal static unsafe CImageList* ctv(CToolBarCtrl* self, CImageList* pImageList)
+    internal static unsafe CImageList* ToolBarSetImageList(CToolBarCtrl* self, CImageList* pImageList)
     {
         _IMAGELIST* b;
         if (pImageList == null)
@@ -691,7 +691,7 @@ internal partial class Module1
         {
             b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
         }
-        return etv(SendMessageA(*(int*)((nint)self + 32), 1072u, 0u, b));
+        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 1072u, 0u, b));
     }
 
     internal static unsafe void cty(CDigitalLeftView* self)
@@ -702,7 +702,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe CObject* cua()
+    internal static unsafe CObject* CreateBlocksLeftObject()
     {
         CBlocksLeft* ptr = (CBlocksLeft*)@new(180u);
         bool flag = false;
@@ -710,7 +710,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                CObject* result = (CObject*)cue(ptr);
+                CObject* result = (CObject*)BlocksLeftInit(ptr);
                 flag = true;
                 return result;
             }
@@ -722,56 +722,56 @@ internal partial class Module1
         {
             if (!flag)
             {
-                ___CxxCallUnwindDelDtor(&cqc, ptr);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, ptr);
             }
         }
     }
 
-    internal static unsafe CRuntimeClass* cub()
+    internal static unsafe CRuntimeClass* BlocksLeftGetBaseClass()
     {
-        return cve();
+        return DigitalLeftViewClass();
     }
 
-    internal static unsafe AFX_MSGMAP* cuh(CBlocksLeft* self)
+    internal static unsafe AFX_MSGMAP* BlocksLeftGetMessageMap(CBlocksLeft* self)
     {
-        return cui();
+        return BlocksLeftMessageMap();
     }
 
-    internal static unsafe void cuj(CBlocksLeft* self, CDC* pDC)
+    internal static unsafe void BlocksLeftOnDraw(CBlocksLeft* self, CDC* pDC)
     {
     }
 
-    internal static unsafe void cus(CWnd* self, uint nChar, uint nRepCnt, uint nFlags)
+    internal static unsafe void WndOnKeyDown(CWnd* self, uint nChar, uint nRepCnt, uint nFlags)
     {
-        euz(self);
+        WndDefault(self);
     }
 
-    internal unsafe static int cut(CTreeCtrl* self)
+    internal unsafe static int TreeCtrlDeleteAllItems(CTreeCtrl* self)
     {
         return SendMessageA(*(int*)((nint)self + 32), 4353u, 0u, -65536);
     }
 
-    internal static unsafe int cuu(CTreeCtrl* self, _TREEITEM* hItem)
+    internal static unsafe int TreeCtrlDeleteItem(CTreeCtrl* self, _TREEITEM* hItem)
     {
         return SendMessageA(*(int*)((nint)self + 32), 4353u, 0u, hItem);
     }
 
-    internal static unsafe int cuv(CTreeCtrl* self, _TREEITEM* hItem, sbyte* lpszItem)
+    internal static unsafe int TreeCtrlSetItemText(CTreeCtrl* self, _TREEITEM* hItem, sbyte* lpszItem)
     {
-        return ett(self, hItem, 1u, lpszItem, 0, 0, 0u, 0u, 0);
+        return TreeCtrlSetItem(self, hItem, 1u, lpszItem, 0, 0, 0u, 0u, 0);
     }
 
-    internal static unsafe CTreeCtrl* cux(CTreeView* self)
+    internal static unsafe CTreeCtrl* TreeViewGetTreeCtrl(CTreeView* self)
     {
         return (CTreeCtrl*)self;
     }
 
-    internal static unsafe CDocument* cvb(CView* self)
+    internal static unsafe CDocument* CViewGetDocument(CView* self)
     {
         return (CDocument*)*(int*)((nint)self + 84);
     }
 
-    internal static unsafe CObject* cvc()
+    internal static unsafe CObject* CreateDigitalLeftViewObject()
     {
         CDigitalLeftView* ptr = (CDigitalLeftView*)@new(164u);
         bool flag = false;
@@ -779,7 +779,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                CObject* result = (CObject*)cvg(ptr);
+                CObject* result = (CObject*)DigitalLeftViewInit(ptr);
                 flag = true;
                 return result;
             }
@@ -791,28 +791,28 @@ internal partial class Module1
         {
             if (!flag)
             {
-                ___CxxCallUnwindDelDtor(&cqc, ptr);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, ptr);
             }
         }
     }
 
-    internal static unsafe CRuntimeClass* cvd()
+    internal static unsafe CRuntimeClass* DigitalLeftViewGetBaseClass()
     {
-        return ewk();
+        return CTreeViewClass();
     }
 
-    internal static unsafe AFX_MSGMAP* cvj(CDigitalLeftView* self)
+    internal static unsafe AFX_MSGMAP* DigitalLeftViewGetMessageMap(CDigitalLeftView* self)
     {
-        return cvk();
+        return DigitalLeftViewMessageMap();
     }
 
-    internal static unsafe void cvl(CDigitalLeftView* self, CDC* pDC)
+    internal static unsafe void DigitalLeftViewOnDraw(CDigitalLeftView* self, CDC* pDC)
     {
     }
 
-    internal static unsafe int cvm(CDigitalLeftView* self, tagCREATESTRUCTA* lpCreateStruct)
+    internal static unsafe int DigitalLeftViewOnCreate(CDigitalLeftView* self, tagCREATESTRUCTA* lpCreateStruct)
     {
-        if (ewe((CView*)self, lpCreateStruct) == -1)
+        if (CViewOnCreate((CView*)self, lpCreateStruct) == -1)
         {
             return -1;
         }
@@ -825,7 +825,7 @@ internal partial class Module1
         {
             b = (_IMAGELIST*)*(int*)((nint)Module1.g_ilTree + 4);
         }
-        etv(SendMessageA(*(int*)((nint)self + 32), 4361u, 0u, b));
+        ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4361u, 0u, b));
         if (Module1.g_ilTree == null)
         {
             b = null;
@@ -834,32 +834,32 @@ internal partial class Module1
         {
             b = (_IMAGELIST*)*(int*)((nint)Module1.g_ilTree + 4);
         }
-        etv(SendMessageA(*(int*)((nint)self + 32), 4361u, 2u, b));
+        ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4361u, 2u, b));
         int num = GetWindowLongA(*(int*)((nint)self + 32), -16);
         SetWindowLongA(*(int*)((nint)self + 32), -16, num | 39);
-        ewd((COleDropTarget*)((nint)self + 96), (CWnd*)self);
+        DropTargetRegister((COleDropTarget*)((nint)self + 96), (CWnd*)self);
         return 0;
     }
 
-    internal static unsafe void cvo(CDigitalLeftView* self)
+    internal static unsafe void DigitalLeftViewOnDestroy(CDigitalLeftView* self)
     {
     }
 
-    internal static unsafe void cvr(CDigitalLeftView* self)
+    internal static unsafe void DigitalLeftViewOnCancelMode(CDigitalLeftView* self)
     {
     }
 
-    internal static unsafe void cvt(CDigitalLeftView* self)
+    internal static unsafe void DigitalLeftViewOnCaptureChanged(CDigitalLeftView* self)
     {
     }
 
-    internal static unsafe void cvu(CDigitalLeftView* self, uint nFlags, CPoint point)
+    internal static unsafe void DigitalLeftViewOnLButtonUp(CDigitalLeftView* self, uint nFlags, CPoint point)
     {
     }
 
-    internal static unsafe _TREEITEM* cvw(CDigitalLeftView* self, CTreeCtrl* treeCtrl, _TREEITEM* hItem)
+    internal static unsafe _TREEITEM* DigitalLeftViewGetNextTreeItem(CDigitalLeftView* self, CTreeCtrl* treeCtrl, _TREEITEM* hItem)
     {
-        if (evz(treeCtrl, hItem) != 0)
+        if (TreeCtrlItemHasChildren(treeCtrl, hItem) != 0)
         {
             return (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 4u, hItem);
         }
@@ -889,52 +889,52 @@ internal partial class Module1
         return (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 1u, hItem);
     }
 
-    internal static unsafe uint cwb(CDigitalLeftView* self, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
+    internal static unsafe uint DigitalLeftViewOnDragOver(CDigitalLeftView* self, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
     {
         return 0u;
     }
 
-    internal static unsafe int cwe(CDigitalLeftView* self, COleDataObject* pDataObject, uint dropEffect, CPoint point)
+    internal static unsafe int DigitalLeftViewOnDrop(CDigitalLeftView* self, COleDataObject* pDataObject, uint dropEffect, CPoint point)
     {
-        return ewj((CView*)self, pDataObject, dropEffect, point);
+        return CViewOnDrop((CView*)self, pDataObject, dropEffect, point);
     }
 
-    internal static unsafe void cwg(CDigitalLeftView* self, _TREEITEM* hItem)
+    internal static unsafe void DigitalLeftViewDeleteChildItems(CDigitalLeftView* self, _TREEITEM* hItem)
     {
-        if (evz((CTreeCtrl*)self, hItem) != 0)
+        if (TreeCtrlItemHasChildren((CTreeCtrl*)self, hItem) != 0)
         {
             do
             {
                 _TREEITEM* wParam = (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 4u, hItem);
                 SendMessageA(*(int*)((nint)self + 32), 4353u, 0u, wParam);
             }
-            while (evz((CTreeCtrl*)self, hItem) != 0);
+            while (TreeCtrlItemHasChildren((CTreeCtrl*)self, hItem) != 0);
         }
     }
 
-    internal static unsafe void cwh(CDigitalLeftView* self, uint nChar, uint nRepCnt, uint nFlags)
+    internal static unsafe void DigitalLeftViewOnKeyDown(CDigitalLeftView* self, uint nChar, uint nRepCnt, uint nFlags)
     {
-        euz((CWnd*)self);
+        WndDefault((CWnd*)self);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool cpm(ATL.ac* str1, ATL.ac* str2)
+    internal static unsafe bool CStringEquals(ATL.ac* str1, ATL.ac* str2)
     {
-        return esp(str1, eta((ATL.ca*)str2)) == 0;
+        return CStringCompare(str1, CStringAsPointer((ATL.ca*)str2)) == 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool cwi(ATL.ac* str1, ATL.ac* str2)
+    internal static unsafe bool CStringGreaterOrEqual(ATL.ac* str1, ATL.ac* str2)
     {
-        return esp(str1, eta((ATL.ca*)str2)) >= 0;
+        return CStringCompare(str1, CStringAsPointer((ATL.ca*)str2)) >= 0;
     }
 
-    internal static unsafe int cwj(CTreeCtrl* self, _TREEITEM* hItem)
+    internal static unsafe int TreeCtrlSelectItem(CTreeCtrl* self, _TREEITEM* hItem)
     {
         return SendMessageA(*(int*)((nint)self + 32), 4363u, 9u, hItem);
     }
 
-    internal static unsafe int cwl(CDC* self, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, uint dwRop)
+    internal static unsafe int DcBitBlt(CDC* self, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, uint dwRop)
     {
         HDC__* hdc;
         if (pSrcDC == null)
@@ -948,12 +948,12 @@ internal partial class Module1
         return BitBlt(*(int*)((nint)self + 4), x, y, nWidth, nHeight, hdc, xSrc, ySrc, dwRop);
     }
 
-    internal static unsafe void cwm(CDC* self, tagRECT* lpRect)
+    internal static unsafe void DcInvertRect(CDC* self, tagRECT* lpRect)
     {
         InvertRect(*(int*)((nint)self + 4), lpRect);
     }
 
-    internal static unsafe void cwr(CDC* self, tagRECT* lpRect, CBrush* pBrush)
+    internal static unsafe void DcFillRect(CDC* self, tagRECT* lpRect, CBrush* pBrush)
     {
         void* hbr;
         if (pBrush == null)
@@ -967,7 +967,7 @@ internal partial class Module1
         FillRect(*(int*)((nint)self + 4), lpRect, (HBRUSH__*)hbr);
     }
 
-    internal static unsafe void* cws(CGdiObject* self)
+    internal static unsafe void* GdiObjectGetSafeHandle(CGdiObject* self)
     {
         int result;
         if (self == null)
@@ -981,7 +981,7 @@ internal partial class Module1
         return (void*)result;
     }
 
-    internal static unsafe CBitmap* cwt(CDC* self, CBitmap* pBitmap)
+    internal static unsafe CBitmap* DcSelectObject(CDC* self, CBitmap* pBitmap)
     {
         void* h;
         if (pBitmap == null)
@@ -992,10 +992,10 @@ internal partial class Module1
         {
             h = (void*)*(int*)((nint)pBitmap + 4);
         }
-        return (CBitmap*)evr(*(int*)((nint)self + 4), h);
+        return (CBitmap*)DcSelectGdiObject(*(int*)((nint)self + 4), h);
     }
 
-    internal static unsafe HDC__* cwu(CDC* self)
+    internal static unsafe HDC__* DcGetSafeHdc(CDC* self)
     {
         int result;
         if (self == null)
@@ -1009,7 +1009,7 @@ internal partial class Module1
         return (HDC__*)result;
     }
 
-    internal static unsafe int cwv(CDC* self, CDC* pDC)
+    internal static unsafe int DcCreateCompatibleDC(CDC* self, CDC* pDC)
     {
         HDC__* hdc;
         if (pDC == null)
@@ -1020,35 +1020,35 @@ internal partial class Module1
         {
             hdc = (HDC__*)*(int*)((nint)pDC + 4);
         }
-        return evs(self, CreateCompatibleDC((HDC__*)hdc));
+        return DcAttach(self, CreateCompatibleDC((HDC__*)hdc));
     }
 
-    internal static unsafe int cww(CBitmap* self, CDC* pDC, int nWidth, int nHeight)
+    internal static unsafe int BitmapCreateCompatibleBitmap(CBitmap* self, CDC* pDC, int nWidth, int nHeight)
     {
-        return evt((CGdiObject*)self, (void*)CreateCompatibleBitmap(*(int*)((nint)pDC + 4), nWidth, nHeight));
+        return GdiObjectAttach((CGdiObject*)self, (void*)CreateCompatibleBitmap(*(int*)((nint)pDC + 4), nWidth, nHeight));
     }
 
-    internal static unsafe CSize* ctq(CSize* self)
+    internal static unsafe CSize* SizeInit(CSize* self)
     {
         return self;
     }
 
-    internal static unsafe _TREEITEM* cxe(CTreeCtrl* self, _TREEITEM* hItem)
+    internal static unsafe _TREEITEM* TreeCtrlGetChildItem(CTreeCtrl* self, _TREEITEM* hItem)
     {
         return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 4u, hItem);
     }
 
-    internal static unsafe _TREEITEM* cxf(CTreeCtrl* self, _TREEITEM* hItem, uint nCode)
+    internal static unsafe _TREEITEM* TreeCtrlGetNextItem(CTreeCtrl* self, _TREEITEM* hItem, uint nCode)
     {
         return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, nCode, hItem);
     }
 
-    internal static unsafe void cxg(CWnd* self, tagPAINTSTRUCT* lpPaint)
+    internal static unsafe void WndEndPaint(CWnd* self, tagPAINTSTRUCT* lpPaint)
     {
         EndPaint(*(int*)((nint)self + 32), lpPaint);
     }
 
-    internal static unsafe int cxh(CTreeCtrl* self, _TREEITEM* hItem, uint nCode)
+    internal static unsafe int TreeCtrlExpand(CTreeCtrl* self, _TREEITEM* hItem, uint nCode)
     {
         return SendMessageA(*(int*)((nint)self + 32), 4354u, nCode, hItem);
     }

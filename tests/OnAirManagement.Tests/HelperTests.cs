@@ -18,15 +18,15 @@ public unsafe class HelperTests
     static (Type kind, object state) Gdip(void* h) => M.gdip[*(int*)h];
 
     // dates
-    [Fact] public void DateFromDoubleMirrorsNegativeFraction() { Assert.Equal(-1.25, M.dtm(-0.75)); Assert.Equal(2.5, M.dtm(2.5)); }
-    [Fact] public void DoubleFromDateMirrorsNegativeFraction() { Assert.Equal(-0.75, M.dtn(-1.25)); Assert.Equal(2.5, M.dtn(2.5)); }
+    [Fact] public void DateFromDoubleMirrorsNegativeFraction() { Assert.Equal(-1.25, M.OleDateTimeDateFromDouble(-0.75)); Assert.Equal(2.5, M.OleDateTimeDateFromDouble(2.5)); }
+    [Fact] public void DoubleFromDateMirrorsNegativeFraction() { Assert.Equal(-0.75, M.OleDateTimeDoubleFromDate(-1.25)); Assert.Equal(2.5, M.OleDateTimeDoubleFromDate(2.5)); }
 
     [Fact] public void SpanOutOfRangeIsInvalid()
     {
         var s = New<ATL.COleDateTimeSpan>();
-        Assert.Equal(SS.valid, M.dtr(s, 3.6e6)->m_status);
-        Assert.Equal(SS.invalid, M.dtr(s, -3.7e6)->m_status);
-        s->m_dt = 4e6; s->m_status = 0; M.dtq(s);
+        Assert.Equal(SS.valid, M.OleDateTimeSpanInit(s, 3.6e6)->m_status);
+        Assert.Equal(SS.invalid, M.OleDateTimeSpanInit(s, -3.7e6)->m_status);
+        s->m_dt = 4e6; s->m_status = 0; M.OleDateTimeSpanCheckRange(s);
         Assert.Equal(SS.invalid, s->m_status);
     }
 
@@ -34,58 +34,58 @@ public unsafe class HelperTests
     {
         var d = New<ATL.COleDateTime>();
         var st = new _SYSTEMTIME { wYear = 1899, wMonth = 12, wDay = 29, wHour = 18, wMinute = 30, wSecond = 15 };
-        Assert.Equal(1, M.cpy(d, &st));
+        Assert.Equal(1, M.OleDateTimeConvertSystemTimeToVariantTime(d, &st));
         Assert.True(*(double*)d < 0);
         _SYSTEMTIME back;
-        Assert.True(M.csi(d, &back));
+        Assert.True(M.OleDateTimeGetAsSystemTime(d, &back));
         Assert.Equal((1899, 12, 29, 18, 30, 15, 5), (back.wYear, back.wMonth, back.wDay, back.wHour, back.wMinute, back.wSecond, back.wDayOfWeek));
     }
 
-    [Fact] public void InvalidSystemTimeIsRejected() { var st = new _SYSTEMTIME { wYear = 2024, wMonth = 13, wDay = 1 }; Assert.Equal(0, M.cpy(New<ATL.COleDateTime>(), &st)); }
-    [Fact] public void InvalidDateGivesNoSystemTime() { var d = New<ATL.COleDateTime>(); *(int*)((nint)d + 8) = 1; _SYSTEMTIME st; Assert.False(M.csi(d, &st)); }
+    [Fact] public void InvalidSystemTimeIsRejected() { var st = new _SYSTEMTIME { wYear = 2024, wMonth = 13, wDay = 1 }; Assert.Equal(0, M.OleDateTimeConvertSystemTimeToVariantTime(New<ATL.COleDateTime>(), &st)); }
+    [Fact] public void InvalidDateGivesNoSystemTime() { var d = New<ATL.COleDateTime>(); *(int*)((nint)d + 8) = 1; _SYSTEMTIME st; Assert.False(M.OleDateTimeGetAsSystemTime(d, &st)); }
 
     [Fact] public void CTimeNowIsUnixSeconds()
     {
-        var t = M.cpu(New<ATL.CTime>(), 5);
-        Assert.Equal(0, M.cpu(t)->m_time);
-        Assert.InRange(M.eet(t)->m_time - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -2, 0);
+        var t = M.TimeInit(New<ATL.CTime>(), 5);
+        Assert.Equal(0, M.TimeInit(t)->m_time);
+        Assert.InRange(M.TimeGetCurrentTime(t)->m_time - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -2, 0);
     }
 
-    [Fact] public void FileTimeSpanCopies() { var s = New<ATL.CFileTimeSpan>(); s->m_span = 77; Assert.Equal(77, M.eln(New<ATL.CFileTimeSpan>(), s)->m_span); }
+    [Fact] public void FileTimeSpanCopies() { var s = New<ATL.CFileTimeSpan>(); s->m_span = 77; Assert.Equal(77, M.FileTimeSpanInit(New<ATL.CFileTimeSpan>(), s)->m_span); }
 
     // CString compares
-    [Fact] public void EqualsText() { Assert.True(M.cpm(Str("abc"), A("abc"))); Assert.False(M.cpm(Str("abc"), A("abd"))); }
-    [Fact] public void EqualsCString() { Assert.True(M.cpm(Str("x"), Str("x"))); Assert.False(M.cpm(Str("x"), Str("X"))); }
-    [Fact] public void NotEqualsCString() { Assert.True(M.crt(Str("a"), Str("b"))); Assert.False(M.crt(Str("a"), Str("a"))); }
-    [Fact] public void GreaterOrEqualCString() { Assert.True(M.cwi(Str("b"), Str("a"))); Assert.True(M.cwi(Str("a"), Str("a"))); Assert.False(M.cwi(Str("a"), Str("b"))); }
+    [Fact] public void EqualsText() { Assert.True(M.CStringEquals(Str("abc"), A("abc"))); Assert.False(M.CStringEquals(Str("abc"), A("abd"))); }
+    [Fact] public void EqualsCString() { Assert.True(M.CStringEquals(Str("x"), Str("x"))); Assert.False(M.CStringEquals(Str("x"), Str("X"))); }
+    [Fact] public void NotEqualsCString() { Assert.True(M.CStringNotEquals(Str("a"), Str("b"))); Assert.False(M.CStringNotEquals(Str("a"), Str("a"))); }
+    [Fact] public void GreaterOrEqualCString() { Assert.True(M.CStringGreaterOrEqual(Str("b"), Str("a"))); Assert.True(M.CStringGreaterOrEqual(Str("a"), Str("a"))); Assert.False(M.CStringGreaterOrEqual(Str("a"), Str("b"))); }
 
     // COM
     [Fact] public void BstrCopyDuplicates()
     {
         var src = New<ATL.CComBSTR>(); src->m_str = Bstr("hello");
-        var dst = M.ekb(New<ATL.CComBSTR>(), src);
+        var dst = M.ComBstrInit(New<ATL.CComBSTR>(), src);
         Assert.NotEqual((nint)src->m_str, (nint)dst->m_str);
         Assert.Equal("hello", Read(dst->m_str));
-        Assert.Equal("hello", Read(M.ekc(src)));
+        Assert.Equal("hello", Read(M.ComBstrCopy(src)));
     }
 
     [Fact] public void NullBstrStaysNull()
     {
         var src = New<ATL.CComBSTR>();
-        Assert.True(M.ekb(New<ATL.CComBSTR>(), src)->m_str == null);
-        Assert.True(M.ekc(src) == null);
-        Assert.True(M.ekd(src));
+        Assert.True(M.ComBstrInit(New<ATL.CComBSTR>(), src)->m_str == null);
+        Assert.True(M.ComBstrCopy(src) == null);
+        Assert.True(M.ComBstrIsNull(src));
     }
 
     [Fact] public void VariantCopyDuplicatesBstr()
     {
         var src = New<tagVARIANT>(); src->vt = 8; src->bstrVal = Bstr("v");
-        var a = M.elk(New<ATL.CComVariant>(), (ATL.CComVariant*)src);
+        var a = M.ComVariantInit(New<ATL.CComVariant>(), (ATL.CComVariant*)src);
         Assert.Equal(8, a->vt);
         Assert.NotEqual((nint)src->bstrVal, (nint)((tagVARIANT*)a)->bstrVal);
         Assert.Equal("v", Read(((tagVARIANT*)a)->bstrVal));
         src->vt = 3; src->lVal = 42;
-        Assert.Equal(0, M.ell(a, src));
+        Assert.Equal(0, M.ComVariantCopy(a, src));
         Assert.Equal(42, a->lVal);
     }
 
@@ -93,70 +93,70 @@ public unsafe class HelperTests
     {
         var src = New<tagVARIANT>(); src->vt = 0x0FFF;
         var a = New<ATL.CComVariant>();
-        var e = Assert.Throws<COleException>(() => M.elm(a, src));
+        var e = Assert.Throws<COleException>(() => M.ComVariantInternalCopy(a, src));
         Assert.Equal(unchecked((int)0x80020008), e.m_sc);
         Assert.Equal((10, e.m_sc), ((int)a->vt, a->lVal));
-        Assert.Throws<COleException>(() => M.elk(New<ATL.CComVariant>(), (ATL.CComVariant*)src));
+        Assert.Throws<COleException>(() => M.ComVariantInit(New<ATL.CComVariant>(), (ATL.CComVariant*)src));
     }
 
-    [Fact] public void OutOfMemoryThrowsMemoryException() => Assert.Throws<CMemoryException>(() => M.cqe(-2147024882));
+    [Fact] public void OutOfMemoryThrowsMemoryException() => Assert.Throws<CMemoryException>(() => M.AtlThrowImpl(-2147024882));
 
     // GDI+ wrappers
     [Fact] public void PenKeepsColourAndWidth()
     {
         var pen = New<Pen>(); var c = New<Color>();
-        M.cnq(pen, M.cnl(c, 255, 1, 2, 3), 2.5f);
+        M.PenInit(pen, M.ColorInit(c, 255, 1, 2, 3), 2.5f);
         Assert.Equal(0, *(int*)((nint)pen + 4));
         Assert.Equal((0xFF010203u, 2.5f, (Unit)0), Gdip(pen).state);
-        M.cnr(pen);
+        M.PenRelease(pen);
         Assert.False(M.gdip.ContainsKey(*(int*)pen));
     }
 
     [Fact] public void FailingGraphicsCallStoresStatus()
     {
-        var g = New<Graphics>(); M.coa(g, (GpGraphics*)999999);
-        Assert.Equal(Bad, M.cny(g, New<Pen>(), 0, 0, 1, 1));
+        var g = New<Graphics>(); M.GraphicsSetNativeGraphics(g, (GpGraphics*)999999);
+        Assert.Equal(Bad, M.GraphicsDrawLine(g, New<Pen>(), 0, 0, 1, 1));
         Assert.Equal(Bad, g->lastResult);
         g->lastResult = 0;
-        Assert.Equal(Bad, M.cnz(g, New<Color>()));
-        Assert.Equal(Bad, M.dny(g, null, 1, 2));
+        Assert.Equal(Bad, M.GraphicsClear(g, New<Color>()));
+        Assert.Equal(Bad, M.GraphicsDrawImage(g, null, 1, 2));
         Assert.Equal(Bad, g->lastResult);
     }
 
     [Fact] public void PathKeepsPoints()
     {
-        var p = M.cnt(New<GraphicsPath>(), (FillMode)1);
+        var p = M.GraphicsPathInit(New<GraphicsPath>(), (FillMode)1);
         PointF* pts = stackalloc PointF[] { new() { x = 1, y = 2 }, new() { x = 3, y = 4 } };
-        Assert.Equal(Status.Ok, M.dnu(p, pts, 2));
+        Assert.Equal(Status.Ok, M.GraphicsPathAddLines(p, pts, 2));
         var (mode, list) = ((FillMode, List<PointF>))Gdip(p).state;
         Assert.Equal((FillMode)1, mode);
         Assert.Equal(new[] { (1f, 2f), (3f, 4f) }, list.ConvertAll(q => (q.x, q.y)));
-        M.dnt(p);
-        Assert.Equal(Bad, M.dnu(p, pts, 2));
+        M.GraphicsPathRelease(p);
+        Assert.Equal(Bad, M.GraphicsPathAddLines(p, pts, 2));
         Assert.Equal(Bad, p->lastResult);
     }
 
     [Fact] public void ImageAttributesKeepRemapTable()
     {
-        var a = M.dnd(New<ImageAttributes>()); var map = M.doq(New<ColorMap>());
+        var a = M.ImageAttributesInit(New<ImageAttributes>()); var map = M.ColorMapInit(New<ColorMap>());
         map->newColor.argb = 0x112233;
-        Assert.Equal(Status.Ok, M.dnf(a, 1, map, (ColorAdjustType)1));
+        Assert.Equal(Status.Ok, M.ImageAttributesSetRemapTable(a, 1, map, (ColorAdjustType)1));
         var t = (Dictionary<ColorAdjustType, ColorMap[]>)M.gdip[(int)a->nativeImageAttributes].state;
         Assert.Equal(0x112233, t[(ColorAdjustType)1][0].newColor.argb);
-        M.dne(a);
-        Assert.Equal(Bad, M.dnf(a, 1, map, 0));
+        M.ImageAttributesRelease(a);
+        Assert.Equal(Bad, M.ImageAttributesSetRemapTable(a, 1, map, 0));
         Assert.Equal(Bad, a->lastResult);
     }
 
     [Fact] public void StringFormatCloneKeepsAlignment()
     {
-        var f = M.cns(New<StringFormat>(), 0x1000, 7);
-        Assert.Equal(Status.Ok, M.emd(f, (StringAlignment)1));
-        var c = M.cns(New<StringFormat>(), f);
+        var f = M.StringFormatInit(New<StringFormat>(), 0x1000, 7);
+        Assert.Equal(Status.Ok, M.StringFormatSetAlignment(f, (StringAlignment)1));
+        var c = M.StringFormatInit(New<StringFormat>(), f);
         Assert.NotEqual((nint)f->nativeStringFormat, (nint)c->nativeStringFormat);
         Assert.Equal((0x1000, (ushort)7, (StringAlignment)1), Gdip(c).state);
-        M.emc(f);
-        Assert.Equal(Bad, M.emd(f, 0));
+        M.StringFormatRelease(f);
+        Assert.Equal(Bad, M.StringFormatSetAlignment(f, 0));
         Assert.Equal(Bad, f->lastError);
     }
 
@@ -173,16 +173,16 @@ public unsafe class HelperTests
     [Fact] public void ColoursPackArgb()
     {
         var c = New<Color>();
-        Assert.Equal(0x80102030u, M.cnm(M.cnl(c, 0x80, 0x10, 0x20, 0x30)));
-        Assert.Equal(unchecked((int)0xFF102030), M.cnl(c, 0x10, 0x20, 0x30)->argb);
-        Assert.Equal(unchecked((int)0xFF000000), M.cnl(c)->argb);
-        Assert.Equal(0x01020304u, M.cnn(1, 2, 3, 4));
+        Assert.Equal(0x80102030u, M.ColorGetValue(M.ColorInit(c, 0x80, 0x10, 0x20, 0x30)));
+        Assert.Equal(unchecked((int)0xFF102030), M.ColorInit(c, 0x10, 0x20, 0x30)->argb);
+        Assert.Equal(unchecked((int)0xFF000000), M.ColorInit(c)->argb);
+        Assert.Equal(0x01020304u, M.ColorMakeArgb(1, 2, 3, 4));
     }
 
     [Fact] public void InflateRectF()
     {
-        var r = M.dna(New<RectF>(), 10, 20, 30, 40);
-        M.emb(r, 1, 2);
+        var r = M.RectFInit(New<RectF>(), 10, 20, 30, 40);
+        M.RectFInflate(r, 1, 2);
         Assert.Equal((9f, 18f, 32f, 44f), (r->x, r->y, r->width, r->height));
     }
 
@@ -229,11 +229,11 @@ public unsafe class HelperTests
     [Fact] public void ThreadPriorityOfCurrentThread()
     {
         var t = (CWinThread*)M.@new(48); *(int*)((nint)t + 44) = -2;
-        try { Assert.Equal(1, M.cpr(t, 1)); Assert.Equal(ThreadPriority.AboveNormal, Thread.CurrentThread.Priority); }
+        try { Assert.Equal(1, M.WinThreadSetThreadPriority(t, 1)); Assert.Equal(ThreadPriority.AboveNormal, Thread.CurrentThread.Priority); }
         finally { Thread.CurrentThread.Priority = ThreadPriority.Normal; }
     }
 
-    [Fact] public void ThreadPriorityOfUnknownThreadFails() { var t = (CWinThread*)M.@new(48); *(int*)((nint)t + 44) = 12345; Assert.Equal(0, M.cpr(t, 1)); }
+    [Fact] public void ThreadPriorityOfUnknownThreadFails() { var t = (CWinThread*)M.@new(48); *(int*)((nint)t + 44) = 12345; Assert.Equal(0, M.WinThreadSetThreadPriority(t, 1)); }
 
     // audio
     [Fact] public void WaveFileDestructorClosesFileAndFreesFormat()
@@ -241,27 +241,27 @@ public unsafe class HelperTests
         var w = New<CWaveFile>(); w->m_pwfx = New<tWAVEFORMATEX>();
         var path = Path.GetTempFileName(); var file = File.OpenRead(path);
         M.kernelObjects[424242] = file; w->m_hmmio = 424242;
-        Assert.True(M.duk(w) == w->m_pwfx);
-        M.epk(w);
+        Assert.True(M.WaveFileGetFormat(w) == w->m_pwfx);
+        M.WaveFileRelease(w);
         Assert.False(file.CanRead || M.kernelObjects.ContainsKey(424242));
-        Assert.True(M.duk(w) == null);
+        Assert.True(M.WaveFileGetFormat(w) == null);
         File.Delete(path);
     }
 
     [Fact] public void DeletingDestructorDeletesOnlyWithFlag()
     {
         var w = New<CWaveFile>();
-        M.con(w, 0);
+        M.WaveFileReleaseAndDelete(w, 0);
         Assert.True(New<CWaveFile>() != w);
-        M.con(w, 1);
+        M.WaveFileReleaseAndDelete(w, 1);
         Assert.True(New<CWaveFile>() == w);
     }
 
     [Fact] public void ConversionStreamHoldsCString()
     {
-        var s = M.cok((AUDIOCONVERTIONSTREAM*)M.@new(124));
+        var s = M.ConversionStreamInit((AUDIOCONVERTIONSTREAM*)M.@new(124));
         Assert.Equal("", M.CStringGet((ATL.ac*)((nint)s + 120)));
-        M.col(s);
+        M.ConversionStreamRelease(s);
         Assert.Equal(0, *(int*)((nint)s + 120));
     }
 
@@ -270,10 +270,10 @@ public unsafe class HelperTests
         var s = (CAudioStream*)M.@new(148); int e = M.CreateEvent(1, 0);
         var ev = (EventWaitHandle)M.kernelObjects[e];
         *(int*)((nint)s + 140) = e;
-        M.cox(s);
+        M.AudioStreamWake(s);
         Assert.False(ev.WaitOne(0));
         *(int*)((nint)s + 12) = 1;
-        M.cov((uint)s, 9);
+        M.AudioStreamNotify((uint)s, 9);
         Assert.Equal(9, *(int*)((nint)s + 144));
         Assert.True(ev.WaitOne(0));
     }
@@ -287,5 +287,5 @@ public unsafe class HelperTests
         Assert.Equal(0, p->_fname.m_pszData);
     }
 
-    [Fact] public void ArchiveCopyStartsItsCString() { var a = (CArchive*)M.@new(28); M.elo(a, a); Assert.Equal("", M.CStringGet((ATL.ac*)((nint)a + 20))); }
+    [Fact] public void ArchiveCopyStartsItsCString() { var a = (CArchive*)M.@new(28); M.ArchiveInit(a, a); Assert.Equal("", M.CStringGet((ATL.ac*)((nint)a + 20))); }
 }

@@ -174,7 +174,7 @@ public unsafe class JobTests
             Check(() =>
             {
                 Assert.NotNull(W(35));
-                Module1.euf((CWnd*)W(35).obj, 1);
+                Module1.WndUpdateData((CWnd*)W(35).obj, 1);
                 Assert.Equal("Artist", Module1.CStringGet(&((CMusic*)W(35).obj)->_artistdispo));
             }),
             Click(56));
@@ -254,7 +254,7 @@ public unsafe class JobTests
             Check(() =>
             {
                 var d = (CMusicDeadline*)W(35).obj;
-                Module1.euf((CWnd*)d, 1);
+                Module1.WndUpdateData((CWnd*)d, 1);
                 Assert.Equal((1, 0, 1), (d->_day1, d->_day2, d->_day7));
                 Assert.Equal(new DateTime(2026, 12, 11, 18, 30, 0).ToOADate(), *(double*)&d->_deadlinehour);
             }),
@@ -272,17 +272,17 @@ public unsafe class JobTests
         Run("drop 9 52 1 \"A\"", "drop 9 52 2 \"B\"");
         var tree = (CTreeCtrl*)W(9).obj;
         var view = (CDigitalLeftView*)tree;
-        _TREEITEM* a = Module1.TreeCtrlGetRootItem(tree), b = Module1.cxf(tree, a, 1);
-        _TREEITEM* a1 = Module1.csa(tree, Module1.ArenaString("A1"), 0, 0, a, (_TREEITEM*)(-65534));
-        _TREEITEM* a2 = Module1.csa(tree, Module1.ArenaString("A2"), 0, 0, a, (_TREEITEM*)(-65534));
-        _TREEITEM* a2a = Module1.csa(tree, Module1.ArenaString("A2a"), 0, 0, a2, (_TREEITEM*)(-65534));
-        Assert.True(Module1.cvw(view, tree, a) == a1 && Module1.cvw(view, tree, a1) == a2 && Module1.cvw(view, tree, a2) == a2a);
-        Assert.True(Module1.cvw(view, tree, a2a) == b);
-        Assert.True(Module1.cvw(view, tree, b) == null);
-        _TREEITEM* b1 = Module1.csa(tree, Module1.ArenaString("B1"), 0, 0, b, (_TREEITEM*)(-65534));
-        Assert.True(Module1.cvw(view, tree, b1) == null);
-        Module1.cwg(view, a);
-        Module1.cwg(view, b);
+        _TREEITEM* a = Module1.TreeCtrlGetRootItem(tree), b = Module1.TreeCtrlGetNextItem(tree, a, 1);
+        _TREEITEM* a1 = Module1.TreeCtrlInsertItem(tree, Module1.ArenaString("A1"), 0, 0, a, (_TREEITEM*)(-65534));
+        _TREEITEM* a2 = Module1.TreeCtrlInsertItem(tree, Module1.ArenaString("A2"), 0, 0, a, (_TREEITEM*)(-65534));
+        _TREEITEM* a2a = Module1.TreeCtrlInsertItem(tree, Module1.ArenaString("A2a"), 0, 0, a2, (_TREEITEM*)(-65534));
+        Assert.True(Module1.DigitalLeftViewGetNextTreeItem(view, tree, a) == a1 && Module1.DigitalLeftViewGetNextTreeItem(view, tree, a1) == a2 && Module1.DigitalLeftViewGetNextTreeItem(view, tree, a2) == a2a);
+        Assert.True(Module1.DigitalLeftViewGetNextTreeItem(view, tree, a2a) == b);
+        Assert.True(Module1.DigitalLeftViewGetNextTreeItem(view, tree, b) == null);
+        _TREEITEM* b1 = Module1.TreeCtrlInsertItem(tree, Module1.ArenaString("B1"), 0, 0, b, (_TREEITEM*)(-65534));
+        Assert.True(Module1.DigitalLeftViewGetNextTreeItem(view, tree, b1) == null);
+        Module1.DigitalLeftViewDeleteChildItems(view, a);
+        Module1.DigitalLeftViewDeleteChildItems(view, b);
         Assert.Equal(new[] { "A", "B" }, Items(9));
         Run("drop 5 52 1 \"Refused\"", "drop 6 52 1 \"Refused\"");
         Assert.Empty(Items(5));
@@ -327,11 +327,11 @@ public unsafe class JobTests
         CDC* dc = Module1.WndBeginPaint(wnd, &ps), memory = (CDC*)Module1.@new(16);
         var bitmap = (CBitmap*)Module1.@new(8);
         Assert.Equal(400, ps.rcPaint.right);
-        Assert.Equal(1, Module1.cwv(memory, dc) & Module1.cww(bitmap, dc, 8, 8));
-        Assert.True(Module1.cwt(memory, bitmap) != null && Module1.cwt(memory, bitmap) == bitmap);
-        Assert.Equal(1, Module1.cwl(dc, 0, 0, 8, 8, memory, 0, 0, 0xCC0020));
-        Module1.cxg(wnd, &ps);
-        Assert.Equal(0, Module1.cwl(dc, 0, 0, 8, 8, memory, 0, 0, 0xCC0020));
+        Assert.Equal(1, Module1.DcCreateCompatibleDC(memory, dc) & Module1.BitmapCreateCompatibleBitmap(bitmap, dc, 8, 8));
+        Assert.True(Module1.DcSelectObject(memory, bitmap) != null && Module1.DcSelectObject(memory, bitmap) == bitmap);
+        Assert.Equal(1, Module1.DcBitBlt(dc, 0, 0, 8, 8, memory, 0, 0, 0xCC0020));
+        Module1.WndEndPaint(wnd, &ps);
+        Assert.Equal(0, Module1.DcBitBlt(dc, 0, 0, 8, 8, memory, 0, 0, 0xCC0020));
         Assert.Equal(1, Module1.BitmapLoad(bitmap, 130));
     }
 }

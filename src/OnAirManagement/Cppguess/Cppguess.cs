@@ -2,25 +2,17 @@ using System;
 
 internal unsafe partial class Module1
 {
-    internal static void dmx(CDatabase* a, uint dwSeconds)
+    internal static void DatabaseSetLoginTimeout(CDatabase* a, uint dwSeconds)
     {
         a->m_dwTimeout = dwSeconds;
     }
-    internal static Gdiplus.PointF* cnj(Gdiplus.PointF* a, float x, float y)
+    internal static Gdiplus.PointF* PointFInit(Gdiplus.PointF* a, float x, float y)
     {
         a->x = x;
         a->y = y;
         return a;
     }
-    internal static Gdiplus.RectF* dna(Gdiplus.RectF* a, float x, float y, float width, float height)
-    {
-        a->x = x;
-        a->y = y;
-        a->width = width;
-        a->height = height;
-        return a;
-    }
-    internal static Gdiplus.Rect* dnb(Gdiplus.Rect* a, int x, int y, int width, int height)
+    internal static Gdiplus.RectF* RectFInit(Gdiplus.RectF* a, float x, float y, float width, float height)
     {
         a->x = x;
         a->y = y;
@@ -28,17 +20,25 @@ internal unsafe partial class Module1
         a->height = height;
         return a;
     }
-    internal static Gdiplus.Color* cnl(Gdiplus.Color* a)
+    internal static Gdiplus.Rect* RectInit(Gdiplus.Rect* a, int x, int y, int width, int height)
+    {
+        a->x = x;
+        a->y = y;
+        a->width = width;
+        a->height = height;
+        return a;
+    }
+    internal static Gdiplus.Color* ColorInit(Gdiplus.Color* a)
     {
         a->argb = -16777216;
         return a;
     }
-    internal static Gdiplus.Color* cnl(Gdiplus.Color* a, byte r, byte g, byte b)
+    internal static Gdiplus.Color* ColorInit(Gdiplus.Color* a, byte r, byte g, byte b)
     {
         a->argb = ((r | -256) << 8 | g) << 8 | b;
         return a;
     }
-    internal static Gdiplus.Status dnc(Gdiplus.Image* a, Gdiplus.Status status)
+    internal static Gdiplus.Status ImageSetStatus(Gdiplus.Image* a, Gdiplus.Status status)
     {
         if (status == 0)
             return 0;
@@ -49,17 +49,17 @@ internal unsafe partial class Module1
         }
 
     }
-    internal static Gdiplus.ImageAttributes* dnd(Gdiplus.ImageAttributes* a)
+    internal static Gdiplus.ImageAttributes* ImageAttributesInit(Gdiplus.ImageAttributes* a)
     {
         a->nativeImageAttributes = default;
         a->lastResult = GdipCreateImageAttributes(&a->nativeImageAttributes);
         return a;
     }
-    internal static void dne(Gdiplus.ImageAttributes* a)
+    internal static void ImageAttributesRelease(Gdiplus.ImageAttributes* a)
     {
         GdipDisposeImageAttributes(a->nativeImageAttributes);
     }
-    internal static Gdiplus.Status dnf(Gdiplus.ImageAttributes* a, uint mapSize, Gdiplus.ColorMap* map, Gdiplus.ColorAdjustType type)
+    internal static Gdiplus.Status ImageAttributesSetRemapTable(Gdiplus.ImageAttributes* a, uint mapSize, Gdiplus.ColorMap* map, Gdiplus.ColorAdjustType type)
     {
         Gdiplus.Status result;
         Gdiplus.Status status = GdipSetImageAttributesRemapTable(
@@ -80,7 +80,7 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    internal static Gdiplus.Status dng(Gdiplus.ImageAttributes* a, Gdiplus.Status status)
+    internal static Gdiplus.Status ImageAttributesSetStatus(Gdiplus.ImageAttributes* a, Gdiplus.Status status)
     {
         Gdiplus.Status result;
         if (status == 0)
@@ -94,11 +94,11 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    internal static void dnk(Gdiplus.Brush* a, Gdiplus.GpBrush* nativeBrush)
+    internal static void BrushSetNativeBrush(Gdiplus.Brush* a, Gdiplus.GpBrush* nativeBrush)
     {
         a->nativeBrush = nativeBrush;
     }
-    internal static Gdiplus.Status dnl(Gdiplus.Brush* a, Gdiplus.Status status)
+    internal static Gdiplus.Status BrushSetStatus(Gdiplus.Brush* a, Gdiplus.Status status)
     {
         Gdiplus.Status result;
         if (status == 0)
@@ -112,17 +112,17 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    internal static Gdiplus.GraphicsPath* cnt(Gdiplus.GraphicsPath* a, Gdiplus.FillMode fillMode)
+    internal static Gdiplus.GraphicsPath* GraphicsPathInit(Gdiplus.GraphicsPath* a, Gdiplus.FillMode fillMode)
     {
         a->nativePath = default;
         a->lastResult = GdipCreatePath(fillMode, &a->nativePath);
         return a;
     }
-    internal static void dnt(Gdiplus.GraphicsPath* a)
+    internal static void GraphicsPathRelease(Gdiplus.GraphicsPath* a)
     {
         GdipDeletePath(a->nativePath);
     }
-    internal static Gdiplus.Status dnu(Gdiplus.GraphicsPath* a, Gdiplus.PointF* points, int count)
+    internal static Gdiplus.Status GraphicsPathAddLines(Gdiplus.GraphicsPath* a, Gdiplus.PointF* points, int count)
     {
         Gdiplus.Status result;
         Gdiplus.Status status = GdipAddPathLine2(
@@ -141,7 +141,7 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    internal static Gdiplus.Status dnv(Gdiplus.Graphics* a, Gdiplus.Brush* brush, Gdiplus.RectF* rect)
+    internal static Gdiplus.Status GraphicsFillRectangle(Gdiplus.Graphics* a, Gdiplus.Brush* brush, Gdiplus.RectF* rect)
     {
         Gdiplus.Status result;
         Gdiplus.Status status = GdipFillRectangle(
@@ -163,7 +163,7 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    internal static Gdiplus.Status dnv(
+    internal static Gdiplus.Status GraphicsFillRectangle(
         Gdiplus.Graphics* a, 
         Gdiplus.Brush* brush, 
         float x, 
@@ -192,7 +192,7 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    internal static Gdiplus.Status dnw(Gdiplus.Graphics* a, Gdiplus.Brush* brush, Gdiplus.GraphicsPath* path)
+    internal static Gdiplus.Status GraphicsFillPath(Gdiplus.Graphics* a, Gdiplus.Brush* brush, Gdiplus.GraphicsPath* path)
     {
         Gdiplus.Status result;
         Gdiplus.Status status = GdipFillPath(
@@ -211,7 +211,7 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    internal static Gdiplus.Status dny(Gdiplus.Graphics* a, Gdiplus.Image* image, int x, int y)
+    internal static Gdiplus.Status GraphicsDrawImage(Gdiplus.Graphics* a, Gdiplus.Image* image, int x, int y)
     {
         Gdiplus.GpImage* nativeImage;
         if (image != null)
@@ -237,7 +237,7 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    internal static Gdiplus.Status dny(
+    internal static Gdiplus.Status GraphicsDrawImage(
         Gdiplus.Graphics* a,
        Gdiplus.Image* image,
        float x,
@@ -278,7 +278,7 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    internal static Gdiplus.Status dny(
+    internal static Gdiplus.Status GraphicsDrawImage(
         Gdiplus.Graphics* a, 
         Gdiplus.Image* image, 
         int x, 
@@ -319,7 +319,7 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    internal static CObject* dob()
+    internal static CObject* CreatePflWndObject()
     {
         // MFC memory wrapper - calls new and then CWnd constructor
         void* ptr;
@@ -332,7 +332,7 @@ internal unsafe partial class Module1
         {
             if (ptr != null)
             {
-                var constructResult = dof((CPFLWnd*)(newResult));
+                var constructResult = PflWndInit((CPFLWnd*)(newResult));
                 unwindException = true;
                 return (CObject*)constructResult;
             }
@@ -347,30 +347,30 @@ internal unsafe partial class Module1
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&cqc, // UnwindFunc is the code pointer
+                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
                     ptr);       // UnwindData will be passed to UnwindFunc
             }
         }
     }
-    internal static CRuntimeClass* doc()
+    internal static CRuntimeClass* PflWndGetBaseClass()
     {
-        return exe();
+        return CFrameWndClass();
     }
-    internal static AFX_MSGMAP* doi(CPFLWnd* a)
+    internal static AFX_MSGMAP* PflWndGetMessageMap(CPFLWnd* a)
     {
-        return doj();
+        return PflWndMessageMap();
     }
-    internal static Gdiplus.ColorMap* doq(Gdiplus.ColorMap* a)
+    internal static Gdiplus.ColorMap* ColorMapInit(Gdiplus.ColorMap* a)
     {
         a->oldColor.argb = -16777216;
         a->newColor.argb = -16777216;
         return a;
     }
-    internal static void dpa(CPFLWnd* a, uint nID, int lParam)
+    internal static void PflWndOnSysCommand(CPFLWnd* a, uint nID, int lParam)
     {
-        ezn((CFrameWnd*)a, nID, lParam);
+        WndOnSysCommand((CFrameWnd*)a, nID, lParam);
     }
-    internal static int dpb(CWnd* a, uint nIDEvent)
+    internal static int WndKillTimer(CWnd* a, uint nIDEvent)
     {
         return KillTimer(a->m_hWnd, nIDEvent);
     }
@@ -378,11 +378,11 @@ internal unsafe partial class Module1
     {
         return AfxGetModuleState()->m_hCurrentInstanceHandle;
     }
-    internal static void dpc(CWnd* a, int bErase)
+    internal static void WndInvalidate(CWnd* a, int bErase)
     {
         InvalidateRect(a->m_hWnd, default, bErase);
     }
-    internal static HDC__* dpe(CDC* a)
+    internal static HDC__* DcAsHandle(CDC* a)
     {
         HDC__* result;
         if (a == null)
@@ -391,95 +391,95 @@ internal unsafe partial class Module1
             result = a->m_hDC;
         return result;
     }
-    internal static void dpf(CRect* a, int x, int y)
+    internal static void RectOffset(CRect* a, int x, int y)
     {
         OffsetRect((tagRECT*)a, x, y);
     }
-    internal static void dpg(CSliderCtrl* a, int nFreq)
+    internal static void SliderSetTicFreq(CSliderCtrl* a, int nFreq)
     {
         SendMessageA(a->m_hWnd, 0x414u, (uint)nFreq, 0);
     }
-    internal static AFX_MSGMAP* dpk(CPlayerButton* a)
+    internal static AFX_MSGMAP* PlayerButtonGetMessageMap(CPlayerButton* a)
     {
-        return dpl();
+        return PlayerButtonMessageMap();
     }
-    internal static void dpq(CPlayerButton* a, uint nChar, uint nRepCnt, uint nFlags)
+    internal static void PlayerButtonOnKeyDown(CPlayerButton* a, uint nChar, uint nRepCnt, uint nFlags)
     {
         if (CheckKey(nChar) == 0)
         {
-            euz((CWnd*)a);
+            WndDefault((CWnd*)a);
         }
     }
-    internal static void dpr(CPlayerButton* a, uint nChar, uint nRepCnt, uint nFlags)
+    internal static void PlayerButtonOnKeyUp(CPlayerButton* a, uint nChar, uint nRepCnt, uint nFlags)
     {
         if (CheckKey(nChar) == 0)
         {
-            euz((CWnd*)a);
+            WndDefault((CWnd*)a);
         }
     }
-    internal static void dps(CPlayerButton* a, uint nID, int lParam)
+    internal static void PlayerButtonOnSysCommand(CPlayerButton* a, uint nID, int lParam)
     {
 
     }
-    internal static void dpt(CPlayerButton* a)
+    internal static void PlayerButtonOnDestroy(CPlayerButton* a)
     {
 
     }
-    internal static void dpu(CPlayerButton* a, CWnd* pOldWnd)
+    internal static void PlayerButtonOnSetFocus(CPlayerButton* a, CWnd* pOldWnd)
     {
-        ezs((CWnd*)a, pOldWnd);
+        WndOnSetFocus((CWnd*)a, pOldWnd);
         InvalidateRect(a->m_hWnd, default, 1);
     }
-    internal static void dpv(CPlayerButton* a, int bEnable)
+    internal static void PlayerButtonOnEnable(CPlayerButton* a, int bEnable)
     {
-        euz((CWnd*)a);
+        WndDefault((CWnd*)a);
     }
-    internal static void dpw(CWnd* a, int bEnable)
+    internal static void WndOnEnable(CWnd* a, int bEnable)
     {
-        euz((CWnd*)a);
+        WndDefault((CWnd*)a);
     }
     internal static void dpx(CWnd* a, uint nChar, uint nRepCnt, uint nFlags)
     {
-        euz((CWnd*)a);
+        WndDefault((CWnd*)a);
     }
-    internal static void dpy(CWnd* a, uint nChar, uint nRepCnt, uint nFlags)
+    internal static void WndOnKeyUp(CWnd* a, uint nChar, uint nRepCnt, uint nFlags)
     {
-        euz((CWnd*)a);
+        WndDefault((CWnd*)a);
     }
-    internal static bool dpz(CComCtlWrapper.ImageList_SetBkColor_Type* a)
-    {
-        return *(int*)a == 0;
-    }
-    internal static bool dqf(CComCtlWrapper.ImageList_Draw_Type* a)
+    internal static bool IsSetBkColorMissing(CComCtlWrapper.ImageList_SetBkColor_Type* a)
     {
         return *(int*)a == 0;
     }
-    internal static tagRECT* dql(CRect* a)
+    internal static bool IsDrawMissing(CComCtlWrapper.ImageList_Draw_Type* a)
+    {
+        return *(int*)a == 0;
+    }
+    internal static tagRECT* RectAsPointer(CRect* a)
     {
         return (tagRECT*)a;
     }
-    internal static CPoint* cwk(CPoint* a, int initX, int initY)
+    internal static CPoint* PointInit(CPoint* a, int initX, int initY)
     {
         a->x = initX;
         a->y = initY;
         return a;
     }
-    internal static CPoint* dqn(CRect* a, CPoint* b)
+    internal static CPoint* RectCenterPoint(CRect* a, CPoint* b)
     {
         b->x = (a->right + a->left) / 2;
         b->y = (a->bottom + a->top) / 2;
         return b;
     }
-    internal static void dqr(CPlayList* a, CDataExchange* pDX)
+    internal static void PlayListDoDataExchange(CPlayList* a, CDataExchange* pDX)
     {
         DDX_Check(pDX, 1029, &a->m_bUseFile);
         DDX_Text(pDX, 1028, &a->m_strFileName);
     }
-    internal static AFX_MSGMAP* dqs(CPlayList* a)
+    internal static AFX_MSGMAP* PlayListGetMessageMap(CPlayList* a)
     {
-        return dqt();
+        return PlayListMessageMap();
     }
-    internal static CObject* dqw()
+    internal static CObject* CreatePlayListFrameObject()
     {
         // MFC memory wrapper - calls new and then CWnd constructor
         void* ptr;
@@ -492,7 +492,7 @@ internal unsafe partial class Module1
         {
             if (ptr != null)
             {
-                var constructResult = dra((CPlayListFrame*)(newResult));
+                var constructResult = PlayListFrameInit((CPlayListFrame*)(newResult));
                 unwindException = true;
                 return (CObject*)constructResult;
             }
@@ -507,29 +507,29 @@ internal unsafe partial class Module1
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&cqc, // UnwindFunc is the code pointer
+                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
                     ptr);       // UnwindData will be passed to UnwindFunc
             }
         }
     }
-    internal static CRuntimeClass* dqx()
+    internal static CRuntimeClass* PlayListFrameGetBaseClass()
     {
-        return euy();
+        return CMDIChildWndClass();
     }
-    internal static AFX_MSGMAP* drd(CPlayListFrame* a)
+    internal static AFX_MSGMAP* PlayListFrameGetMessageMap(CPlayListFrame* a)
     {
-        return dre();
+        return PlayListFrameMessageMap();
     }
-    internal static void drl(CPlayListFrame* a)
+    internal static void PlayListFrameLoadPlayList(CPlayListFrame* a)
     {
-        dtf((CPlayListRightView*)eum((CSplitterWnd*)((nint)a + 240), 0, 1));
+        PlayListRightViewLoadPlayList((CPlayListRightView*)SplitterWndGetPane((CSplitterWnd*)((nint)a + 240), 0, 1));
     }
-    internal static void drk(CPlayListFrame* a)
+    internal static void PlayListFrameOpenInPfl(CPlayListFrame* a)
     {
-        dsy((CPlayListRightView*)eum((CSplitterWnd*)((nint)a + 240), 0, 1));
+        PlayListRightViewOpenInPfl((CPlayListRightView*)SplitterWndGetPane((CSplitterWnd*)((nint)a + 240), 0, 1));
     }
 
-    internal static CObject* drn()
+    internal static CObject* CreatePlayListLeftViewObject()
     {
         // MFC memory wrapper - calls new and then CWnd constructor
         void* ptr;
@@ -542,7 +542,7 @@ internal unsafe partial class Module1
         {
             if (ptr != null)
             {
-                var constructResult = drr((CPlayListLeftView*)(newResult));
+                var constructResult = PlayListLeftViewInit((CPlayListLeftView*)(newResult));
                 unwindException = true;
                 return (CObject*)constructResult;
             }
@@ -557,45 +557,45 @@ internal unsafe partial class Module1
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&cqc, // UnwindFunc is the code pointer
+                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
                     ptr);       // UnwindData will be passed to UnwindFunc
             }
         }
     }
-    internal static CRuntimeClass* dro()
+    internal static CRuntimeClass* PlayListLeftViewGetBaseClass()
     {
-        return cve();
+        return DigitalLeftViewClass();
     }
-    internal static AFX_MSGMAP* dru(CPlayListLeftView* a)
+    internal static AFX_MSGMAP* PlayListLeftViewGetMessageMap(CPlayListLeftView* a)
     {
-        return drv();
+        return PlayListLeftViewMessageMap();
     }
-    internal static void drw(CPlayListLeftView* a, CDC* pDC)
+    internal static void PlayListLeftViewOnDraw(CPlayListLeftView* a, CDC* pDC)
     {
         return;
     }
-    internal static void drz(CPlayListLeftView* a)
+    internal static void PlayListLeftViewOnSelChanged(CPlayListLeftView* a)
     {
         _TREEITEM* hItem;
         hItem = (_TREEITEM*)SendMessageA(a->m_hWnd, TVM_GETNEXTITEM, 9u, 0);
         if (hItem != null)
         {
-            typeTreeItem* item = euc((CTreeCtrl*)a, hItem);
+            typeTreeItem* item = TreeCtrlGetItemData((CTreeCtrl*)a, hItem);
             if (item != null)
             {
-                dst(a->m_pView, item->Type, item->ID);
+                PlayListRightViewShowPlayList(a->m_pView, item->Type, item->ID);
             }
         }
     }
-    internal static _TREEITEM* dsh(CTreeCtrl* a)
+    internal static _TREEITEM* TreeCtrlGetDropHilightItem(CTreeCtrl* a)
     {
         return (_TREEITEM*)SendMessageA(a->m_hWnd, TVM_GETNEXTITEM, 8u, default);
     }
-    internal static int dsi(CTreeCtrl* a, _TREEITEM* hItem)
+    internal static int TreeCtrlSelectDropTarget(CTreeCtrl* a, _TREEITEM* hItem)
     {
         return SendMessageA(a->m_hWnd, TVM_SELECTITEM, 8u, (int)hItem);
     }
-    internal static CObject* dsj()
+    internal static CObject* CreatePlayListRightViewObject()
     {
         // MFC memory wrapper - calls new and then CWnd constructor
         void* ptr;
@@ -608,7 +608,7 @@ internal unsafe partial class Module1
         {
             if (ptr != null)
             {
-                var constructResult = dsn((CPlayListRightView*)(newResult));
+                var constructResult = PlayListRightViewInit((CPlayListRightView*)(newResult));
                 unwindException = true;
                 return (CObject*)constructResult;
             }
@@ -623,37 +623,37 @@ internal unsafe partial class Module1
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&cqc, // UnwindFunc is the code pointer
+                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
                     ptr);       // UnwindData will be passed to UnwindFunc
             }
         }
     }
-    internal static CRuntimeClass* dsk()
+    internal static CRuntimeClass* PlayListRightViewGetBaseClass()
     {
-        return cve();
+        return DigitalLeftViewClass();
     }
-    internal static AFX_MSGMAP* dsq(CPlayListRightView* a)
+    internal static AFX_MSGMAP* PlayListRightViewGetMessageMap(CPlayListRightView* a)
     {
-        return dsr();
+        return PlayListRightViewMessageMap();
     }
-    internal static void dss(CPlayListRightView* a, CDC* pDC)
+    internal static void PlayListRightViewOnDraw(CPlayListRightView* a, CDC* pDC)
     {
         return;
     }
 
-    internal static void dtc(CPlayListRightView* a)
+    internal static void PlayListRightViewOnDoubleClick(CPlayListRightView* a)
     {
-        dsy((CPlayListRightView*)a);
+        PlayListRightViewOpenInPfl((CPlayListRightView*)a);
     }
-    internal static void dtg(CPlayListRightView* a, uint nChar, uint nRepCnt, uint nFlags)
+    internal static void PlayListRightViewOnKeyDown(CPlayListRightView* a, uint nChar, uint nRepCnt, uint nFlags)
     {
         if (nChar == 46u && a->m_iPos >= 1 && AfxMessageBox(8215u, 4u, uint.MaxValue) == 6)
         {
-            dtb(a);
+            PlayListRightViewRemoveItem(a);
         }
-        euz((CWnd*)a);
+        WndDefault((CWnd*)a);
     }
-    static internal double dtm(double f)
+    static internal double OleDateTimeDateFromDouble(double f)
     {
         double result;
         if (f >= 0d)
@@ -667,7 +667,7 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    static internal double dtn(double date)
+    static internal double OleDateTimeDoubleFromDate(double date)
     {
         double result;
         if (date >= 0d)
@@ -682,11 +682,11 @@ internal unsafe partial class Module1
         return result;
     }
 
-    static internal double dto(ATL.COleDateTimeSpan* a)
+    static internal double OleDateTimeSpanAsDouble(ATL.COleDateTimeSpan* a)
     {
         return a->m_dt;
     }
-    static internal void dtq(ATL.COleDateTimeSpan* a)
+    static internal void OleDateTimeSpanCheckRange(ATL.COleDateTimeSpan* a)
     {
         // The following conditions indicate an out-of-range span
        
@@ -695,7 +695,7 @@ internal unsafe partial class Module1
             a->m_status = ATL.COleDateTimeSpan.DateTimeSpanStatus.invalid;
         }
     }
-    static internal ATL.COleDateTimeSpan* dtr(ATL.COleDateTimeSpan* a, double dblSpanSrc)
+    static internal ATL.COleDateTimeSpan* OleDateTimeSpanInit(ATL.COleDateTimeSpan* a, double dblSpanSrc)
     {
         a->m_dt = dblSpanSrc;
         a->m_status = 0;
@@ -708,11 +708,11 @@ internal unsafe partial class Module1
         }
         return a;
     }
-    internal static void dts(CWnd* a, int bRedraw)
+    internal static void WndSetRedraw(CWnd* a, int bRedraw)
     {
         SendMessageA(a->m_hWnd, 0xBu, (uint)bRedraw, default);
     }
-    internal static HICON__* dtt(CWinApp* a, uint nIDResource)
+    internal static HICON__* WinAppLoadCursor(CWinApp* a, uint nIDResource)
     {
         ushort wResID = (ushort)nIDResource;  // Comply with MFC macro usage
         return LoadCursorA(AfxFindResourceHandle(wResID, RT_GROUP_CURSOR), wResID);
@@ -721,79 +721,79 @@ internal unsafe partial class Module1
     {
         return AfxGetModuleState()->m_pCurrentWinApp;
     }
-    internal static HICON__* dtt(CWinApp* a, sbyte* lpszResourceName)
+    internal static HICON__* WinAppLoadCursor(CWinApp* a, sbyte* lpszResourceName)
     {
         return LoadCursorA(AfxFindResourceHandle(lpszResourceName, RT_GROUP_CURSOR), lpszResourceName);
     }
-    internal static void dtw(CRadioStation* a, CDataExchange* pDX)
+    internal static void RadioStationDoDataExchange(CRadioStation* a, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1013, (CWnd*)((nint)a + 116));
     }
-    internal static AFX_MSGMAP* dtx(CRadioStation* a)
+    internal static AFX_MSGMAP* RadioStationGetMessageMap(CRadioStation* a)
     {
-        return dty();
+        return RadioStationMessageMap();
     }
-    internal static int duc(CListBox* a, int nSelect)
+    internal static int ListBoxSetCurSel(CListBox* a, int nSelect)
     {
         return SendMessageA(a->m_hWnd, 0x186u, (uint)nSelect, default);
     }
-    internal static int dud(CListBox* a)
+    internal static int ListBoxGetCount(CListBox* a)
     {
         return SendMessageA(a->m_hWnd, 0x18Bu, 0, default);
     }
-    internal static int due(CListBox* a, int nIndex, uint dwItemData)
+    internal static int ListBoxSetItemData(CListBox* a, int nIndex, uint dwItemData)
     {
         return SendMessageA(a->m_hWnd, 0x19Au, (uint)nIndex, (int)dwItemData);
     }
-    internal static int duf(CListBox* a, sbyte* lpszItem)
+    internal static int ListBoxAddString(CListBox* a, sbyte* lpszItem)
     {
         return SendMessageA(a->m_hWnd, 0x180u, 0, (int)lpszItem);
     }
-    internal static uint dug(CListBox* a, int nIndex)
+    internal static uint ListBoxGetItemData(CListBox* a, int nIndex)
     {
         return (uint)SendMessageA(a->m_hWnd, 0x199u, (uint)nIndex, default);
     }
-    internal static int duh(CListBox* a)
+    internal static int ListBoxGetCurSel(CListBox* a)
     {
         return SendMessageA(a->m_hWnd, 0x188u, 0, default);
     }
-    internal static tWAVEFORMATEX* duk(CWaveFile* a)
+    internal static tWAVEFORMATEX* WaveFileGetFormat(CWaveFile* a)
     {
         return a->m_pwfx;
     }
-    internal static AFX_MSGMAP* duo(CRecorder* a)
+    internal static AFX_MSGMAP* RecorderGetMessageMap(CRecorder* a)
     {
-        return dup();
+        return RecorderMessageMap();
     }
-    internal static int dvk(CRecorder* a, uint wParam, int lParam)
+    internal static int RecorderOnRecorderMessage(CRecorder* a, uint wParam, int lParam)
     {
         uint handle = *(uint*)((nint)a + 120);
         if (handle != 0u)
         {
-            cov(handle, (uint)lParam);
+            AudioStreamNotify(handle, (uint)lParam);
         }
         return 0;
     }
 
-    internal static int dvm(CRecorder* a, tagMSG* pMsg)
+    internal static int RecorderPreTranslateMessage(CRecorder* a, tagMSG* pMsg)
     {
-        return ezw((CWnd*)a, pMsg) != 0
+        return WndPreTranslateInput((CWnd*)a, pMsg) != 0
             ? 1
-            : ezy((CWnd*)a, pMsg);
+            : WndPreTranslateMessage((CWnd*)a, pMsg);
     }
-    internal static void dvn(CWnd* a, uint nIDEvent)
+    internal static void WndOnTimer(CWnd* a, uint nIDEvent)
     {
-        euz((CWnd*)a);
+        WndDefault((CWnd*)a);
     }
-    internal static void dvo(CButton* a, int nCheck)
+    internal static void ButtonSetCheck(CButton* a, int nCheck)
     {
         SendMessageA(a->m_hWnd, 0xF1u, (uint)nCheck, default);
     }
-    internal static uint dvp(CMenu* a, uint nID, uint nFlags)
+    internal static uint MenuGetMenuState(CMenu* a, uint nID, uint nFlags)
     {
         return GetMenuState(a->m_hMenu, nID, nFlags);
     }
-    internal static CObject* dvs()
+    internal static CObject* CreateRecordingsFrameObject()
     {
         // MFC memory wrapper - calls new and then CWnd constructor
         void* ptr;
@@ -806,7 +806,7 @@ internal unsafe partial class Module1
         {
             if (ptr != null)
             {
-                var constructResult = dvw((CRecordingsFrame*)(newResult));
+                var constructResult = RecordingsFrameInit((CRecordingsFrame*)(newResult));
                 unwindException = true;
                 return (CObject*)constructResult;
             }
@@ -821,34 +821,34 @@ internal unsafe partial class Module1
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&cqc, // UnwindFunc is the code pointer
+                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
                     ptr);       // UnwindData will be passed to UnwindFunc
             }
         }
     }
-    internal static CRuntimeClass* dvt()
+    internal static CRuntimeClass* RecordingsFrameGetBaseClass()
     {
-        return euy();
+        return CMDIChildWndClass();
     }
-    internal static AFX_MSGMAP* dvz(CRecordingsFrame* a)
+    internal static AFX_MSGMAP* RecordingsFrameGetMessageMap(CRecordingsFrame* a)
     {
-        return dwa();
-    }
-
-    internal static void dwd(CRecordingsFrame* a)
-    {
-        dww((CRecordingsLeftView*)eum((CSplitterWnd*)((nint)a + 240), 0, 0));
-    }
-    internal static void dwg(CRecordingsFrame* a)
-    {
-        dxd((CRecordingsLeftView*)eum((CSplitterWnd*)((nint)a + 240), 0, 0));
-    }
-    internal static void dwf(CRecordingsFrame* a)
-    {
-        dxb((CRecordingsLeftView*)eum((CSplitterWnd*)((nint)a + 240), 0, 0));
+        return RecordingsFrameMessageMap();
     }
 
-    internal static CObject* dwh()
+    internal static void RecordingsFrameNewTask(CRecordingsFrame* a)
+    {
+        RecordingsLeftViewNewTask((CRecordingsLeftView*)SplitterWndGetPane((CSplitterWnd*)((nint)a + 240), 0, 0));
+    }
+    internal static void RecordingsFrameEditTask(CRecordingsFrame* a)
+    {
+        RecordingsLeftViewEditTask((CRecordingsLeftView*)SplitterWndGetPane((CSplitterWnd*)((nint)a + 240), 0, 0));
+    }
+    internal static void RecordingsFrameDeleteTask(CRecordingsFrame* a)
+    {
+        RecordingsLeftViewDeleteTask((CRecordingsLeftView*)SplitterWndGetPane((CSplitterWnd*)((nint)a + 240), 0, 0));
+    }
+
+    internal static CObject* CreateRecordingsLeftViewObject()
     {
         // MFC memory wrapper - calls new and then CWnd constructor
         void* ptr;
@@ -861,7 +861,7 @@ internal unsafe partial class Module1
         {
             if (ptr != null)
             {
-                var constructResult = dwl((CRecordingsLeftView*)newResult);
+                var constructResult = RecordingsLeftViewInit((CRecordingsLeftView*)newResult);
                 unwindException = true;
                 return (CObject*)constructResult;
             }
@@ -876,25 +876,25 @@ internal unsafe partial class Module1
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&cqc, // UnwindFunc is the code pointer
+                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
                     ptr);       // UnwindData will be passed to UnwindFunc
             }
         }
     }
-    internal static CRuntimeClass* dwi()
+    internal static CRuntimeClass* RecordingsLeftViewGetBaseClass()
     {
-        return cve();
+        return DigitalLeftViewClass();
     }
-    internal static AFX_MSGMAP* dwo(CRecordingsLeftView* a)
+    internal static AFX_MSGMAP* RecordingsLeftViewGetMessageMap(CRecordingsLeftView* a)
     {
-        return dwp();
+        return RecordingsLeftViewMessageMap();
     }
-    internal static void dwq(CRecordingsLeftView* a, CDC* pDC)
+    internal static void RecordingsLeftViewOnDraw(CRecordingsLeftView* a, CDC* pDC)
     {
         return;
     }
 
-    internal static void dxh(CRecordingTask* a, CDataExchange* pDX)
+    internal static void RecordingTaskDoDataExchange(CRecordingTask* a, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1055, (CWnd*)((nint)a + 124));
         DDX_CBIndex(pDX, 1055, (int*)((nint)a + 208));
@@ -903,111 +903,111 @@ internal unsafe partial class Module1
   
         DDX_Text(pDX, 1054, (ATL.ac*)((nint)a + 228));
      }
-    internal static void dxn(CRecordingTask* a)
+    internal static void RecordingTaskOnOK(CRecordingTask* a)
     {
-        euf((CWnd*)a, 1);
-        if (a->m_bActive != 0 && esx((ATL.ca*)((nint)a + 228)) != 0)
+        WndUpdateData((CWnd*)a, 1);
+        if (a->m_bActive != 0 && CStringGetLength((ATL.ca*)((nint)a + 228)) != 0)
         {
-            eud((CDialog*)(a));
+            DialogOnOK((CDialog*)(a));
         }
     }
-    internal static AFX_MSGMAP* dxi(CRecordingTask* a)
+    internal static AFX_MSGMAP* RecordingTaskGetMessageMap(CRecordingTask* a)
     {
-        return dxj();
+        return RecordingTaskMessageMap();
     }
     internal static CRuntimeClass* dxo()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* dxy()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* dzm()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* dzu()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* dyg()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* dyo()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* dyw()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* dze()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* eac()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* eal()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* eat()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ebb()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ebj()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ebr()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ebz()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ech()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ecp()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ecx()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* edf()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* edn()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* edv()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* eed()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* eel()
     {
-        return fab();
+        return CRecordsetClass();
     }
-    internal static void dxw(CRecordset* a, short nRetCode, void* hstmt)
+    internal static void RecordsetThrowDBException(CRecordset* a, short nRetCode, void* hstmt)
     {
         void* statement;
 
@@ -1021,86 +1021,86 @@ internal unsafe partial class Module1
         }
         AfxThrowDBException(nRetCode, *(CDatabase**)((nint)a + 8), statement);
     }
-    internal static void dxx(CFieldExchange* a, uint nFieldType)
+    internal static void FieldExchangeSetFieldType(CFieldExchange* a, uint nFieldType)
     {
         a->m_nOperation = (int)nFieldType;
     }
 
-    internal static ATL.CTime* eet(ATL.CTime* a)
+    internal static ATL.CTime* TimeGetCurrentTime(ATL.CTime* a)
     {
         _time64(&a->m_time);
         return a;
     }
-    internal static ATL.CTime* cpu(ATL.CTime* a)
+    internal static ATL.CTime* TimeInit(ATL.CTime* a)
     {
         a->m_time = 0;
         return a;
     }
     internal static CRuntimeClass* eeu()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* efc()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* efl()
     {
-        return fab(); 
+        return CRecordsetClass(); 
     }
     internal static CRuntimeClass* eft()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* egb()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* egj()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* egr()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* eha()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ehi()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ehq()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ehy()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* eig()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* eio()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* eix()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ejg()
     {
-        return fab();
+        return CRecordsetClass();
     }
     internal static CRuntimeClass* ejp()
     {
-        return fab();
+        return CRecordsetClass();
     }
-    internal static ATL.CComBSTR* ekb(
+    internal static ATL.CComBSTR* ComBstrInit(
         ATL.CComBSTR* a,
         ATL.CComBSTR* src)
     {
@@ -1114,11 +1114,11 @@ internal unsafe partial class Module1
         a->m_str = m_str;
         if (src->m_str != null && m_str == null)
         {
-            cqe(-2147024882);
+            AtlThrowImpl(-2147024882);
         }
         return a;
     }
-    internal static char* ekc(ATL.CComBSTR* a)
+    internal static char* ComBstrCopy(ATL.CComBSTR* a)
     {
         char* result;
         if (a->m_str == null)
@@ -1131,11 +1131,11 @@ internal unsafe partial class Module1
         }
         return result;
     }
-    internal static bool ekd(ATL.CComBSTR* a)
+    internal static bool ComBstrIsNull(ATL.CComBSTR* a)
     {
         return a->m_str == null;
     }
-    internal static ATL.CComVariant* elk(
+    internal static ATL.CComVariant* ComVariantInit(
         ATL.CComVariant* a,
         ATL.CComVariant* varSrc)
     {
@@ -1146,15 +1146,15 @@ internal unsafe partial class Module1
         {
             a->vt = 10;
             a->lVal = hr;
-            cqe(hr);
+            AtlThrowImpl(hr);
         }
         return a;
     }
-    internal static int ell(ATL.CComVariant* a, tagVARIANT* pSrc)
+    internal static int ComVariantCopy(ATL.CComVariant* a, tagVARIANT* pSrc)
     {
         return VariantCopy((tagVARIANT*)a, pSrc);
     }
-    internal static void elm(ATL.CComVariant* a, tagVARIANT* pSrc)
+    internal static void ComVariantInternalCopy(ATL.CComVariant* a, tagVARIANT* pSrc)
     {
         int hr;
 
@@ -1163,10 +1163,10 @@ internal unsafe partial class Module1
         {
             a->vt = 10;
             a->lVal = hr;
-            cqe(hr);
+            AtlThrowImpl(hr);
         }
     }
-    internal static ATL.CFileTimeSpan* eln(
+    internal static ATL.CFileTimeSpan* FileTimeSpanInit(
         ATL.CFileTimeSpan* a,
         ATL.CFileTimeSpan* span)
     {
@@ -1177,16 +1177,16 @@ internal unsafe partial class Module1
     {
         return 0;
     }
-    internal static CArchive* elo(CArchive* a, CArchive* arSrc)
+    internal static CArchive* ArchiveInit(CArchive* a, CArchive* arSrc)
     {
-        esv((ATL.ac*)((nint)a+20));
+        CStringInit((ATL.ac*)((nint)a+20));
         return a;
     }
-    internal static CDumpContext* elp(CDumpContext* a, CDumpContext* dcSrc)
+    internal static CDumpContext* DumpContextInit(CDumpContext* a, CDumpContext* dcSrc)
     {
         return a;
     }
-    internal static Gdiplus.RectF* dna(Gdiplus.RectF* a)
+    internal static Gdiplus.RectF* RectFInit(Gdiplus.RectF* a)
     {
         a->height = 0.0f;
         a->width = 0.0f;
@@ -1194,24 +1194,24 @@ internal unsafe partial class Module1
         a->x = 0.0f;
         return a;
     } 
-    static internal void emb(Gdiplus.RectF *a, float dx, float dy)
+    static internal void RectFInflate(Gdiplus.RectF *a, float dx, float dy)
     {
         a->x = (float)((double)a->x - dx);
         a->y = (float)((double)a->y - dy);
         a->width = (float)(dx * 2.0 + (double)a->width);
         a->height = (float)(dy * 2.0 + (double)a->height);
     }
-    internal static Gdiplus.StringFormat* cns(Gdiplus.StringFormat* a, int formatFlags, ushort language)
+    internal static Gdiplus.StringFormat* StringFormatInit(Gdiplus.StringFormat* a, int formatFlags, ushort language)
     {
         a->nativeStringFormat = default;
         a->lastError = GdipCreateStringFormat(formatFlags, language, &a->nativeStringFormat);
         return a;
     }
-    internal static void emc(Gdiplus.StringFormat* a)
+    internal static void StringFormatRelease(Gdiplus.StringFormat* a)
     {
         GdipDeleteStringFormat(a->nativeStringFormat);
     }
-    internal static Gdiplus.Status emd(Gdiplus.StringFormat* a, Gdiplus.StringAlignment align)
+    internal static Gdiplus.Status StringFormatSetAlignment(Gdiplus.StringFormat* a, Gdiplus.StringAlignment align)
     {
         Gdiplus.Status result;
         Gdiplus.Status status = GdipSetStringFormatAlign(
