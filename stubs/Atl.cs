@@ -5,8 +5,8 @@ using System.Text;
 
 namespace ATL
 {
-    [StructLayout(LayoutKind.Sequential)] internal struct ac { public int m_pszData; }
-    [StructLayout(LayoutKind.Sequential)] internal struct ca { public int m_pszData; }
+    [StructLayout(LayoutKind.Sequential)] internal struct CStringT { public int m_pszData; }
+    [StructLayout(LayoutKind.Sequential)] internal struct CSimpleStringT { public int m_pszData; }
     [StructLayout(LayoutKind.Sequential)] internal struct IAtlStringMgr { public int p; }
 }
 
@@ -24,35 +24,35 @@ internal unsafe partial class Module1
 
     internal static string AnsiString(sbyte* p) => p == null ? "" : Encoding.Latin1.GetString((byte*)p, new ReadOnlySpan<byte>(p, int.MaxValue).IndexOf((byte)0));
 
-    internal static void CStringSet(ATL.ac* s, string v)
+    internal static void CStringSet(ATL.CStringT* s, string v)
     {
         delete((void*)s->m_pszData);
         s->m_pszData = (int)ArenaString(v);
     }
 
-    internal static string CStringGet(ATL.ac* s) => AnsiString((sbyte*)s->m_pszData);
+    internal static string CStringGet(ATL.CStringT* s) => AnsiString((sbyte*)s->m_pszData);
 
-    internal static ATL.ac* CStringInit(ATL.ac* a)
+    internal static ATL.CStringT* CStringInit(ATL.CStringT* a)
     {
         a->m_pszData = (int)ArenaString("");
         return a;
     }
 
-    internal static void CStringRelease(ATL.ac* a)
+    internal static void CStringRelease(ATL.CStringT* a)
     {
         delete((void*)a->m_pszData);
         a->m_pszData = 0;
     }
 
-    internal static sbyte* CStringAsPointer(ATL.ca* a) => (sbyte*)(a->m_pszData == 0 ? (int)ArenaString("") : a->m_pszData);
+    internal static sbyte* CStringAsPointer(ATL.CSimpleStringT* a) => (sbyte*)(a->m_pszData == 0 ? (int)ArenaString("") : a->m_pszData);
 
-    internal static sbyte* CStringGetString(ATL.ca* a) => CStringAsPointer(a);
+    internal static sbyte* CStringGetString(ATL.CSimpleStringT* a) => CStringAsPointer(a);
 
-    internal static int CStringGetLength(ATL.ca* a) => CStringGet((ATL.ac*)a).Length;
+    internal static int CStringGetLength(ATL.CSimpleStringT* a) => CStringGet((ATL.CStringT*)a).Length;
 
-    internal static int CStringCompare(ATL.ac* a, sbyte* psz) => Math.Sign(string.CompareOrdinal(CStringGet(a), AnsiString(psz)));
+    internal static int CStringCompare(ATL.CStringT* a, sbyte* psz) => Math.Sign(string.CompareOrdinal(CStringGet(a), AnsiString(psz)));
 
-    internal static ATL.ac* CStringTrim(ATL.ac* a)
+    internal static ATL.CStringT* CStringTrim(ATL.CStringT* a)
     {
         CStringSet(a, CStringGet(a).Trim(' ', '\t', '\r', '\n'));
         return a;

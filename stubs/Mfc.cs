@@ -523,11 +523,11 @@ internal unsafe partial class Module1
         w.obj = (nint)rControl;
     }
 
-    internal static void DDX_Text(CDataExchange* pDX, int nIDC, ATL.ac* value)
+    internal static void DDX_Text(CDataExchange* pDX, int nIDC, ATL.CStringT* value)
     {
         var w = DlgItem(pDX, nIDC);
         if (pDX->m_bSaveAndValidate != 0) CStringSet(value, w.text);
-        else SendMessageA(w.h, 12, 0, CStringAsPointer((ATL.ca*)value));
+        else SendMessageA(w.h, 12, 0, CStringAsPointer((ATL.CSimpleStringT*)value));
     }
 
     internal static void DDX_Check(CDataExchange* pDX, int nIDC, int* value)
@@ -546,7 +546,7 @@ internal unsafe partial class Module1
         else SendMessageA(w.h, 334, (uint)*index, 0);
     }
 
-    internal static void DDX_CBString(CDataExchange* pDX, int nIDC, ATL.ac* value)
+    internal static void DDX_CBString(CDataExchange* pDX, int nIDC, ATL.CStringT* value)
     {
         var w = DlgItem(pDX, nIDC);
         if (pDX->m_bSaveAndValidate != 0) CStringSet(value, w.text);

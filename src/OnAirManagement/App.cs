@@ -176,7 +176,7 @@ internal unsafe partial class Module1
 
     static void TreeAddFromDialog(CTreeCtrl* a, CDialog* dlg, uint nIDTemplate, int nameOffset)
     {
-        if (DialogDoModal(dlg, nIDTemplate) == 1) TreeCtrlSetItemData(a, TreeCtrlInsertItem(a, CStringAsPointer((ATL.ca*)((nint)dlg + nameOffset)), 0, 0, (_TREEITEM*)-65536, (_TREEITEM*)-65534), (uint)dlg);
+        if (DialogDoModal(dlg, nIDTemplate) == 1) TreeCtrlSetItemData(a, TreeCtrlInsertItem(a, CStringAsPointer((ATL.CSimpleStringT*)((nint)dlg + nameOffset)), 0, 0, (_TREEITEM*)-65536, (_TREEITEM*)-65534), (uint)dlg);
         else delete(dlg);
     }
 
@@ -192,8 +192,8 @@ internal unsafe partial class Module1
         _TREEITEM* item = TreeCtrlGetSelectedItem((CTreeCtrl*)a);
         if (item == null) return;
         var dlg = NewDialog(BlockDetailClass());
-        CStringSet((ATL.ac*)((nint)dlg + 136), TreeItemText((CTreeCtrl*)a, item));
-        if (DialogDoModal(dlg, IDD_BLOCKDETAIL) == 1) TreeCtrlSetItemText((CTreeCtrl*)a, item, CStringAsPointer((ATL.ca*)((nint)dlg + 136)));
+        CStringSet((ATL.CStringT*)((nint)dlg + 136), TreeItemText((CTreeCtrl*)a, item));
+        if (DialogDoModal(dlg, IDD_BLOCKDETAIL) == 1) TreeCtrlSetItemText((CTreeCtrl*)a, item, CStringAsPointer((ATL.CSimpleStringT*)((nint)dlg + 136)));
         delete(dlg);
     }
 
@@ -333,7 +333,7 @@ internal unsafe partial class Module1
         _TREEITEM* item = TreeCtrlGetSelectedItem((CTreeCtrl*)a);
         if (item == null) return;
         var dlg = (CDialog*)TreeCtrlGetItemData((CTreeCtrl*)a, item);
-        if (DialogDoModal(dlg, IDD_RECORDINGTASK) == 1) TreeCtrlSetItemText((CTreeCtrl*)a, item, CStringAsPointer((ATL.ca*)((nint)dlg + 228)));
+        if (DialogDoModal(dlg, IDD_RECORDINGTASK) == 1) TreeCtrlSetItemText((CTreeCtrl*)a, item, CStringAsPointer((ATL.CSimpleStringT*)((nint)dlg + 228)));
     }
 
     internal static void RecordingsLeftViewDeleteTask(CRecordingsLeftView* a)

@@ -21,7 +21,7 @@ internal struct tWAVEFORMATEX
 
 [StructLayout(LayoutKind.Explicit, Size = 48)] internal struct CWinThread { }
 
-internal struct tPermissions { internal ATL.ac _fname; }
+internal struct tPermissions { internal ATL.CStringT _fname; }
 
 internal unsafe partial class Module1
 {

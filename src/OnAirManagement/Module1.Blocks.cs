@@ -152,13 +152,13 @@ internal partial class Module1
 
     internal static unsafe AUDIOCONVERTIONSTREAM* ConversionStreamInit(AUDIOCONVERTIONSTREAM* self)
     {
-        CStringInit((ATL.ac*)((nint)self + 120));
+        CStringInit((ATL.CStringT*)((nint)self + 120));
         return self;
     }
 
     internal static unsafe void ConversionStreamRelease(AUDIOCONVERTIONSTREAM* self)
     {
-        CStringRelease((ATL.ac*)((nint)self + 120));
+        CStringRelease((ATL.CStringT*)((nint)self + 120));
     }
 
     internal static unsafe void* WaveFileReleaseAndDelete(CWaveFile* self, uint flags)
@@ -189,7 +189,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CStringEquals(ATL.ac* str1, sbyte* psz2)
+    internal static unsafe bool CStringEquals(ATL.CStringT* str1, sbyte* psz2)
     {
         return CStringCompare(str1, psz2) == 0;
     }
@@ -275,7 +275,7 @@ internal partial class Module1
         DDX_DateTimeCtrl(pDX, 1054, (ATL.COleDateTime*)((nint)self + 116));
         DDX_Check(pDX, 1013, (int*)((nint)self + 128));
         DDX_Check(pDX, 1009, (int*)((nint)self + 132));
-        DDX_Text(pDX, 1000, (ATL.ac*)((nint)self + 136));
+        DDX_Text(pDX, 1000, (ATL.CStringT*)((nint)self + 136));
         DDX_Check(pDX, 1014, (int*)((nint)self + 140));
         DDX_DateTimeCtrl(pDX, 1053, (ATL.COleDateTime*)((nint)self + 144));
         DDX_Check(pDX, 1008, (int*)((nint)self + 156));
@@ -321,7 +321,7 @@ internal partial class Module1
         DDX_Control(pDX, 1020, (CWnd*)((nint)self + 200));
         DDX_Check(pDX, 1013, (int*)((nint)self + 284));
         DDX_Check(pDX, 1009, (int*)((nint)self + 288));
-        DDX_Text(pDX, 1000, (ATL.ac*)((nint)self + 292));
+        DDX_Text(pDX, 1000, (ATL.CStringT*)((nint)self + 292));
         DDX_CBIndex(pDX, 1016, (int*)((nint)self + 296));
         DDX_Check(pDX, 1010, (int*)((nint)self + 300));
         DDX_DateTimeCtrl(pDX, 1015, (ATL.COleDateTime*)((nint)self + 304));
@@ -341,8 +341,8 @@ internal partial class Module1
     {
         WndUpdateData((CWnd*)self, 1);
         CBlocks* ptr = (CBlocks*)((nint)self + 292);
-        CStringTrim((ATL.ac*)ptr);
-        if (CStringGetLength((ATL.ca*)ptr) != 0
+        CStringTrim((ATL.CStringT*)ptr);
+        if (CStringGetLength((ATL.CSimpleStringT*)ptr) != 0
             && (*(int*)((nint)self + 320) != 0 || *(int*)((nint)self + 300) != 0 || *(int*)((nint)self + 288) != 0 || *(int*)((nint)self + 328) != 0 || *(int*)((nint)self + 316) != 0 || *(int*)((nint)self + 284) != 0 || *(int*)((nint)self + 324) != 0)
             && *(int*)((nint)self + 296) != -1)
         {
@@ -427,9 +427,9 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CStringNotEquals(ATL.ac* str1, ATL.ac* str2)
+    internal static unsafe bool CStringNotEquals(ATL.CStringT* str1, ATL.CStringT* str2)
     {
-        return CStringCompare(str1, CStringAsPointer((ATL.ca*)str2)) != 0;
+        return CStringCompare(str1, CStringAsPointer((ATL.CSimpleStringT*)str2)) != 0;
     }
 
     internal static unsafe CRect* RectInit(CRect* self, int l, int t, int r, int b)
@@ -918,15 +918,15 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CStringEquals(ATL.ac* str1, ATL.ac* str2)
+    internal static unsafe bool CStringEquals(ATL.CStringT* str1, ATL.CStringT* str2)
     {
-        return CStringCompare(str1, CStringAsPointer((ATL.ca*)str2)) == 0;
+        return CStringCompare(str1, CStringAsPointer((ATL.CSimpleStringT*)str2)) == 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CStringGreaterOrEqual(ATL.ac* str1, ATL.ac* str2)
+    internal static unsafe bool CStringGreaterOrEqual(ATL.CStringT* str1, ATL.CStringT* str2)
     {
-        return CStringCompare(str1, CStringAsPointer((ATL.ca*)str2)) >= 0;
+        return CStringCompare(str1, CStringAsPointer((ATL.CSimpleStringT*)str2)) >= 0;
     }
 
     internal static unsafe int TreeCtrlSelectItem(CTreeCtrl* self, _TREEITEM* hItem)

@@ -38,13 +38,13 @@ internal partial class Module1
             CDllIsolationWrapperBase* moduleName;
 
             moduleName = (CDllIsolationWrapperBase*)((nint)a + 12);
-            handle = GetModuleHandleA(CStringGetString((ATL.ca*)moduleName));
+            handle = GetModuleHandleA(CStringGetString((ATL.CSimpleStringT*)moduleName));
 
             *(int*)((nint)a + 4) = (int)handle;
 
             if (handle == null)
             {
-                library = LoadLibraryA(CStringGetString((ATL.ca*)moduleName));
+                library = LoadLibraryA(CStringGetString((ATL.CSimpleStringT*)moduleName));
 
                 *(int*)((nint)a + 4) = (int)library;
 
@@ -368,7 +368,7 @@ internal partial class Module1
         {
             CStringTrim(&a->_dateadd);
 
-            if (CStringGetLength((ATL.ca*)&a->_dateadd) != 0 && a->_catid != 0 && CStringGetLength((ATL.ca*)&a->_name) != 0)
+            if (CStringGetLength((ATL.CSimpleStringT*)&a->_dateadd) != 0 && a->_catid != 0 && CStringGetLength((ATL.CSimpleStringT*)&a->_name) != 0)
             {
                 DialogOnOK((CDialog*)a);
             }

@@ -898,15 +898,15 @@ internal unsafe partial class Module1
     {
         DDX_Control(pDX, 1055, (CWnd*)((nint)a + 124));
         DDX_CBIndex(pDX, 1055, (int*)((nint)a + 208));
-        DDX_Text(pDX, 1057, (ATL.ac*)((nint)a + 212));
+        DDX_Text(pDX, 1057, (ATL.CStringT*)((nint)a + 212));
         DDX_DateTimeCtrl(pDX, 1056, (ATL.COleDateTime*)((nint)a + 216));
   
-        DDX_Text(pDX, 1054, (ATL.ac*)((nint)a + 228));
+        DDX_Text(pDX, 1054, (ATL.CStringT*)((nint)a + 228));
      }
     internal static void RecordingTaskOnOK(CRecordingTask* a)
     {
         WndUpdateData((CWnd*)a, 1);
-        if (a->m_bActive != 0 && CStringGetLength((ATL.ca*)((nint)a + 228)) != 0)
+        if (a->m_bActive != 0 && CStringGetLength((ATL.CSimpleStringT*)((nint)a + 228)) != 0)
         {
             DialogOnOK((CDialog*)(a));
         }
@@ -1179,7 +1179,7 @@ internal unsafe partial class Module1
     }
     internal static CArchive* ArchiveInit(CArchive* a, CArchive* arSrc)
     {
-        CStringInit((ATL.ac*)((nint)a+20));
+        CStringInit((ATL.CStringT*)((nint)a+20));
         return a;
     }
     internal static CDumpContext* DumpContextInit(CDumpContext* a, CDumpContext* dcSrc)

@@ -12,7 +12,7 @@ public unsafe class HelperTests
     const Status Bad = Status.InvalidParameter;
     static sbyte* A(string s) => M.ArenaString(s);
     static T* New<T>() where T : unmanaged => (T*)M.@new((uint)sizeof(T));
-    static ATL.ac* Str(string s) { var c = New<ATL.ac>(); M.CStringSet(c, s); return c; }
+    static ATL.CStringT* Str(string s) { var c = New<ATL.CStringT>(); M.CStringSet(c, s); return c; }
     static char* Bstr(string s) { fixed (char* p = s) return M.SysAllocStringByteLen((sbyte*)p, (uint)s.Length * 2); }
     static string Read(char* b) => new string(b, 0, (int)M.SysStringByteLen(b) / 2);
     static (Type kind, object state) Gdip(void* h) => M.gdip[*(int*)h];
@@ -209,7 +209,7 @@ public unsafe class HelperTests
     static HINSTANCE__* Isolated(string name, out byte loaded)
     {
         var w = (CDllIsolationWrapperBase*)M.@new(16);
-        M.CStringSet((ATL.ac*)((nint)w + 12), name);
+        M.CStringSet((ATL.CStringT*)((nint)w + 12), name);
         var h = M.GetIsolatedModule(w);
         loaded = *(byte*)((nint)w + 8);
         return h;
@@ -260,7 +260,7 @@ public unsafe class HelperTests
     [Fact] public void ConversionStreamHoldsCString()
     {
         var s = M.ConversionStreamInit((AUDIOCONVERTIONSTREAM*)M.@new(124));
-        Assert.Equal("", M.CStringGet((ATL.ac*)((nint)s + 120)));
+        Assert.Equal("", M.CStringGet((ATL.CStringT*)((nint)s + 120)));
         M.ConversionStreamRelease(s);
         Assert.Equal(0, *(int*)((nint)s + 120));
     }
@@ -287,5 +287,5 @@ public unsafe class HelperTests
         Assert.Equal(0, p->_fname.m_pszData);
     }
 
-    [Fact] public void ArchiveCopyStartsItsCString() { var a = (CArchive*)M.@new(28); M.ArchiveInit(a, a); Assert.Equal("", M.CStringGet((ATL.ac*)((nint)a + 20))); }
+    [Fact] public void ArchiveCopyStartsItsCString() { var a = (CArchive*)M.@new(28); M.ArchiveInit(a, a); Assert.Equal("", M.CStringGet((ATL.CStringT*)((nint)a + 20))); }
 }
