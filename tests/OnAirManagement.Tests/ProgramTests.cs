@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading;
 using Xunit;
 
-public unsafe class JobTests
+public unsafe class ProgramTests
 {
     sealed class Script(object[] steps) : TextReader
     {
