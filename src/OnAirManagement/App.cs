@@ -149,10 +149,10 @@ internal unsafe partial class Module1
         {
             var lv = new tagLVITEMA { mask = 1, iItem = i, pszText = text, cchTextMax = 256 };
             ListCtrlGetItem(list, &lv);
-            string[] p = AnsiString(text).Split(' ', 2);
+            string[] parts = AnsiString(text).Split(' ', 2);
             var item = BlockItemInit((typeBlockItem*)@new(60));
-            *(ushort*)((nint)item + 4) = ushort.Parse(p[0]);
-            lv = new tagLVITEMA { mask = 5, iItem = i, pszText = ArenaString(p[1]), lParam = (int)item };
+            *(ushort*)((nint)item + 4) = ushort.Parse(parts[0]);
+            lv = new tagLVITEMA { mask = 5, iItem = i, pszText = ArenaString(parts[1]), lParam = (int)item };
             ListCtrlSetItem(list, &lv);
         }
         return 1;
@@ -317,8 +317,7 @@ internal unsafe partial class Module1
         item->ID = s_playLists.Count - 1;
         item->Type = TYPE_PLAYLIST;
         var left = (CTreeCtrl*)SplitterWndGetPane((CSplitterWnd*)WndFromHandle(GetParent(*(HWND__**)((nint)a + 32))), 0, 0);
-        _TREEITEM* h = TreeCtrlInsertItem(left, 39u, ArenaString(Path.GetFileNameWithoutExtension(file)), 0, 0, 0u, 0u, (int)item, (_TREEITEM*)-65536, (_TREEITEM*)-65534);
-        TreeCtrlSelectItem(left, h);
+        TreeCtrlSelectItem(left, TreeCtrlInsertItem(left, 39u, ArenaString(Path.GetFileNameWithoutExtension(file)), 0, 0, 0u, 0u, (int)item, (_TREEITEM*)-65536, (_TREEITEM*)-65534));
     }
 
     internal static void RecordingsLeftViewNewTask(CRecordingsLeftView* a)
@@ -340,7 +339,7 @@ internal unsafe partial class Module1
     {
         _TREEITEM* item = TreeCtrlGetSelectedItem((CTreeCtrl*)a);
         if (item == null) return;
-        var dlg = TreeCtrlGetItemData((CTreeCtrl*)a, item);
+        var dlg = (CDialog*)TreeCtrlGetItemData((CTreeCtrl*)a, item);
         TreeCtrlDeleteItem((CTreeCtrl*)a, item);
         delete(dlg);
     }

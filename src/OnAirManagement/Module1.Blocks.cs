@@ -59,8 +59,7 @@ internal partial class Module1
     internal static unsafe Gdiplus.Pen* PenInit(Gdiplus.Pen* self, Gdiplus.Color* color, float width)
     {
         *(int*)self = 0;
-        uint color2 = (uint)(*(int*)color);
-        *(int*)((nint)self + 4) = (int)GdipCreatePen1(color2, width, (Gdiplus.Unit)0, (Gdiplus.GpPen**)self);
+        *(int*)((nint)self + 4) = (int)GdipCreatePen1((uint)(*(int*)color), width, (Gdiplus.Unit)0, (Gdiplus.GpPen**)self);
         return self;
     }
 
@@ -99,35 +98,22 @@ internal partial class Module1
 
     internal static unsafe Gdiplus.Status GraphicsDrawLine(Gdiplus.Graphics* self, Gdiplus.Pen* pen, float x1, float y1, float x2, float y2)
     {
-        Gdiplus.Status result;
         Gdiplus.Status status = GdipDrawLine(*(int*)self, *(int*)pen, x1, y1, x2, y2);
         if (status != 0)
         {
             *(int*)((nint)self + 4) = (int)status;
-            result = status;
         }
-        else
-        {
-            result = (Gdiplus.Status)0;
-        }
-        return result;
+        return status;
     }
 
     internal static unsafe Gdiplus.Status GraphicsClear(Gdiplus.Graphics* self, Gdiplus.Color* color)
     {
-        Gdiplus.Status result;
-        uint color2 = (uint)(*(int*)color);
-        Gdiplus.Status status = GdipGraphicsClear(*(int*)self, color2);
+        Gdiplus.Status status = GdipGraphicsClear(*(int*)self, (uint)(*(int*)color));
         if (status != 0)
         {
             *(int*)((nint)self + 4) = (int)status;
-            result = status;
         }
-        else
-        {
-            result = (Gdiplus.Status)0;
-        }
-        return result;
+        return status;
     }
 
     internal static unsafe void GraphicsSetNativeGraphics(Gdiplus.Graphics* self, Gdiplus.GpGraphics* graphics)
@@ -244,7 +230,7 @@ internal partial class Module1
 
     internal unsafe static uint GetTempFileName(sbyte* lpPathName, sbyte* lpPrefixString, uint uUnique, sbyte* lpTempFileName)
     {
-        return GetTempFileNameA((sbyte*)lpPathName, (sbyte*)lpPrefixString, uUnique, (sbyte*)lpTempFileName);
+        return GetTempFileNameA(lpPathName, lpPrefixString, uUnique, lpTempFileName);
     }
 
     internal static void AtlThrowImpl(int hr)
@@ -340,22 +326,22 @@ internal partial class Module1
     internal static unsafe void BlocksOnOK(CBlocks* self)
     {
         WndUpdateData((CWnd*)self, 1);
-        CBlocks* ptr = (CBlocks*)((nint)self + 292);
-        CStringTrim((ATL.CStringT*)ptr);
-        if (CStringGetLength((ATL.CSimpleStringT*)ptr) != 0
+        ATL.CStringT* blockName = (ATL.CStringT*)((nint)self + 292);
+        CStringTrim(blockName);
+        if (CStringGetLength((ATL.CSimpleStringT*)blockName) != 0
             && (*(int*)((nint)self + 320) != 0 || *(int*)((nint)self + 300) != 0 || *(int*)((nint)self + 288) != 0 || *(int*)((nint)self + 328) != 0 || *(int*)((nint)self + 316) != 0 || *(int*)((nint)self + 284) != 0 || *(int*)((nint)self + 324) != 0)
             && *(int*)((nint)self + 296) != -1)
         {
-            int num = *(int*)((nint)self + 348) = SendMessageA(*(int*)((nint)self + 232), 4100u, 0u, 0);
+            int itemCount = *(int*)((nint)self + 348) = SendMessageA(*(int*)((nint)self + 232), 4100u, 0u, 0);
             int i = 0;
-            if (0 < num)
+            if (0 < itemCount)
             {
-                int* ptr2 = (int*)((nint)self + 356);
+                int* itemData = (int*)((nint)self + 356);
                 while (true)
                 {
-                    *(int*)ptr2 = (int)ListCtrlGetItemData((CListCtrl*)((nint)self + 200), i);
+                    *itemData = (int)ListCtrlGetItemData((CListCtrl*)((nint)self + 200), i);
                     i++;
-                    ptr2 = (int*)((nint)ptr2 + 4);
+                    itemData = (int*)((nint)itemData + 4);
                     if (i >= *(int*)((nint)self + 348))
                     {
                         break;
@@ -374,13 +360,13 @@ internal partial class Module1
 
     internal static unsafe void BlocksDeleteSelectedItem(CBlocks* self)
     {
-        int num = SendMessageA(*(int*)((nint)self + 232), 4108u, uint.MaxValue, 2);
-        if (num != -1)
+        int selected = SendMessageA(*(int*)((nint)self + 232), 4108u, uint.MaxValue, 2);
+        if (selected != -1)
         {
-            typeBlockItem* ptr = ListCtrlGetItemData((CListCtrl*)((nint)self + 200), num);
-            if (ptr != null && *(ushort*)((nint)ptr + 4) != 56 && AfxMessageBox(59395u, 4u, uint.MaxValue) == 6)
+            typeBlockItem* item = ListCtrlGetItemData((CListCtrl*)((nint)self + 200), selected);
+            if (item != null && *(ushort*)((nint)item + 4) != 56 && AfxMessageBox(59395u, 4u, uint.MaxValue) == 6)
             {
-                SendMessageA(*(int*)((nint)self + 232), 4104u, (uint)num, 0);
+                SendMessageA(*(int*)((nint)self + 232), 4104u, (uint)selected, 0);
             }
         }
     }
@@ -393,8 +379,7 @@ internal partial class Module1
 
     internal static unsafe void BlocksOnCheckClicked(CBlocks* self)
     {
-        int num = *(int*)((nint)self + 344) == 0 ? 1 : 0;
-        *(int*)((nint)self + 344) = num;
+        *(int*)((nint)self + 344) = *(int*)((nint)self + 344) == 0 ? 1 : 0;
     }
 
     internal static unsafe typeBlockItem* BlockItemInit(typeBlockItem* self)
@@ -478,44 +463,44 @@ internal partial class Module1
 
     internal static unsafe CImageList* ListCtrlSetImageList(CListCtrl* self, CImageList* pImageList, int nImageList)
     {
-        _IMAGELIST* b;
+        _IMAGELIST* hImageList;
         if (pImageList == null)
         {
-            b = null;
+            hImageList = null;
         }
         else
         {
-            b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
+            hImageList = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
         }
-        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4099u, (uint)nImageList, b));
+        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4099u, (uint)nImageList, hImageList));
     }
 
     internal static unsafe _IMAGELIST* ImageListGetSafeHandle(CImageList* self)
     {
-        int result;
+        int handle;
         if (self == null)
         {
-            result = 0;
+            handle = 0;
         }
         else
         {
-            result = *(int*)((nint)self + 4);
+            handle = *(int*)((nint)self + 4);
         }
-        return (_IMAGELIST*)result;
+        return (_IMAGELIST*)handle;
     }
 
     internal static unsafe CImageList* TreeCtrlSetImageList(CTreeCtrl* self, CImageList* pImageList, int nImageList)
     {
-        _IMAGELIST* b;
+        _IMAGELIST* hImageList;
         if (pImageList == null)
         {
-            b = null;
+            hImageList = null;
         }
         else
         {
-            b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
+            hImageList = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
         }
-        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4361u, (uint)nImageList, b));
+        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4361u, (uint)nImageList, hImageList));
     }
 
     internal static unsafe CRect* RectInit(CRect* self)
@@ -531,7 +516,7 @@ internal partial class Module1
 
     internal static unsafe _TREEITEM* TreeCtrlGetParentItem(CTreeCtrl* self, _TREEITEM* hItem)
     {
-        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 3u, hItem);
+        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), TVM_GETNEXTITEM, 3u, hItem);
     }
 
     internal static unsafe int ListCtrlInsertItem(CListCtrl* self, int nItem, sbyte* lpszItem, int nImage)
@@ -566,7 +551,7 @@ internal partial class Module1
 
     internal static unsafe _TREEITEM* TreeCtrlGetSelectedItem(CTreeCtrl* self)
     {
-        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 9u, 0);
+        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), TVM_GETNEXTITEM, 9u, 0);
     }
 
     internal static unsafe int ListCtrlDeleteItem(CListCtrl* self, int nItem)
@@ -581,7 +566,7 @@ internal partial class Module1
 
     internal static unsafe int SendMessage(HWND__* hWnd, uint Msg, uint wParam, int lParam)
     {
-        return SendMessageA((HWND__*)hWnd, (uint)Msg, (uint)wParam, (int)lParam);
+        return SendMessageA(hWnd, Msg, wParam, lParam);
     }
 
     internal static unsafe int ListCtrlGetItemCount(CListCtrl* self)
@@ -591,25 +576,24 @@ internal partial class Module1
 
     internal static unsafe CObject* CreateBlocksFrameObject()
     {
-        CBlocksFrame* ptr = (CBlocksFrame*)@new(700u);
-        bool flag = false;
+        CBlocksFrame* memory = (CBlocksFrame*)@new(700u);
+        bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                CObject* result = (CObject*)BlocksFrameInit(ptr);
-                flag = true;
+                CObject* result = (CObject*)BlocksFrameInit(memory);
+                constructed = true;
                 return result;
             }
-            CObject* result2 = null;
-            flag = true;
-            return result2;
+            constructed = true;
+            return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                ___CxxCallUnwindDelDtor(&OperatorDelete, ptr);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
     }
@@ -663,35 +647,35 @@ internal partial class Module1
 
     internal static unsafe int ToolBarAddStrings(CToolBarCtrl* self, sbyte* lpszStrings)
     {
-        return SendMessageA(*(int*)((nint)self + 32), 1052u, 0u, (sbyte*)lpszStrings);
+        return SendMessageA(*(int*)((nint)self + 32), 1052u, 0u, lpszStrings);
     }
 
     internal static unsafe CImageList* ToolBarSetHotImageList(CToolBarCtrl* self, CImageList* pImageList)
     {
-        _IMAGELIST* b;
+        _IMAGELIST* hImageList;
         if (pImageList == null)
         {
-            b = null;
+            hImageList = null;
         }
         else
         {
-            b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
+            hImageList = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
         }
-        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 1076u, 0u, b));
+        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 1076u, 0u, hImageList));
     }
 
     internal static unsafe CImageList* ToolBarSetImageList(CToolBarCtrl* self, CImageList* pImageList)
     {
-        _IMAGELIST* b;
+        _IMAGELIST* hImageList;
         if (pImageList == null)
         {
-            b = null;
+            hImageList = null;
         }
         else
         {
-            b = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
+            hImageList = (_IMAGELIST*)*(int*)((nint)pImageList + 4);
         }
-        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 1072u, 0u, b));
+        return ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 1072u, 0u, hImageList));
     }
 
     internal static unsafe void cty(CDigitalLeftView* self)
@@ -704,25 +688,24 @@ internal partial class Module1
 
     internal static unsafe CObject* CreateBlocksLeftObject()
     {
-        CBlocksLeft* ptr = (CBlocksLeft*)@new(180u);
-        bool flag = false;
+        CBlocksLeft* memory = (CBlocksLeft*)@new(180u);
+        bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                CObject* result = (CObject*)BlocksLeftInit(ptr);
-                flag = true;
+                CObject* result = (CObject*)BlocksLeftInit(memory);
+                constructed = true;
                 return result;
             }
-            CObject* result2 = null;
-            flag = true;
-            return result2;
+            constructed = true;
+            return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                ___CxxCallUnwindDelDtor(&OperatorDelete, ptr);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
     }
@@ -773,25 +756,24 @@ internal partial class Module1
 
     internal static unsafe CObject* CreateDigitalLeftViewObject()
     {
-        CDigitalLeftView* ptr = (CDigitalLeftView*)@new(164u);
-        bool flag = false;
+        CDigitalLeftView* memory = (CDigitalLeftView*)@new(164u);
+        bool constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                CObject* result = (CObject*)DigitalLeftViewInit(ptr);
-                flag = true;
+                CObject* result = (CObject*)DigitalLeftViewInit(memory);
+                constructed = true;
                 return result;
             }
-            CObject* result2 = null;
-            flag = true;
-            return result2;
+            constructed = true;
+            return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                ___CxxCallUnwindDelDtor(&OperatorDelete, ptr);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
     }
@@ -816,27 +798,26 @@ internal partial class Module1
         {
             return -1;
         }
-        _IMAGELIST* b;
+        _IMAGELIST* hImageList;
         if (Module1.g_ilTree == null)
         {
-            b = null;
+            hImageList = null;
         }
         else
         {
-            b = (_IMAGELIST*)*(int*)((nint)Module1.g_ilTree + 4);
+            hImageList = (_IMAGELIST*)*(int*)((nint)Module1.g_ilTree + 4);
         }
-        ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4361u, 0u, b));
+        ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4361u, 0u, hImageList));
         if (Module1.g_ilTree == null)
         {
-            b = null;
+            hImageList = null;
         }
         else
         {
-            b = (_IMAGELIST*)*(int*)((nint)Module1.g_ilTree + 4);
+            hImageList = (_IMAGELIST*)*(int*)((nint)Module1.g_ilTree + 4);
         }
-        ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4361u, 2u, b));
-        int num = GetWindowLongA(*(int*)((nint)self + 32), -16);
-        SetWindowLongA(*(int*)((nint)self + 32), -16, num | 39);
+        ImageListFromHandle(SendMessageA(*(int*)((nint)self + 32), 4361u, 2u, hImageList));
+        SetWindowLongA(*(int*)((nint)self + 32), -16, GetWindowLongA(*(int*)((nint)self + 32), -16) | 39);
         DropTargetRegister((COleDropTarget*)((nint)self + 96), (CWnd*)self);
         return 0;
     }
@@ -861,32 +842,30 @@ internal partial class Module1
     {
         if (TreeCtrlItemHasChildren(treeCtrl, hItem) != 0)
         {
-            return (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 4u, hItem);
+            return (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), TVM_GETNEXTITEM, 4u, hItem);
         }
-        if (SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 1u, hItem) != 0)
+        if (SendMessageA(*(int*)((nint)treeCtrl + 32), TVM_GETNEXTITEM, 1u, hItem) != 0)
         {
-            return (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 1u, hItem);
+            return (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), TVM_GETNEXTITEM, 1u, hItem);
         }
-        hItem = (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 3u, hItem);
+        hItem = (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), TVM_GETNEXTITEM, 3u, hItem);
         if (hItem == null)
         {
             return null;
         }
-        HWND__* hWnd = (HWND__*)*(int*)((nint)treeCtrl + 32);
-        if (SendMessageA(hWnd, 4362u, 1u, hItem) == 0)
+        if (SendMessageA(*(int*)((nint)treeCtrl + 32), TVM_GETNEXTITEM, 1u, hItem) == 0)
         {
             do
             {
-                hItem = (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 3u, hItem);
+                hItem = (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), TVM_GETNEXTITEM, 3u, hItem);
                 if (hItem == null)
                 {
                     return null;
                 }
-                hWnd = (HWND__*)*(int*)((nint)treeCtrl + 32);
             }
-            while (SendMessageA(hWnd, 4362u, 1u, hItem) == 0);
+            while (SendMessageA(*(int*)((nint)treeCtrl + 32), TVM_GETNEXTITEM, 1u, hItem) == 0);
         }
-        return (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), 4362u, 1u, hItem);
+        return (_TREEITEM*)SendMessageA(*(int*)((nint)treeCtrl + 32), TVM_GETNEXTITEM, 1u, hItem);
     }
 
     internal static unsafe uint DigitalLeftViewOnDragOver(CDigitalLeftView* self, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
@@ -905,8 +884,8 @@ internal partial class Module1
         {
             do
             {
-                _TREEITEM* wParam = (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 4u, hItem);
-                SendMessageA(*(int*)((nint)self + 32), 4353u, 0u, wParam);
+                _TREEITEM* child = (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), TVM_GETNEXTITEM, 4u, hItem);
+                SendMessageA(*(int*)((nint)self + 32), 4353u, 0u, child);
             }
             while (TreeCtrlItemHasChildren((CTreeCtrl*)self, hItem) != 0);
         }
@@ -931,7 +910,7 @@ internal partial class Module1
 
     internal static unsafe int TreeCtrlSelectItem(CTreeCtrl* self, _TREEITEM* hItem)
     {
-        return SendMessageA(*(int*)((nint)self + 32), 4363u, 9u, hItem);
+        return SendMessageA(*(int*)((nint)self + 32), TVM_SELECTITEM, 9u, hItem);
     }
 
     internal static unsafe int DcBitBlt(CDC* self, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, uint dwRop)
@@ -969,16 +948,16 @@ internal partial class Module1
 
     internal static unsafe void* GdiObjectGetSafeHandle(CGdiObject* self)
     {
-        int result;
+        int handle;
         if (self == null)
         {
-            result = 0;
+            handle = 0;
         }
         else
         {
-            result = *(int*)((nint)self + 4);
+            handle = *(int*)((nint)self + 4);
         }
-        return (void*)result;
+        return (void*)handle;
     }
 
     internal static unsafe CBitmap* DcSelectObject(CDC* self, CBitmap* pBitmap)
@@ -997,16 +976,16 @@ internal partial class Module1
 
     internal static unsafe HDC__* DcGetSafeHdc(CDC* self)
     {
-        int result;
+        int handle;
         if (self == null)
         {
-            result = 0;
+            handle = 0;
         }
         else
         {
-            result = *(int*)((nint)self + 4);
+            handle = *(int*)((nint)self + 4);
         }
-        return (HDC__*)result;
+        return (HDC__*)handle;
     }
 
     internal static unsafe int DcCreateCompatibleDC(CDC* self, CDC* pDC)
@@ -1020,12 +999,12 @@ internal partial class Module1
         {
             hdc = (HDC__*)*(int*)((nint)pDC + 4);
         }
-        return DcAttach(self, CreateCompatibleDC((HDC__*)hdc));
+        return DcAttach(self, CreateCompatibleDC(hdc));
     }
 
     internal static unsafe int BitmapCreateCompatibleBitmap(CBitmap* self, CDC* pDC, int nWidth, int nHeight)
     {
-        return GdiObjectAttach((CGdiObject*)self, (void*)CreateCompatibleBitmap(*(int*)((nint)pDC + 4), nWidth, nHeight));
+        return GdiObjectAttach((CGdiObject*)self, CreateCompatibleBitmap(*(int*)((nint)pDC + 4), nWidth, nHeight));
     }
 
     internal static unsafe CSize* SizeInit(CSize* self)
@@ -1035,12 +1014,12 @@ internal partial class Module1
 
     internal static unsafe _TREEITEM* TreeCtrlGetChildItem(CTreeCtrl* self, _TREEITEM* hItem)
     {
-        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, 4u, hItem);
+        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), TVM_GETNEXTITEM, 4u, hItem);
     }
 
     internal static unsafe _TREEITEM* TreeCtrlGetNextItem(CTreeCtrl* self, _TREEITEM* hItem, uint nCode)
     {
-        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), 4362u, nCode, hItem);
+        return (_TREEITEM*)SendMessageA(*(int*)((nint)self + 32), TVM_GETNEXTITEM, nCode, hItem);
     }
 
     internal static unsafe void WndEndPaint(CWnd* self, tagPAINTSTRUCT* lpPaint)

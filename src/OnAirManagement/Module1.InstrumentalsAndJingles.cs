@@ -5,7 +5,7 @@ internal partial class Module1
 {
     internal static unsafe CDC* WndBeginPaint(CWnd* a, tagPAINTSTRUCT* lpPaint) => DcFromHandle(BeginPaint(a->m_hWnd, lpPaint));
 
-    internal static unsafe _TREEITEM* TreeCtrlGetRootItem(CTreeCtrl* a) => (_TREEITEM*)SendMessageA(a->m_hWnd, 4362u, 0u, 0);
+    internal static unsafe _TREEITEM* TreeCtrlGetRootItem(CTreeCtrl* a) => (_TREEITEM*)SendMessageA(a->m_hWnd, TVM_GETNEXTITEM, 0u, 0);
 
     internal static unsafe CWnd* WndGetParent(CWnd* a) => WndFromHandle(GetParent(a->m_hWnd));
 
@@ -35,9 +35,9 @@ internal partial class Module1
         {
             HINSTANCE__* library, handle;
 
-            CDllIsolationWrapperBase* moduleName;
+            ATL.CStringT* moduleName;
 
-            moduleName = (CDllIsolationWrapperBase*)((nint)a + 12);
+            moduleName = (ATL.CStringT*)((nint)a + 12);
             handle = GetModuleHandleA(CStringGetString((ATL.CSimpleStringT*)moduleName));
 
             *(int*)((nint)a + 4) = (int)handle;
@@ -103,7 +103,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
 
@@ -112,18 +112,18 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* DrmHtmlGetBaseClass() => CHtmlViewClass();
 
-    internal static unsafe void DrmHtmlDoDataExchange(/* this */ CDRMHtml* a, CDataExchange* pDX) { }
+    internal static unsafe void DrmHtmlDoDataExchange(CDRMHtml* a, CDataExchange* pDX) { }
 
-    internal static unsafe AFX_MSGMAP* DrmHtmlGetMessageMap(/* this */ CDRMHtml* a) => DrmHtmlMessageMap();
+    internal static unsafe AFX_MSGMAP* DrmHtmlGetMessageMap(CDRMHtml* a) => DrmHtmlMessageMap();
 
-    internal static unsafe void DrmHtmlNavigate(/* this */ CDRMHtml* a, sbyte* strURL)
+    internal static unsafe void DrmHtmlNavigate(CDRMHtml* a, sbyte* strURL)
     {
         HtmlViewNavigate((CHtmlView*)a, strURL);
 
         SendMessageA(WndFromHandle(GetParent(a->m_hWnd))->m_hWnd, 1038u, 0u, 0);
     }
 
-    internal static unsafe int DrmHtmlOnCreate(/* this */ CDRMHtml* a, tagCREATESTRUCTA* lpCreateStruct)
+    internal static unsafe int DrmHtmlOnCreate(CDRMHtml* a, tagCREATESTRUCTA* lpCreateStruct)
     {
         if (FormViewOnCreate((CFormView*)a, lpCreateStruct) == -1) { return -1; }
 
@@ -132,15 +132,15 @@ internal partial class Module1
         return 0;
     }
 
-    internal static unsafe int FormViewAccHitTest(/* this */ CFormView* a, int xLeft, int yTop, tagVARIANT* pvarChild) => WndAccHitTest((CWnd*)a, xLeft, yTop, pvarChild);
+    internal static unsafe int FormViewAccHitTest(CFormView* a, int xLeft, int yTop, tagVARIANT* pvarChild) => WndAccHitTest((CWnd*)a, xLeft, yTop, pvarChild);
 
-    internal static unsafe int FormViewAccLocation(/* this */ CFormView* a, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, tagVARIANT varChild) => WndAccLocation((CWnd*)a, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
+    internal static unsafe int FormViewAccLocation(CFormView* a, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, tagVARIANT varChild) => WndAccLocation((CWnd*)a, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
 
-    internal static unsafe int FormViewGetAccName(/* this */ CFormView* a, tagVARIANT varChild, char** pszName) => WndGetAccName((CWnd*)a, varChild, pszName);
+    internal static unsafe int FormViewGetAccName(CFormView* a, tagVARIANT varChild, char** pszName) => WndGetAccName((CWnd*)a, varChild, pszName);
 
-    internal static unsafe int FormViewGetAccChild(/* this */ CFormView* a, tagVARIANT varChild, IDispatch** ppdispChild) => WndGetAccChild((CWnd*)a, varChild, ppdispChild);
+    internal static unsafe int FormViewGetAccChild(CFormView* a, tagVARIANT varChild, IDispatch** ppdispChild) => WndGetAccChild((CWnd*)a, varChild, ppdispChild);
 
-    internal static unsafe int FormViewGetAccChildCount(/* this */ CFormView* a, int* pcountChildren)
+    internal static unsafe int FormViewGetAccChildCount(CFormView* a, int* pcountChildren)
     {
         *pcountChildren = WndGetAccessibleChildCount((CWnd*)a);
 
@@ -171,7 +171,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
 
@@ -180,9 +180,9 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* HtmlInfoGetBaseClass() => CFrameWndClass();
 
-    internal static unsafe AFX_MSGMAP* HtmlInfoGetMessageMap(/* this */ CHtmlInfo* a) => HtmlInfoMessageMap();
+    internal static unsafe AFX_MSGMAP* HtmlInfoGetMessageMap(CHtmlInfo* a) => HtmlInfoMessageMap();
 
-    internal static unsafe void HtmlInfoMoveOffScreen(/* this */ CHtmlInfo* a)
+    internal static unsafe void HtmlInfoMoveOffScreen(CHtmlInfo* a)
     {
         WndGetWindowPlacement((CWnd*)a, (tagWINDOWPLACEMENT*)((nint)a + 236));
         WndMoveWindow((CWnd*)a, -100, 0, 0, 0, 1);
@@ -190,15 +190,15 @@ internal partial class Module1
         *(int*)((nint)a + 280) = 1;
     }
 
-    internal static unsafe void HtmlInfoOnSize(/* this */ CHtmlInfo* a, uint nType, int cx, int cy)
+    internal static unsafe void HtmlInfoOnSize(CHtmlInfo* a, uint nType, int cx, int cy)
     {
         FrameWndOnSize((CFrameWnd*)a, nType, cx, cy);
         WndMoveWindow(*(CWnd**)((nint)a + 232), 0, 0, cx, cy, 1);
     }
 
-    internal static unsafe void WndBringToTop(/* this */ CWnd* a) => BringWindowToTop(a->m_hWnd);
+    internal static unsafe void WndBringToTop(CWnd* a) => BringWindowToTop(a->m_hWnd);
 
-    internal static unsafe int RectHeight(/* this */ CRect* a) => *(int*)((nint)a + 12) - *(int*)((nint)a + 4);
+    internal static unsafe int RectHeight(CRect* a) => *(int*)((nint)a + 12) - *(int*)((nint)a + 4);
 
     // CInstrumentalFrame-related functions
     internal static unsafe CObject* CreateInstrumentalFrameObject()
@@ -224,7 +224,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
 
@@ -233,11 +233,11 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* InstrumentalFrameGetBaseClass() => CMDIChildWndClass();
 
-    internal static unsafe AFX_MSGMAP* InstrumentalFrameGetMessageMap(/* this */ CInstrumentalFrame* a) => InstrumentalFrameMessageMap();
+    internal static unsafe AFX_MSGMAP* InstrumentalFrameGetMessageMap(CInstrumentalFrame* a) => InstrumentalFrameMessageMap();
 
-    internal static unsafe void InstrumentalFrameDeleteItem(/* this */ CInstrumentalFrame* a) => InstrumentalLeftViewDeleteItem((CInstrumentalLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
+    internal static unsafe void InstrumentalFrameDeleteItem(CInstrumentalFrame* a) => InstrumentalLeftViewDeleteItem((CInstrumentalLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
 
-    internal static unsafe void InstrumentalFrameForwardToLeftView(/* this */ CInstrumentalFrame* a) => InstrumentalLeftViewEditMusic((CInstrumentalLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
+    internal static unsafe void InstrumentalFrameForwardToLeftView(CInstrumentalFrame* a) => InstrumentalLeftViewEditMusic((CInstrumentalLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
 
     // CInstrumentalLeftView-related functions
     internal static unsafe CObject* CreateInstrumentalLeftViewObject()
@@ -263,7 +263,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
 
@@ -272,11 +272,11 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* InstrumentalLeftViewGetBaseClass() => DigitalLeftViewClass();
 
-    internal static unsafe AFX_MSGMAP* InstrumentalLeftViewGetMessageMap(/* this */ CInstrumentalLeftView* a) => InstrumentalLeftViewMessageMap();
+    internal static unsafe AFX_MSGMAP* InstrumentalLeftViewGetMessageMap(CInstrumentalLeftView* a) => InstrumentalLeftViewMessageMap();
 
-    internal static unsafe void InstrumentalLeftViewOnDraw(/* this */ CInstrumentalLeftView* a, CDC* pDC) { }
+    internal static unsafe void InstrumentalLeftViewOnDraw(CInstrumentalLeftView* a, CDC* pDC) { }
 
-    internal static unsafe uint InstrumentalLeftViewOnDragEnter(/* this */ CInstrumentalLeftView* a, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
+    internal static unsafe uint InstrumentalLeftViewOnDragEnter(CInstrumentalLeftView* a, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
     {
         if (DataObjectIsDataAvailable(pDataObject, (ushort)g_nFormat, null) == 0) { return 0u; }
 
@@ -296,13 +296,13 @@ internal partial class Module1
         return 1u;
     }
 
-    internal static unsafe void InstrumentalLeftViewOnInitialUpdate(/* this */ CInstrumentalLeftView* a)
+    internal static unsafe void InstrumentalLeftViewOnInitialUpdate(CInstrumentalLeftView* a)
     {
         CViewOnInitialUpdate((CView*)a);
         InstrumentalLeftViewRefresh(a);
     }
 
-    internal static unsafe void InstrumentalLeftViewOnKeyDown(/* this */ CInstrumentalLeftView* a, uint nChar, uint nRepCnt, uint nFlags)
+    internal static unsafe void InstrumentalLeftViewOnKeyDown(CInstrumentalLeftView* a, uint nChar, uint nRepCnt, uint nFlags)
     {
         if (nChar == 46u)
         {
@@ -316,34 +316,34 @@ internal partial class Module1
         WndDefault((CWnd*)a);
     }
 
-    internal static unsafe void WndScreenToClient(/* this */ CWnd* a, tagPOINT* lpPoint)
+    internal static unsafe void WndScreenToClient(CWnd* a, tagPOINT* lpPoint)
     {
         ScreenToClient(a->m_hWnd, lpPoint);
     }
 
-    internal static unsafe void WndGetWindowRect(/* this */ CWnd* a, tagRECT* lpRect)
+    internal static unsafe void WndGetWindowRect(CWnd* a, tagRECT* lpRect)
     {
         GetWindowRect(a->m_hWnd, lpRect);
     }
 
-    internal static unsafe int TreeCtrlEnsureVisible(/* this */ CTreeCtrl* a, _TREEITEM* hItem)
+    internal static unsafe int TreeCtrlEnsureVisible(CTreeCtrl* a, _TREEITEM* hItem)
     {
         return SendMessageA(a->m_hWnd, 4372u, 0u, hItem);
     }
 
-    internal static unsafe int MenuAppend(/* this */ CMenu* a, uint nFlags, uint nIDNewItem, sbyte* lpszNewItem)
+    internal static unsafe int MenuAppend(CMenu* a, uint nFlags, uint nIDNewItem, sbyte* lpszNewItem)
     {
         return AppendMenuA(a->m_hMenu, nFlags, nIDNewItem, lpszNewItem);
     }
 
-    internal static unsafe int MenuCreatePopup(/* this */ CMenu* a)
+    internal static unsafe int MenuCreatePopup(CMenu* a)
     {
         return MenuAttach(a, CreatePopupMenu());
     }
 
     // CJingles-specific functions
 
-    internal static unsafe void JinglesDoDataExchange(/* this */ CJingles* a, CDataExchange* pDX)
+    internal static unsafe void JinglesDoDataExchange(CJingles* a, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1005, (CWnd*)&a->_cblbl);
         DDX_Control(pDX, 1004, (CWnd*)&a->_cbslid);
@@ -356,11 +356,11 @@ internal partial class Module1
         DDX_CBString(pDX, 1001, &a->_cat);
     }
 
-    internal static unsafe AFX_MSGMAP* JinglesGetMessageMap(/* this */ CJingles* a) => JinglesMessageMap();
+    internal static unsafe AFX_MSGMAP* JinglesGetMessageMap(CJingles* a) => JinglesMessageMap();
 
-    internal static unsafe void JinglesOnIgnoredCommand(/* this */ CJingles* a) { }
+    internal static unsafe void JinglesOnIgnoredCommand(CJingles* a) { }
 
-    internal static unsafe void JinglesOnValidate(/* this */ CJingles* a)
+    internal static unsafe void JinglesOnValidate(CJingles* a)
     {
         WndUpdateData((CWnd*)a, 1);
 
@@ -375,11 +375,11 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int SliderGetPos(/* this */ CSliderCtrl* a) => SendMessageA(a->m_hWnd, 1024u, 0u, 0);
+    internal static unsafe int SliderGetPos(CSliderCtrl* a) => SendMessageA(a->m_hWnd, 1024u, 0u, 0);
 
-    internal static unsafe int ComboGetCurSel(/* this */ CComboBox* a) => SendMessageA(a->m_hWnd, 327u, 0u, 0);
+    internal static unsafe int ComboGetCurSel(CComboBox* a) => SendMessageA(a->m_hWnd, 327u, 0u, 0);
 
-    internal static unsafe void RectDeflate(/* this */ CRect* a, int l, int t, int r, int b)
+    internal static unsafe void RectDeflate(CRect* a, int l, int t, int r, int b)
     {
         *(int*)a += l;
         *(int*)((nint)a + 4) += t;
@@ -387,47 +387,47 @@ internal partial class Module1
         *(int*)((nint)a + 12) -= b;
     }
 
-    internal static unsafe int WndOnCreateDefault(/* this */ CWnd* a, tagCREATESTRUCTA* lpCreateStruct)
+    internal static unsafe int WndOnCreateDefault(CWnd* a, tagCREATESTRUCTA* lpCreateStruct)
     {
         return WndDefault(a);
     }
 
-    internal static unsafe uint ComboGetItemData(/* this */ CComboBox* a, int nIndex)
+    internal static unsafe uint ComboGetItemData(CComboBox* a, int nIndex)
     {
         return (uint)SendMessageA(a->m_hWnd, 336u, (uint)nIndex, 0);
     }
 
-    internal static unsafe int ComboSetCurSel(/* this */ CComboBox* a, int nSelect)
+    internal static unsafe int ComboSetCurSel(CComboBox* a, int nSelect)
     {
         return SendMessageA(a->m_hWnd, 334u, (uint)nSelect, 0);
     }
 
-    internal static unsafe int ComboFindStringExact(/* this */ CComboBox* a, int nIndexStart, sbyte* lpszFind)
+    internal static unsafe int ComboFindStringExact(CComboBox* a, int nIndexStart, sbyte* lpszFind)
     {
         return SendMessageA(a->m_hWnd, 344u, (uint)nIndexStart, lpszFind);
     }
 
-    internal static unsafe void SliderSetPos(/* this */ CSliderCtrl* a, int nPos)
+    internal static unsafe void SliderSetPos(CSliderCtrl* a, int nPos)
     {
         SendMessageA(a->m_hWnd, 1029u, 1u, nPos);
     }
 
-    internal static unsafe uint MenuEnableItem(/* this */ CMenu* a, uint nIDEnableItem, uint nEnable)
+    internal static unsafe uint MenuEnableItem(CMenu* a, uint nIDEnableItem, uint nEnable)
     {
         return (uint)EnableMenuItem(a->m_hMenu, nIDEnableItem, nEnable);
     }
 
-    internal static unsafe int ComboSetItemData(/* this */ CComboBox* a, int nIndex, uint dwItemData)
+    internal static unsafe int ComboSetItemData(CComboBox* a, int nIndex, uint dwItemData)
     {
         return SendMessageA(a->m_hWnd, 337u, (uint)nIndex, (int)dwItemData);
     }
 
-    internal static unsafe int ComboAddString(/* this */ CComboBox* a, sbyte* lpszString)
+    internal static unsafe int ComboAddString(CComboBox* a, sbyte* lpszString)
     {
         return SendMessageA(a->m_hWnd, 323u, 0u, lpszString);
     }
 
-    internal static unsafe void ComboResetContent(/* this */ CComboBox* a)
+    internal static unsafe void ComboResetContent(CComboBox* a)
     {
         SendMessageA(a->m_hWnd, 331u, 0u, 0);
     }
@@ -457,7 +457,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
 
@@ -466,9 +466,9 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* JinglesFrameGetBaseClass() => CMDIChildWndClass();
 
-    internal static unsafe AFX_MSGMAP* JinglesFrameGetMessageMap(/* this */ CJinglesFrame* a) => JinglesFrameMessageMap();
+    internal static unsafe AFX_MSGMAP* JinglesFrameGetMessageMap(CJinglesFrame* a) => JinglesFrameMessageMap();
 
-    internal static unsafe void MdiChildActivate(/* this */ CMDIChildWnd* a)
+    internal static unsafe void MdiChildActivate(CMDIChildWnd* a)
     {
         SendMessageA(WndFromHandle(GetParent(a->m_hWnd))->m_hWnd, 549u, (uint)a->m_hWnd, 0);
     }
@@ -498,7 +498,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
 
@@ -507,11 +507,11 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* JinglesLeftViewGetBaseClass() => DigitalLeftViewClass();
 
-    internal static unsafe AFX_MSGMAP* JinglesLeftViewGetMessageMap(/* this */ CJinglesLeftView* a) => JinglesLeftViewMessageMap();
+    internal static unsafe AFX_MSGMAP* JinglesLeftViewGetMessageMap(CJinglesLeftView* a) => JinglesLeftViewMessageMap();
 
-    internal static unsafe void JinglesLeftViewOnDraw(/* this */ CJinglesLeftView* a, CDC* pDC) { }
+    internal static unsafe void JinglesLeftViewOnDraw(CJinglesLeftView* a, CDC* pDC) { }
 
-    internal static unsafe int TreeCtrlSortChildren(/* this */ CTreeCtrl* a, _TREEITEM* hItem)
+    internal static unsafe int TreeCtrlSortChildren(CTreeCtrl* a, _TREEITEM* hItem)
     {
         return SendMessageA(a->m_hWnd, 4371u, 0u, hItem);
     }
@@ -541,7 +541,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
 
@@ -550,9 +550,9 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* JinglesOnAirFrameGetBaseClass() => CMDIChildWndClass();
 
-    internal static unsafe AFX_MSGMAP* JinglesOnAirFrameGetMessageMap(/* this */ CJinglesOnAirFrame* a) => JinglesOnAirFrameMessageMap();
+    internal static unsafe AFX_MSGMAP* JinglesOnAirFrameGetMessageMap(CJinglesOnAirFrame* a) => JinglesOnAirFrameMessageMap();
 
-    internal static unsafe void JinglesOnAirFrameForwardToLeftView(/* this */ CJinglesOnAirFrame* a) => JinglesOnAirLeftViewEditJingle((CJinglesOnAirLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
+    internal static unsafe void JinglesOnAirFrameForwardToLeftView(CJinglesOnAirFrame* a) => JinglesOnAirLeftViewEditJingle((CJinglesOnAirLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
 
     // CJinglesOnAirLeftView-related functions
     internal static unsafe CObject* CreateJinglesOnAirLeftViewObject()
@@ -578,7 +578,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
 
@@ -587,11 +587,11 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* JinglesOnAirLeftViewGetBaseClass() => DigitalLeftViewClass();
 
-    internal static unsafe AFX_MSGMAP* JinglesOnAirLeftViewGetMessageMap(/* this */ CJinglesOnAirLeftView* a) => JinglesOnAirLeftViewMessageMap();
+    internal static unsafe AFX_MSGMAP* JinglesOnAirLeftViewGetMessageMap(CJinglesOnAirLeftView* a) => JinglesOnAirLeftViewMessageMap();
 
-    internal static unsafe void JinglesOnAirLeftViewOnDraw(/* this */ CJinglesOnAirLeftView* a, CDC* pDC) { }
+    internal static unsafe void JinglesOnAirLeftViewOnDraw(CJinglesOnAirLeftView* a, CDC* pDC) { }
 
-    internal static unsafe uint JinglesOnAirLeftViewOnDragEnter(/* this */ CJinglesOnAirLeftView* a, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
+    internal static unsafe uint JinglesOnAirLeftViewOnDragEnter(CJinglesOnAirLeftView* a, COleDataObject* pDataObject, uint dwKeyState, CPoint point)
     {
         if (DataObjectIsDataAvailable(pDataObject, (ushort)g_nFormat, null) == 0) { return 0u; }
 
@@ -615,14 +615,14 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* MainFrameGetBaseClass() => CMDIFrameWndClass();
 
-    internal static unsafe AFX_MSGMAP* MainFrameGetMessageMap(/* this */ CMainFrame* a) => MainFrameMessageMap();
+    internal static unsafe AFX_MSGMAP* MainFrameGetMessageMap(CMainFrame* a) => MainFrameMessageMap();
 
-    internal static unsafe void MdiFrameForwardToFrame(/* this */ CMDIFrameWnd* a)
+    internal static unsafe void MdiFrameForwardToFrame(CMDIFrameWnd* a)
     {
         FrameWndRelease((CFrameWnd*)a);
     }
 
-    internal static unsafe int MainFramePreCreateWindow(/* this */ CMainFrame* a, tagCREATESTRUCTA* cs)
+    internal static unsafe int MainFramePreCreateWindow(CMainFrame* a, tagCREATESTRUCTA* cs)
     {
         int created;
         if (MdiFramePreCreateWindow((CMDIFrameWnd*)a, cs) != 0)
@@ -636,30 +636,30 @@ internal partial class Module1
         return created;
     }
 
-    internal static unsafe void MainFrameTileVertical(/* this */ CMainFrame* a)
+    internal static unsafe void MainFrameTileVertical(CMainFrame* a)
     {
         SendMessageA(((CMDIFrameWnd*)a)->m_hWndMDIClient, 550u, 0u, 0);
     }
 
-    internal static unsafe void MainFrameTileHorizontal(/* this */ CMainFrame* a)
+    internal static unsafe void MainFrameTileHorizontal(CMainFrame* a)
     {
         SendMessageA(((CMDIFrameWnd*)a)->m_hWndMDIClient, 550u, 1u, 0);
     }
 
-    internal static unsafe void MainFrameUpdate(/* this */ CMainFrame* a)
+    internal static unsafe void MainFrameUpdate(CMainFrame* a)
     {
         MainFrameCloseChildFrames(a);
         FrameWndOnClose((CFrameWnd*)a);
     }
 
-    internal static unsafe void MdiFrameTile(/* this */ CMDIFrameWnd* a, int nType)
+    internal static unsafe void MdiFrameTile(CMDIFrameWnd* a, int nType)
     {
         SendMessageA(a->m_hWndMDIClient, 550u, (uint)nType, 0);
     }
 
     // CMusic-specific functions
 
-    internal static unsafe void MusicDoDataExchange(/* this */ CMusic* a, CDataExchange* pDX)
+    internal static unsafe void MusicDoDataExchange(CMusic* a, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1009, (CWnd*)&a->_cbenddelayhr);
         DDX_Control(pDX, 1007, (CWnd*)&a->_cbtrgt);
@@ -688,9 +688,9 @@ internal partial class Module1
         DDX_Slider(pDX, 1006, &a->_priority);
     }
 
-    internal static unsafe AFX_MSGMAP* MusicGetMessageMap(/* this */ CMusic* a) => MusicMessageMap();
+    internal static unsafe AFX_MSGMAP* MusicGetMessageMap(CMusic* a) => MusicMessageMap();
 
-    internal static unsafe void MusicOnVScroll(/* this */ CMusic* a, uint nSBCode, uint nPos, CScrollBar* pScrollBar)
+    internal static unsafe void MusicOnVScroll(CMusic* a, uint nSBCode, uint nPos, CScrollBar* pScrollBar)
     {
         if (nSBCode >= 4u && nSBCode <= 5u) // SB_THUMBPOSITION and SB_THUMBTRACK
         {
@@ -700,22 +700,20 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void MusicOnIgnoredCommand1(/* this */ CMusic* a) { }
+    internal static unsafe void MusicOnIgnoredCommand1(CMusic* a) { }
 
-    internal static unsafe void MusicOnIgnoredCommand2(/* this */ CMusic* a) { }
+    internal static unsafe void MusicOnIgnoredCommand2(CMusic* a) { }
 
-    internal static unsafe void MusicOnIgnoredCommand3(/* this */ CMusic* a) { }
+    internal static unsafe void MusicOnIgnoredCommand3(CMusic* a) { }
 
-    internal static unsafe void MusicOnSelectionChange(/* this */ CMusic* a)
+    internal static unsafe void MusicOnSelectionChange(CMusic* a)
     {
-        int noitem;
+        int selectedIndex = SendMessageA(a->_cbvoldelayhr.m_hWnd, 327u, 0u, 0);
 
-        noitem = SendMessageA(a->_cbvoldelayhr.m_hWnd, 327u, 0u, 0);
-
-        a->_adrg = SendMessageA(a->_cbvoldelayhr.m_hWnd, 336u, (uint)noitem, 0);
+        a->_adrg = SendMessageA(a->_cbvoldelayhr.m_hWnd, 336u, (uint)selectedIndex, 0);
     }
 
-    internal static unsafe void MusicDeleteSelectedRow(/* this */ CMusic* a)
+    internal static unsafe void MusicDeleteSelectedRow(CMusic* a)
     {
         int selected = SendMessageA(a->_cbenddelaymin.m_hWnd, 4108u, uint.MaxValue, 2);
 
@@ -725,17 +723,17 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int ComboFindString(/* this */ CComboBox* a, int nStartAfter, sbyte* lpszString)
+    internal static unsafe int ComboFindString(CComboBox* a, int nStartAfter, sbyte* lpszString)
     {
         return SendMessageA(a->m_hWnd, 332u, (uint)nStartAfter, lpszString);
     }
 
-    internal static unsafe void EditLimitText(/* this */ CEdit* a, uint nMax)
+    internal static unsafe void EditLimitText(CEdit* a, uint nMax)
     {
         SendMessageA(a->m_hWnd, 197u, nMax, 0);
     }
 
-    internal static unsafe HWND__* WndGetSafeHwndAlt(/* this */ CWnd* a)
+    internal static unsafe HWND__* WndGetSafeHwndAlt(CWnd* a)
     {
         HWND__* hwnd;
         if (a == null)
@@ -752,7 +750,7 @@ internal partial class Module1
     // CMusicDeadline-specific functions
     internal static unsafe CRuntimeClass* MusicDeadlineGetBaseClass() => CDialogClass();
 
-    internal static unsafe void MusicDeadlineDoDataExchange(/* this */ CMusicDeadline* a, CDataExchange* pDX)
+    internal static unsafe void MusicDeadlineDoDataExchange(CMusicDeadline* a, CDataExchange* pDX)
     {
         DDX_Control(pDX, 1021, (CWnd*)&a->_monday);
         DDX_Control(pDX, 1028, (CWnd*)&a->_friday);
@@ -775,24 +773,24 @@ internal partial class Module1
         DDX_Check(pDX, 1051, &a->_day7);
     }
 
-    internal static unsafe AFX_MSGMAP* MusicDeadlineGetMessageMap(/* this */ CMusicDeadline* a) => MusicDeadlineMessageMap();
+    internal static unsafe AFX_MSGMAP* MusicDeadlineGetMessageMap(CMusicDeadline* a) => MusicDeadlineMessageMap();
 
-    internal static unsafe int ComboGetLBText(/* this */ CComboBox* a, int nIndex, sbyte* lpszText)
+    internal static unsafe int ComboGetLBText(CComboBox* a, int nIndex, sbyte* lpszText)
     {
         return SendMessageA(a->m_hWnd, 328u, (uint)nIndex, lpszText);
     }
 
-    internal static unsafe int ComboGetLBTextLen(/* this */ CComboBox* a, int nIndex)
+    internal static unsafe int ComboGetLBTextLen(CComboBox* a, int nIndex)
     {
         return SendMessageA(a->m_hWnd, 329u, (uint)nIndex, 0);
     }
 
-    internal static unsafe int DateTimeSetFormat(/* this */ CDateTimeCtrl* a, sbyte* pstrFormat)
+    internal static unsafe int DateTimeSetFormat(CDateTimeCtrl* a, sbyte* pstrFormat)
     {
         return SendMessageA(a->m_hWnd, 4101u, 0u, pstrFormat);
     }
 
-    internal static unsafe Gdiplus.FontFamily* FontFamilyInit(/* this */ Gdiplus.FontFamily* a, char* name, Gdiplus.FontCollection* fontCollection)
+    internal static unsafe Gdiplus.FontFamily* FontFamilyInit(Gdiplus.FontFamily* a, char* name, Gdiplus.FontCollection* fontCollection)
     {
         *(int*)a = 0;
         Gdiplus.GpFontCollection* collection;
@@ -810,58 +808,58 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe void FontSetNative(/* this */ Gdiplus.Font* a, Gdiplus.GpFont* Font)
+    internal static unsafe void FontSetNative(Gdiplus.Font* a, Gdiplus.GpFont* Font)
     {
         *(Gdiplus.GpFont**)a = Font;
     }
 
-    internal static unsafe tPermissions* PermissionsInit(/* this */ tPermissions* a)
+    internal static unsafe tPermissions* PermissionsInit(tPermissions* a)
     {
         CStringInit(&a->_fname);
         return a;
     }
 
-    internal static unsafe void PermissionsRelease(/* this */ tPermissions* a)
+    internal static unsafe void PermissionsRelease(tPermissions* a)
     {
         CStringRelease(&a->_fname);
     }
 
-    internal static unsafe AFX_MSGMAP* AppGetMessageMap(/* this */ COnAirManagementApp* a) => AppMessageMap();
+    internal static unsafe AFX_MSGMAP* AppGetMessageMap(COnAirManagementApp* a) => AppMessageMap();
 
-    internal static unsafe void AppForwardToBase(/* this */ COnAirManagementApp* a)
+    internal static unsafe void AppForwardToBase(COnAirManagementApp* a)
     {
         WinAppRelease((CWinApp*)a);
     }
 
-    internal static unsafe void AboutDlgForwardToDialog(/* this */ CAboutDlg* a)
+    internal static unsafe void AboutDlgForwardToDialog(CAboutDlg* a)
     {
         DialogRelease((CDialog*)a);
     }
 
-    internal static unsafe void AboutDlgDoDataExchange(/* this */ CAboutDlg* a, CDataExchange* pDX) { }
+    internal static unsafe void AboutDlgDoDataExchange(CAboutDlg* a, CDataExchange* pDX) { }
 
-    internal static unsafe AFX_MSGMAP* AboutDlgGetMessageMap(/* this */ CAboutDlg* a) => AboutDlgMessageMap();
+    internal static unsafe AFX_MSGMAP* AboutDlgGetMessageMap(CAboutDlg* a) => AboutDlgMessageMap();
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsAddMaskedMissing(/* this */ CComCtlWrapper.ImageList_AddMasked_Type* a) => *(int*)a == 0;
+    internal static unsafe bool IsAddMaskedMissing(CComCtlWrapper.ImageList_AddMasked_Type* a) => *(int*)a == 0;
 
-    internal static unsafe int BitmapLoad(/* this */ CBitmap* a, uint nIDResource)
+    internal static unsafe int BitmapLoad(CBitmap* a, uint nIDResource)
     {
         ushort wId = (ushort)nIDResource;
-        return GdiObjectAttach((CGdiObject*)a, (void*)LoadBitmapA(AfxFindResourceHandle(wId, 2), wId));
+        return GdiObjectAttach((CGdiObject*)a, LoadBitmapA(AfxFindResourceHandle(wId, 2), wId));
     }
 
-    internal static unsafe CMenu* MenuGetSubMenu(/* this */ CMenu* a, int nPos)
+    internal static unsafe CMenu* MenuGetSubMenu(CMenu* a, int nPos)
     {
         return MenuFromHandle(GetSubMenu(a->m_hMenu, nPos));
     }
 
-    internal static unsafe void WndUpdateWindow(/* this */ CWnd* a)
+    internal static unsafe void WndUpdateWindow(CWnd* a)
     {
         UpdateWindow(a->m_hWnd);
     }
 
-    internal static unsafe int AppAlwaysTrue(/* this */ CWinApp* a)
+    internal static unsafe int AppAlwaysTrue(CWinApp* a)
     {
         return 1;
     }
@@ -889,7 +887,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
 
@@ -898,9 +896,9 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* DocGetBaseClass() => CDocumentClass();
 
-    internal static unsafe AFX_MSGMAP* DocGetMessageMap(/* this */ COnAirManagementDoc* a) => DocMessageMap();
+    internal static unsafe AFX_MSGMAP* DocGetMessageMap(COnAirManagementDoc* a) => DocMessageMap();
 
-    internal static unsafe int DocOnNewDocument(/* this */ COnAirManagementDoc* a)
+    internal static unsafe int DocOnNewDocument(COnAirManagementDoc* a)
     {
         int created;
         if (CDocumentOnNewDocument((CDocument*)a) != 0)
@@ -914,24 +912,24 @@ internal partial class Module1
         return created;
     }
 
-    internal static unsafe void DocSerialize(/* this */ COnAirManagementDoc* a, CArchive* ar) { }
+    internal static unsafe void DocSerialize(COnAirManagementDoc* a, CArchive* ar) { }
 
-    internal static unsafe void DocSetModifiedFlag(/* this */ CDocument* a, int bModified)
+    internal static unsafe void DocSetModifiedFlag(CDocument* a, int bModified)
     {
         *(int*)((nint)a + 72) = bModified;
     }
 
-    internal static unsafe int DocIsModified(/* this */ CDocument* a)
+    internal static unsafe int DocIsModified(CDocument* a)
     {
         return *(int*)((nint)a + 72);
     }
 
-    internal static unsafe int ArchiveIsStoring(/* this */ CArchive* a)
+    internal static unsafe int ArchiveIsStoring(CArchive* a)
     {
         return ~*(int*)((nint)a + 24) & 1;
     }
 
-    internal static unsafe COnAirManagementDoc* ViewGetDocument(/* this */ COnAirManagementView* a)
+    internal static unsafe COnAirManagementDoc* ViewGetDocument(COnAirManagementView* a)
     {
         return *(COnAirManagementDoc**)((nint)a + 84);
     }
@@ -959,7 +957,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&OperatorDelete), (void*)memory);
+                ___CxxCallUnwindDelDtor(&OperatorDelete, memory);
             }
         }
 
@@ -968,40 +966,40 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* ViewGetBaseClass() => CListViewClass();
 
-    internal static unsafe AFX_MSGMAP* ViewGetMessageMap(/* this */ COnAirManagementView* a) => ViewMessageMap();
+    internal static unsafe AFX_MSGMAP* ViewGetMessageMap(COnAirManagementView* a) => ViewMessageMap();
 
-    internal static unsafe int ViewPreCreateWindow(/* this */ COnAirManagementView* a, tagCREATESTRUCTA* cs)
+    internal static unsafe int ViewPreCreateWindow(COnAirManagementView* a, tagCREATESTRUCTA* cs)
     {
         return ListViewPreCreateWindow((CListView*)a, cs);
     }
 
-    internal static unsafe void ViewOnInitialUpdate(/* this */ COnAirManagementView* a)
+    internal static unsafe void ViewOnInitialUpdate(COnAirManagementView* a)
     {
         CViewOnInitialUpdate((CView*)a);
     }
 
-    internal static unsafe int ViewOnPreparePrinting(/* this */ COnAirManagementView* a, CPrintInfo* pInfo)
+    internal static unsafe int ViewOnPreparePrinting(COnAirManagementView* a, CPrintInfo* pInfo)
     {
         return CViewDoPreparePrinting((CView*)a, pInfo);
     }
 
-    internal static unsafe void ViewOnBeginPrinting(/* this */ COnAirManagementView* a, CDC* pDC, CPrintInfo* pInfo) { }
+    internal static unsafe void ViewOnBeginPrinting(COnAirManagementView* a, CDC* pDC, CPrintInfo* pInfo) { }
 
-    internal static unsafe void ViewOnEndPrinting(/* this */ COnAirManagementView* a, CDC* pDC, CPrintInfo* pInfo) { }
+    internal static unsafe void ViewOnEndPrinting(COnAirManagementView* a, CDC* pDC, CPrintInfo* pInfo) { }
 
-    internal static unsafe void ViewOnStyleChanged(/* this */ COnAirManagementView* a, int nStyleType, tagSTYLESTRUCT* lpStyleStruct) { }
+    internal static unsafe void ViewOnStyleChanged(COnAirManagementView* a, int nStyleType, tagSTYLESTRUCT* lpStyleStruct) { }
 
-    internal static unsafe CListCtrl* ListViewGetListCtrl(/* this */ CListView* a)
+    internal static unsafe CListCtrl* ListViewGetListCtrl(CListView* a)
     {
         return (CListCtrl*)a;
     }
 
-    internal static unsafe void ListViewForwardToCtrlView(/* this */ CListView* a)
+    internal static unsafe void ListViewForwardToCtrlView(CListView* a)
     {
         CtrlViewRelease((CCtrlView*)a);
     }
 
-    internal static unsafe int DatabaseIsOpen(/* this */ CDatabase* a)
+    internal static unsafe int DatabaseIsOpen(CDatabase* a)
     {
         int open;
         if (*(int*)((nint)a + 4) == 0)
@@ -1015,7 +1013,7 @@ internal partial class Module1
         return open;
     }
 
-    internal static unsafe void DatabaseSetQueryTimeout(/* this */ CDatabase* a, uint dwSeconds)
+    internal static unsafe void DatabaseSetQueryTimeout(CDatabase* a, uint dwSeconds)
     {
         *(uint*)((nint)a + 92) = dwSeconds;
     }

@@ -61,24 +61,18 @@ internal unsafe partial class Module1
     }
     internal static Gdiplus.Status ImageAttributesSetRemapTable(Gdiplus.ImageAttributes* a, uint mapSize, Gdiplus.ColorMap* map, Gdiplus.ColorAdjustType type)
     {
-        Gdiplus.Status result;
         Gdiplus.Status status = GdipSetImageAttributesRemapTable(
             a->nativeImageAttributes,
-            type,    // type
+            type,
             1,    // enableFlag
-            mapSize, // mapSize
-            map     // map
+            mapSize,
+            map
             );
         if (status != 0)
         {
             a->lastResult = status;
-            result = status;
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return status;
     }
     internal static Gdiplus.Status ImageAttributesSetStatus(Gdiplus.ImageAttributes* a, Gdiplus.Status status)
     {
@@ -124,44 +118,32 @@ internal unsafe partial class Module1
     }
     internal static Gdiplus.Status GraphicsPathAddLines(Gdiplus.GraphicsPath* a, Gdiplus.PointF* points, int count)
     {
-        Gdiplus.Status result;
         Gdiplus.Status status = GdipAddPathLine2(
             a->nativePath,
-            points, // points
-            count  // count
+            points,
+            count
             );
         if (status != 0)
         {
             a->lastResult = status;
-            result = status;
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return status;
     }
     internal static Gdiplus.Status GraphicsFillRectangle(Gdiplus.Graphics* a, Gdiplus.Brush* brush, Gdiplus.RectF* rect)
     {
-        Gdiplus.Status result;
         Gdiplus.Status status = GdipFillRectangle(
-            a->nativeGraphics, // graphics
-            brush->nativeBrush,   // brush
-            rect->x,          // x
-            rect->y,          // y
-            rect->width,      // width
-            rect->height      // height
+            a->nativeGraphics,
+            brush->nativeBrush,
+            rect->x,
+            rect->y,
+            rect->width,
+            rect->height
             );
         if (status != 0)
         {
             a->lastResult = status;
-            result = status;
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return status;
     }
     internal static Gdiplus.Status GraphicsFillRectangle(
         Gdiplus.Graphics* a, 
@@ -174,12 +156,12 @@ internal unsafe partial class Module1
     {
         Gdiplus.Status result;
         Gdiplus.Status status = GdipFillRectangle(
-            a->nativeGraphics, // graphics
-            brush->nativeBrush,   // brush
-            x,          // x
-            y,          // y
-            width,      // width
-            height      // height
+            a->nativeGraphics,
+            brush->nativeBrush,
+            x,
+            y,
+            width,
+            height
             );
         if (status != 0)
         {
@@ -196,9 +178,9 @@ internal unsafe partial class Module1
     {
         Gdiplus.Status result;
         Gdiplus.Status status = GdipFillPath(
-            a->nativeGraphics, // graphics
-            brush->nativeBrush,   // brush
-            path->nativePath      // path
+            a->nativeGraphics,
+            brush->nativeBrush,
+            path->nativePath
             );
         if (status != 0)
         {
@@ -221,10 +203,10 @@ internal unsafe partial class Module1
 
         Gdiplus.Status result;
         Gdiplus.Status status = GdipDrawImageI(
-            a->nativeGraphics, // graphics
-            nativeImage,      // image
-            x,                // x
-            y                 // y
+            a->nativeGraphics,
+            nativeImage,
+            x,
+            y
             );
         if (status != 0)
         {
@@ -257,14 +239,14 @@ internal unsafe partial class Module1
 
         Gdiplus.Status result;
         Gdiplus.Status status = GdipDrawImagePointRect(
-            a->nativeGraphics, // graphics
-            nativeImage,      // image
-            x,                // x
-            y,                 // y
-            srcx,          // srcx
-            srcy,          // srcy
-            srcwidth,      // srcwidth
-            srcheight,      // srcheight
+            a->nativeGraphics,
+            nativeImage,
+            x,
+            y,
+            srcx,
+            srcy,
+            srcwidth,
+            srcheight,
             srcUnit
             );
         if (status != 0)
@@ -298,14 +280,14 @@ internal unsafe partial class Module1
 
         Gdiplus.Status result;
         Gdiplus.Status status = GdipDrawImagePointRectI(
-            a->nativeGraphics, // graphics
-            nativeImage,      // image
-            x,                // x
-            y,                 // y
-            srcx,          // srcx
-            srcy,          // srcy
-            srcwidth,      // srcwidth
-            srcheight,      // srcheight
+            a->nativeGraphics,
+            nativeImage,
+            x,
+            y,
+            srcx,
+            srcy,
+            srcwidth,
+            srcheight,
             srcUnit
             );
         if (status != 0)
@@ -321,34 +303,32 @@ internal unsafe partial class Module1
     }
     internal static CObject* CreatePflWndObject()
     {
-        // MFC memory wrapper - calls new and then CWnd constructor
-        void* ptr;
-        bool unwindException = false;
+        void* memory;
+        bool constructed = false;
 
         var newResult = @new(336U);
-        ptr = newResult;
+        memory = newResult;
 
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
                 var constructResult = PflWndInit((CPFLWnd*)(newResult));
-                unwindException = true;
+                constructed = true;
                 return (CObject*)constructResult;
             }
 
-            unwindException = true;
+            constructed = true;
             return default;
         }
         finally
         {
-            // if unwindException is true, then do not call operator delete
-            if (!unwindException)
+            if (!constructed)
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
-                    ptr);       // UnwindData will be passed to UnwindFunc
+                    &OperatorDelete,
+                    memory);
             }
         }
     }
@@ -436,15 +416,15 @@ internal unsafe partial class Module1
     }
     internal static void WndOnEnable(CWnd* a, int bEnable)
     {
-        WndDefault((CWnd*)a);
+        WndDefault(a);
     }
     internal static void dpx(CWnd* a, uint nChar, uint nRepCnt, uint nFlags)
     {
-        WndDefault((CWnd*)a);
+        WndDefault(a);
     }
     internal static void WndOnKeyUp(CWnd* a, uint nChar, uint nRepCnt, uint nFlags)
     {
-        WndDefault((CWnd*)a);
+        WndDefault(a);
     }
     internal static bool IsSetBkColorMissing(CComCtlWrapper.ImageList_SetBkColor_Type* a)
     {
@@ -481,34 +461,32 @@ internal unsafe partial class Module1
     }
     internal static CObject* CreatePlayListFrameObject()
     {
-        // MFC memory wrapper - calls new and then CWnd constructor
-        void* ptr;
-        bool unwindException = false;
+        void* memory;
+        bool constructed = false;
 
         var newResult = @new(856U);
-        ptr = newResult;
+        memory = newResult;
 
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
                 var constructResult = PlayListFrameInit((CPlayListFrame*)(newResult));
-                unwindException = true;
+                constructed = true;
                 return (CObject*)constructResult;
             }
 
-            unwindException = true;
+            constructed = true;
             return default;
         }
         finally
         {
-            // if unwindException is true, then do not call operator delete
-            if (!unwindException)
+            if (!constructed)
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
-                    ptr);       // UnwindData will be passed to UnwindFunc
+                    &OperatorDelete,
+                    memory);
             }
         }
     }
@@ -531,34 +509,32 @@ internal unsafe partial class Module1
 
     internal static CObject* CreatePlayListLeftViewObject()
     {
-        // MFC memory wrapper - calls new and then CWnd constructor
-        void* ptr;
-        bool unwindException = false;
+        void* memory;
+        bool constructed = false;
 
         var newResult = @new(184U);
-        ptr = newResult;
+        memory = newResult;
 
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
                 var constructResult = PlayListLeftViewInit((CPlayListLeftView*)(newResult));
-                unwindException = true;
+                constructed = true;
                 return (CObject*)constructResult;
             }
 
-            unwindException = true;
+            constructed = true;
             return default;
         }
         finally
         {
-            // if unwindException is true, then do not call operator delete
-            if (!unwindException)
+            if (!constructed)
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
-                    ptr);       // UnwindData will be passed to UnwindFunc
+                    &OperatorDelete,
+                    memory);
             }
         }
     }
@@ -597,34 +573,32 @@ internal unsafe partial class Module1
     }
     internal static CObject* CreatePlayListRightViewObject()
     {
-        // MFC memory wrapper - calls new and then CWnd constructor
-        void* ptr;
-        bool unwindException = false;
+        void* memory;
+        bool constructed = false;
 
         var newResult = @new(196U);
-        ptr = newResult;
+        memory = newResult;
 
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
                 var constructResult = PlayListRightViewInit((CPlayListRightView*)(newResult));
-                unwindException = true;
+                constructed = true;
                 return (CObject*)constructResult;
             }
 
-            unwindException = true;
+            constructed = true;
             return default;
         }
         finally
         {
-            // if unwindException is true, then do not call operator delete
-            if (!unwindException)
+            if (!constructed)
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
-                    ptr);       // UnwindData will be passed to UnwindFunc
+                    &OperatorDelete,
+                    memory);
             }
         }
     }
@@ -643,7 +617,7 @@ internal unsafe partial class Module1
 
     internal static void PlayListRightViewOnDoubleClick(CPlayListRightView* a)
     {
-        PlayListRightViewOpenInPfl((CPlayListRightView*)a);
+        PlayListRightViewOpenInPfl(a);
     }
     internal static void PlayListRightViewOnKeyDown(CPlayListRightView* a, uint nChar, uint nRepCnt, uint nFlags)
     {
@@ -783,7 +757,7 @@ internal unsafe partial class Module1
     }
     internal static void WndOnTimer(CWnd* a, uint nIDEvent)
     {
-        WndDefault((CWnd*)a);
+        WndDefault(a);
     }
     internal static void ButtonSetCheck(CButton* a, int nCheck)
     {
@@ -795,34 +769,32 @@ internal unsafe partial class Module1
     }
     internal static CObject* CreateRecordingsFrameObject()
     {
-        // MFC memory wrapper - calls new and then CWnd constructor
-        void* ptr;
-        bool unwindException = false;
+        void* memory;
+        bool constructed = false;
 
         var newResult = @new(700U);
-        ptr = newResult;
+        memory = newResult;
 
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
                 var constructResult = RecordingsFrameInit((CRecordingsFrame*)(newResult));
-                unwindException = true;
+                constructed = true;
                 return (CObject*)constructResult;
             }
 
-            unwindException = true;
+            constructed = true;
             return default;
         }
         finally
         {
-            // if unwindException is true, then do not call operator delete
-            if (!unwindException)
+            if (!constructed)
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
-                    ptr);       // UnwindData will be passed to UnwindFunc
+                    &OperatorDelete,
+                    memory);
             }
         }
     }
@@ -850,34 +822,32 @@ internal unsafe partial class Module1
 
     internal static CObject* CreateRecordingsLeftViewObject()
     {
-        // MFC memory wrapper - calls new and then CWnd constructor
-        void* ptr;
-        bool unwindException = false;
+        void* memory;
+        bool constructed = false;
 
         var newResult = @new(168U);
-        ptr = newResult;
+        memory = newResult;
 
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
                 var constructResult = RecordingsLeftViewInit((CRecordingsLeftView*)newResult);
-                unwindException = true;
+                constructed = true;
                 return (CObject*)constructResult;
             }
 
-            unwindException = true;
+            constructed = true;
             return default;
         }
         finally
         {
-            // if unwindException is true, then do not call operator delete
-            if (!unwindException)
+            if (!constructed)
             {
                 // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
-                    (delegate*<void*, void>)&OperatorDelete, // UnwindFunc is the code pointer
-                    ptr);       // UnwindData will be passed to UnwindFunc
+                    &OperatorDelete,
+                    memory);
             }
         }
     }
@@ -1216,7 +1186,7 @@ internal unsafe partial class Module1
         Gdiplus.Status result;
         Gdiplus.Status status = GdipSetStringFormatAlign(
             a->nativeStringFormat,
-            align // align
+            align
             );
         if (status == 0)
         {
