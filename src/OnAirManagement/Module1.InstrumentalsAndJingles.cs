@@ -11,7 +11,7 @@ internal partial class Module1
 
     internal static unsafe CPoint* PointAsPointer(CPoint* a) => a;
 
-    internal static unsafe void TreeViewForwardToCtrlView(CTreeView* a) => CtrlViewRelease((CCtrlView*)a);
+    internal static unsafe void TreeViewRelease(CTreeView* a) => CtrlViewRelease((CCtrlView*)a);
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsEndDragMissing(CComCtlWrapper.ImageList_EndDrag_Type* a) => *(int*)a == 0;
@@ -237,7 +237,7 @@ internal partial class Module1
 
     internal static unsafe void InstrumentalFrameDeleteItem(CInstrumentalFrame* a) => InstrumentalLeftViewDeleteItem((CInstrumentalLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
 
-    internal static unsafe void InstrumentalFrameForwardToLeftView(CInstrumentalFrame* a) => InstrumentalLeftViewEditMusic((CInstrumentalLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
+    internal static unsafe void InstrumentalFrameEditMusic(CInstrumentalFrame* a) => InstrumentalLeftViewEditMusic((CInstrumentalLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
 
     // CInstrumentalLeftView-related functions
     internal static unsafe CObject* CreateInstrumentalLeftViewObject()
@@ -552,7 +552,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* JinglesOnAirFrameGetMessageMap(CJinglesOnAirFrame* a) => JinglesOnAirFrameMessageMap();
 
-    internal static unsafe void JinglesOnAirFrameForwardToLeftView(CJinglesOnAirFrame* a) => JinglesOnAirLeftViewEditJingle((CJinglesOnAirLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
+    internal static unsafe void JinglesOnAirFrameEditJingle(CJinglesOnAirFrame* a) => JinglesOnAirLeftViewEditJingle((CJinglesOnAirLeftView*)SplitterWndGetPane(&a->_m_wndSplitter, 0, 0));
 
     // CJinglesOnAirLeftView-related functions
     internal static unsafe CObject* CreateJinglesOnAirLeftViewObject()
@@ -617,7 +617,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* MainFrameGetMessageMap(CMainFrame* a) => MainFrameMessageMap();
 
-    internal static unsafe void MdiFrameForwardToFrame(CMDIFrameWnd* a)
+    internal static unsafe void MdiFrameRelease(CMDIFrameWnd* a)
     {
         FrameWndRelease((CFrameWnd*)a);
     }
@@ -646,7 +646,7 @@ internal partial class Module1
         SendMessageA(((CMDIFrameWnd*)a)->m_hWndMDIClient, 550u, 1u, 0);
     }
 
-    internal static unsafe void MainFrameUpdate(CMainFrame* a)
+    internal static unsafe void MainFrameOnClose(CMainFrame* a)
     {
         MainFrameCloseChildFrames(a);
         FrameWndOnClose((CFrameWnd*)a);
@@ -826,12 +826,12 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* AppGetMessageMap(COnAirManagementApp* a) => AppMessageMap();
 
-    internal static unsafe void AppForwardToBase(COnAirManagementApp* a)
+    internal static unsafe void AppRelease(COnAirManagementApp* a)
     {
         WinAppRelease((CWinApp*)a);
     }
 
-    internal static unsafe void AboutDlgForwardToDialog(CAboutDlg* a)
+    internal static unsafe void AboutDlgRelease(CAboutDlg* a)
     {
         DialogRelease((CDialog*)a);
     }
@@ -994,7 +994,7 @@ internal partial class Module1
         return (CListCtrl*)a;
     }
 
-    internal static unsafe void ListViewForwardToCtrlView(CListView* a)
+    internal static unsafe void ListViewRelease(CListView* a)
     {
         CtrlViewRelease((CCtrlView*)a);
     }
