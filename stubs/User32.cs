@@ -165,7 +165,7 @@ internal unsafe partial class Module1
                 if (TreeItem(w, lp) is not Item ex) return 0;
                 ex.state = wp == 1 ? ex.state & ~0x20 : wp == 3 ? ex.state ^ 0x20 : ex.state | 0x20;
                 return 1;
-            case 4362:
+            case TVM_GETNEXTITEM:
                 var cur = TreeItem(w, lp);
                 var list = cur == null ? null : Children(w, cur.parent).ToList();
                 int idx = list?.FindIndex(i => i.h == cur.h) ?? -1;
@@ -180,7 +180,7 @@ internal unsafe partial class Module1
                     9 => w.sel,
                     _ => 0
                 };
-            case 4363:
+            case TVM_SELECTITEM:
                 if (wp == 8) { w.drop = (int)lp; return 1; }
                 if (w.sel == (int)lp) return 1;
                 w.sel = (int)lp;
@@ -211,7 +211,7 @@ internal unsafe partial class Module1
             case 4372: return TreeItem(w, lp) != null ? 1 : 0;
             case 0x201:
                 int row = (short)(lp >> 16) / 16;
-                return row < w.items.Count ? TreeViewProc(w, 4363, 9, w.items[row].h) : 0;
+                return row < w.items.Count ? TreeViewProc(w, TVM_SELECTITEM, 9, w.items[row].h) : 0;
             case 256: Notify(w, -412, (ushort)wp); return 0;
             case 0x203: Notify(w, -3); return 0;
         }

@@ -418,7 +418,7 @@ internal unsafe partial class Module1
     {
         WndDefault(a);
     }
-    internal static void dpx(CWnd* a, uint nChar, uint nRepCnt, uint nFlags)
+    internal static void WndOnKeyDownAlt(CWnd* a, uint nChar, uint nRepCnt, uint nFlags)
     {
         WndDefault(a);
     }
