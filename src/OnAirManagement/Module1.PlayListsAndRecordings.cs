@@ -303,17 +303,14 @@ internal unsafe partial class Module1
     }
     internal static CObject* CreatePflWndObject()
     {
-        void* memory;
+        void* memory = @new(336U);
         bool constructed = false;
-
-        var newResult = @new(336U);
-        memory = newResult;
 
         try
         {
             if (memory != null)
             {
-                var constructResult = PflWndInit((CPFLWnd*)(newResult));
+                var constructResult = PflWndInit((CPFLWnd*)memory);
                 constructed = true;
                 return (CObject*)constructResult;
             }
@@ -325,7 +322,6 @@ internal unsafe partial class Module1
         {
             if (!constructed)
             {
-                // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
                     &OperatorDelete,
                     memory);
@@ -461,17 +457,14 @@ internal unsafe partial class Module1
     }
     internal static CObject* CreatePlayListFrameObject()
     {
-        void* memory;
+        void* memory = @new(856U);
         bool constructed = false;
-
-        var newResult = @new(856U);
-        memory = newResult;
 
         try
         {
             if (memory != null)
             {
-                var constructResult = PlayListFrameInit((CPlayListFrame*)(newResult));
+                var constructResult = PlayListFrameInit((CPlayListFrame*)memory);
                 constructed = true;
                 return (CObject*)constructResult;
             }
@@ -483,7 +476,6 @@ internal unsafe partial class Module1
         {
             if (!constructed)
             {
-                // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
                     &OperatorDelete,
                     memory);
@@ -509,17 +501,14 @@ internal unsafe partial class Module1
 
     internal static CObject* CreatePlayListLeftViewObject()
     {
-        void* memory;
+        void* memory = @new(184U);
         bool constructed = false;
-
-        var newResult = @new(184U);
-        memory = newResult;
 
         try
         {
             if (memory != null)
             {
-                var constructResult = PlayListLeftViewInit((CPlayListLeftView*)(newResult));
+                var constructResult = PlayListLeftViewInit((CPlayListLeftView*)memory);
                 constructed = true;
                 return (CObject*)constructResult;
             }
@@ -531,7 +520,6 @@ internal unsafe partial class Module1
         {
             if (!constructed)
             {
-                // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
                     &OperatorDelete,
                     memory);
@@ -573,17 +561,14 @@ internal unsafe partial class Module1
     }
     internal static CObject* CreatePlayListRightViewObject()
     {
-        void* memory;
+        void* memory = @new(196U);
         bool constructed = false;
-
-        var newResult = @new(196U);
-        memory = newResult;
 
         try
         {
             if (memory != null)
             {
-                var constructResult = PlayListRightViewInit((CPlayListRightView*)(newResult));
+                var constructResult = PlayListRightViewInit((CPlayListRightView*)memory);
                 constructed = true;
                 return (CObject*)constructResult;
             }
@@ -595,7 +580,6 @@ internal unsafe partial class Module1
         {
             if (!constructed)
             {
-                // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
                     &OperatorDelete,
                     memory);
@@ -769,17 +753,14 @@ internal unsafe partial class Module1
     }
     internal static CObject* CreateRecordingsFrameObject()
     {
-        void* memory;
+        void* memory = @new(700U);
         bool constructed = false;
-
-        var newResult = @new(700U);
-        memory = newResult;
 
         try
         {
             if (memory != null)
             {
-                var constructResult = RecordingsFrameInit((CRecordingsFrame*)(newResult));
+                var constructResult = RecordingsFrameInit((CRecordingsFrame*)memory);
                 constructed = true;
                 return (CObject*)constructResult;
             }
@@ -791,7 +772,6 @@ internal unsafe partial class Module1
         {
             if (!constructed)
             {
-                // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
                     &OperatorDelete,
                     memory);
@@ -822,17 +802,14 @@ internal unsafe partial class Module1
 
     internal static CObject* CreateRecordingsLeftViewObject()
     {
-        void* memory;
+        void* memory = @new(168U);
         bool constructed = false;
-
-        var newResult = @new(168U);
-        memory = newResult;
 
         try
         {
             if (memory != null)
             {
-                var constructResult = RecordingsLeftViewInit((CRecordingsLeftView*)newResult);
+                var constructResult = RecordingsLeftViewInit((CRecordingsLeftView*)memory);
                 constructed = true;
                 return (CObject*)constructResult;
             }
@@ -844,7 +821,6 @@ internal unsafe partial class Module1
         {
             if (!constructed)
             {
-                // error thrown while calling constructor -- call operator delete
                 ___CxxCallUnwindDelDtor(
                     &OperatorDelete,
                     memory);
