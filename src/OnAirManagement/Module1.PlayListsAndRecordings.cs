@@ -76,17 +76,11 @@ internal unsafe partial class Module1
     }
     internal static Gdiplus.Status ImageAttributesSetStatus(Gdiplus.ImageAttributes* a, Gdiplus.Status status)
     {
-        Gdiplus.Status result;
-        if (status == 0)
-        {
-            result = 0;
-        }
-        else
+        if (status != 0)
         {
             a->lastResult = status;
-            result = status;
         }
-        return result;
+        return status;
     }
     internal static void BrushSetNativeBrush(Gdiplus.Brush* a, Gdiplus.GpBrush* nativeBrush)
     {
@@ -94,17 +88,11 @@ internal unsafe partial class Module1
     }
     internal static Gdiplus.Status BrushSetStatus(Gdiplus.Brush* a, Gdiplus.Status status)
     {
-        Gdiplus.Status result;
-        if (status == 0)
-        {
-            result = 0;
-        }
-        else
+        if (status != 0)
         {
             a->lastResult = status;
-            result = status;
         }
-        return result;
+        return status;
     }
     internal static Gdiplus.GraphicsPath* GraphicsPathInit(Gdiplus.GraphicsPath* a, Gdiplus.FillMode fillMode)
     {
@@ -154,7 +142,6 @@ internal unsafe partial class Module1
         float height
         )
     {
-        Gdiplus.Status result;
         Gdiplus.Status status = GdipFillRectangle(
             a->nativeGraphics,
             brush->nativeBrush,
@@ -166,17 +153,11 @@ internal unsafe partial class Module1
         if (status != 0)
         {
             a->lastResult = status;
-            result = status;
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return status;
     }
     internal static Gdiplus.Status GraphicsFillPath(Gdiplus.Graphics* a, Gdiplus.Brush* brush, Gdiplus.GraphicsPath* path)
     {
-        Gdiplus.Status result;
         Gdiplus.Status status = GdipFillPath(
             a->nativeGraphics,
             brush->nativeBrush,
@@ -185,13 +166,8 @@ internal unsafe partial class Module1
         if (status != 0)
         {
             a->lastResult = status;
-            result = status;
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return status;
     }
     internal static Gdiplus.Status GraphicsDrawImage(Gdiplus.Graphics* a, Gdiplus.Image* image, int x, int y)
     {
@@ -201,7 +177,6 @@ internal unsafe partial class Module1
         else
             nativeImage = default;
 
-        Gdiplus.Status result;
         Gdiplus.Status status = GdipDrawImageI(
             a->nativeGraphics,
             nativeImage,
@@ -211,13 +186,8 @@ internal unsafe partial class Module1
         if (status != 0)
         {
             a->lastResult = status;
-            result = status;
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return status;
     }
     internal static Gdiplus.Status GraphicsDrawImage(
         Gdiplus.Graphics* a,
@@ -237,7 +207,6 @@ internal unsafe partial class Module1
         else
             nativeImage = default;
 
-        Gdiplus.Status result;
         Gdiplus.Status status = GdipDrawImagePointRect(
             a->nativeGraphics,
             nativeImage,
@@ -252,13 +221,8 @@ internal unsafe partial class Module1
         if (status != 0)
         {
             a->lastResult = status;
-            result = status;
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return status;
     }
     internal static Gdiplus.Status GraphicsDrawImage(
         Gdiplus.Graphics* a, 
@@ -278,7 +242,6 @@ internal unsafe partial class Module1
         else
             nativeImage = default;
 
-        Gdiplus.Status result;
         Gdiplus.Status status = GdipDrawImagePointRectI(
             a->nativeGraphics,
             nativeImage,
@@ -293,13 +256,8 @@ internal unsafe partial class Module1
         if (status != 0)
         {
             a->lastResult = status;
-            result = status;
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return status;
     }
     internal static CObject* CreatePflWndObject()
     {
@@ -1159,20 +1117,14 @@ internal unsafe partial class Module1
     }
     internal static Gdiplus.Status StringFormatSetAlignment(Gdiplus.StringFormat* a, Gdiplus.StringAlignment align)
     {
-        Gdiplus.Status result;
         Gdiplus.Status status = GdipSetStringFormatAlign(
             a->nativeStringFormat,
             align
             );
-        if (status == 0)
-        {
-            result = 0;
-        }
-        else
+        if (status != 0)
         {
             a->lastError = status;
-            result = status;
         }
-        return result;
+        return status;
     }
 }
